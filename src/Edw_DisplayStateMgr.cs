@@ -1,0 +1,113 @@
+using IEdw;
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscriber, Edw_Disconnect
+{
+	private bool mIsDisconnected;
+
+	private IEdw_DisplayStateMgr.ActiveDisplayStateChanged mActiveDisplayStateChanged;
+
+	public Edw_EventSubscriberManager mSubscriberManager;
+
+	/// <summary>
+	/// Raw pointer to the native document; this wrapper does not free it, so the document must
+	/// outlive the manager.
+	/// </summary>
+	private unsafe EDocument* mDoc;
+
+	private List<IEdw_DisplayState> mDisplayStateList;
+
+	public unsafe Edw_DisplayStateMgr(EDocument* doc)
+	{
+		mDoc = doc;
+		// The subscriber manager is built with this object as its owner before the native side is
+		// initialised on its handle.
+		Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
+		mSubscriberManager = edw_EventSubscriberManager;
+		Module1.InitSubscriberManager((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+		mIsDisconnected = false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool IsDisconnected()
+	{
+		return mIsDisconnected;
+	}
+
+	public virtual unsafe void Disconnect()
+	{
+		// The flag is set before unsubscribing so IsDisconnected reports true even while
+		// UnsubscribeAll is still running.
+		mIsDisconnected = true;
+		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		// Keeps this object reachable until the native unsubscribe returns, so the subscriber
+		// manager it owns cannot be collected mid-call.
+		GC.KeepAlive(this);
+	}
+
+	public virtual List<IEdw_DisplayState> DisplayStates
+	{
+		get
+		{
+			// The list is rebuilt on every read, so callers get fresh state but should not hold
+			// the returned list across changes.
+			PopulateDisplayStatesList();
+			return mDisplayStateList;
+		}
+	}
+
+	public virtual unsafe bool LinkToConfigs
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			// Asks the scene manager's link whether display states follow configurations, rather
+			// than any single display state.
+			bool result = Module1.IsLinkedToConfiguration(Module1.GetScnManagerLink(Module1.GetScnManager(mDoc)));
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// ID must be a value earlier returned by Edw_DisplayState.ID; any other number is cast
+	/// straight to a native pointer.
+	/// </summary>
+	public virtual unsafe IEdw_DisplayState WrapID(long ID)
+	{
+		return new Edw_DisplayState((EScnDisplayState*)ID);
+	}
+
+	public virtual event IEdw_DisplayStateMgr.ActiveDisplayStateChanged OnActiveDisplayStateChanged
+	{
+		// Synchronized locks on this instance, so concurrent add and remove calls cannot lose a
+		// handler.
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add
+		{
+			mActiveDisplayStateChanged = (IEdw_DisplayStateMgr.ActiveDisplayStateChanged)Delegate.Combine(mActiveDisplayStateChanged, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove
+		{
+			mActiveDisplayStateChanged = (IEdw_DisplayStateMgr.ActiveDisplayStateChanged)Delegate.Remove(mActiveDisplayStateChanged, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	[SpecialName]
+	protected virtual void raise_OnActiveDisplayStateChanged()
+	{
+		// Copying the delegate first means a handler removed on another thread during the raise
+		// cannot null it between the check and the call.
+		IEdw_DisplayStateMgr.ActiveDisplayStateChanged onActiveDisplayStateChanged = mActiveDisplayStateChanged;
+		if (onActiveDisplayStateChanged != null)
+		{
+			onActiveDisplayStateChanged();
+		}
+	}
+}

@@ -1,0 +1,951 @@
+using EDrawingsSWIGProxy;
+using IEdw;
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Wraps one native EDocument pointer. The feature managers are created lazily from that same
+/// pointer and released together in DisconnectAllMgrs. This object does not free the native
+/// document.
+/// </summary>
+internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
+{
+  public Edw_EventSubscriberManager mSubscriberManager;
+
+  private bool mIsDisconnected;
+
+  public virtual event IEdw_Doc.DocFileLoadStartedDelegate OnDocFileLoadStarted;
+
+  public virtual event IEdw_Doc.DocFileLoadingDelegate OnDocFileLoading;
+
+  public virtual event IEdw_Doc.DocFileLoadFinishedDelegate OnDocFileLoadFinished;
+
+  public virtual event IEdw_Doc.DocFileSaveStartedDelegate OnDocFileSaveStarted;
+
+  public virtual event IEdw_Doc.DocFileSaveFinishedDelegate OnDocFileSaveFinished;
+
+  public virtual event IEdw_Doc.DocFileNameChangedDelegate OnDocFileNameChanged;
+
+  public virtual event IEdw_Doc.DocStatusDelegate OnDocStatus;
+
+  public virtual event IEdw_Doc.DocMarkupFileOpenDone OnDocMarkupFileOpenDone;
+
+  public virtual event IEdw_Doc.DropFileDone OnDropFileDone;
+
+  public virtual event IEdw_Doc.UndoMenuChange OnUndoMenuChange;
+
+  public virtual event IEdw_Doc.RedoMenuChange OnRedoMenuChange;
+
+  public virtual event IEdw_Doc.Win32ModalDialog OnWin32ModalDialog;
+
+  private unsafe EDocument* mDoc;
+
+  private List<IEdw_Doc> mChildDocs;
+
+  private IEdw_Doc mParentDoc;
+
+  private IEdw_CommandMgr mCommandMgr;
+
+  private IEdw_ConfigMgr mConfigMgr;
+
+  private IEdw_ComponentMgr mComponentMgr;
+
+  private IEdw_DrawingMgr mDrawingMgr;
+
+  private IEdw_AnimationMgr mAnimationMgr;
+
+  private IEdw_ExplodeMgr mExplodeMgr;
+
+  private IEdw_MBVMgr mMBVMgr;
+
+  private IEdw_3DPointerMgr m3DPointerMgr;
+
+  private IEdw_3DViewsMgr m3DViewsMgr;
+
+  private IEdw_AnnotationMgr mAnnotationMgr;
+
+  private IEdw_ViewingMgr mViewingMgr;
+
+  private IEdw_LayerMgr mLayerMgr;
+
+  private IEdw_MassProperties mMassProperties;
+
+  private IEdw_FileProperties mFileProperties;
+
+  private IEdw_OverviewMgr mOverviewMgr;
+
+  private IEdw_LayoutMgr mLayoutMgr;
+
+  private IEdw_TableMgr mTableMgr;
+
+  private IEdw_WeldBeadMgr mWeldBeadMgr;
+
+  private IEdw_MarkupMgr mMarkupMgr;
+
+  private IEdw_StampMgr mStampMgr;
+
+  private IEdw_SegmentBrowserMgr mSegmentBrowserMgr;
+
+  private IEdw_StudyMgr mStudyMgr;
+
+  private IEdw_MagnifierMgr mMagnifierMgr;
+
+  private bool mOnceFileLoaded;
+
+  private bool mIsUndoEnabled;
+
+  private bool mIsRedoEnabled;
+
+  private bool mHasNoSection;
+
+  private bool mOnceNewUILoaded;
+
+  /// <summary>
+  /// The pointer is stored without a null check. Most manager getters and the state properties pass
+  /// it to native calls as is, so only GetUnitConversionFactorForHEFiles tolerates a null document.
+  /// </summary>
+  public unsafe Edw_Doc(EDocument* doc)
+  {
+    mDoc = doc;
+    Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
+    mSubscriberManager = edw_EventSubscriberManager;
+    // The subscriber manager is registered with the native side before anything else is set.
+    // Disconnect later passes the same SubscriberManager pointer to UnsubscribeAll, so the two
+    // must stay paired.
+    Module1.ezz((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+    mIsDisconnected = false;
+    mIsUndoEnabled = false;
+    mIsRedoEnabled = false;
+    // Undo and redo start disabled, and the document starts out reporting no section. These flags
+    // are only changed through their property setters.
+    mHasNoSection = true;
+  }
+
+  public virtual bool IsDisconnected()
+  {
+    return mIsDisconnected;
+  }
+
+  /// <summary>
+  /// Marks this object as disconnected before unsubscribing. IsDisconnected therefore already
+  /// returns true while UnsubscribeAll is running.
+  /// </summary>
+  public virtual unsafe void Disconnect()
+  {
+    mIsDisconnected = true;
+    Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+    // Keeps this wrapper reachable until the native unsubscribe call has returned. The same
+    // pattern follows every native call in this class.
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe EI_Document* Document()
+  {
+    return (EI_Document*)mDoc;
+  }
+
+  public virtual bool IsInsideVM()
+  {
+    return false;
+  }
+
+  public virtual void DestroyTheFile()
+  {
+  }
+
+  public virtual int SetSceneSettings(IEdw_SceneSettings ss)
+  {
+    return -1;
+  }
+
+  public virtual IEdw_Info GetInfo()
+  {
+    return null;
+  }
+
+  public virtual int GetNSnode(IEdw_NSnode node)
+  {
+    return -1;
+  }
+
+  public virtual int SelectNSnode(uint nodeid, int type)
+  {
+    return -1;
+  }
+
+  public virtual bool GetEnableRealView()
+  {
+    return true;
+  }
+
+  public virtual void SetEnableRealView(bool enable_RealView)
+  {
+  }
+
+  public virtual bool GetUseRSForBestAppearance()
+  {
+    return false;
+  }
+
+  public virtual void SetUseRSForBestAppearance(bool isRSBestAppearanceMode)
+  {
+  }
+
+  public virtual string GetLastError()
+  {
+    return "";
+  }
+
+  public virtual IEdw_Doc GetParentDoc()
+  {
+    return mParentDoc;
+  }
+
+  public virtual void SetParentDoc(IEdw_Doc parentDoc)
+  {
+    mParentDoc = parentDoc;
+  }
+
+  /// <summary>
+  /// The list is created on first use. Adding the same child twice stores it twice, and a later
+  /// RemoveChildReferrence removes only one of those entries.
+  /// </summary>
+  public virtual void AddChildReferrence(IEdw_Doc childDoc)
+  {
+    if (mChildDocs == null)
+    {
+      mChildDocs = new List<IEdw_Doc>();
+    }
+    mChildDocs.Add(childDoc);
+    GC.KeepAlive(this);
+  }
+
+  public virtual void RemoveChildReferrence(IEdw_Doc childDoc)
+  {
+    // When no child was ever added, the list is null and this call does nothing.
+    mChildDocs?.Remove(childDoc);
+    GC.KeepAlive(this);
+  }
+
+  /// <summary>
+  /// Teardown order matters here. Children are detached from this parent first, then the parent
+  /// document and each created manager are disconnected, and this document is disconnected last.
+  /// Managers that were never requested are still null and are skipped.
+  /// </summary>
+  public virtual void DisconnectAllMgrs()
+  {
+    if (mChildDocs != null)
+    {
+      foreach (IEdw_Doc mChildDoc in mChildDocs)
+      {
+        // Only the children's back-references are cleared. The children are neither disconnected
+        // nor removed from mChildDocs.
+        mChildDoc.SetParentDoc(null);
+      }
+    }
+    if (mParentDoc != null)
+    {
+      // This is a hard cast, so a parent that does not implement Edw_Disconnect throws
+      // InvalidCastException rather than yielding null. The same holds for each manager cast
+      // below.
+      Edw_Disconnect edw_Disconnect = (Edw_Disconnect)mParentDoc;
+      edw_Disconnect?.Disconnect();
+    }
+    // Not every lazily created member appears in this list. The MBV, mass-properties, table and
+    // magnifier managers are never disconnected here.
+    if (mAnimationMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect2 = (Edw_Disconnect)mAnimationMgr;
+      edw_Disconnect2?.Disconnect();
+    }
+    if (mAnnotationMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect3 = (Edw_Disconnect)mAnnotationMgr;
+      edw_Disconnect3?.Disconnect();
+    }
+    if (mComponentMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect4 = (Edw_Disconnect)mComponentMgr;
+      edw_Disconnect4?.Disconnect();
+    }
+    if (mConfigMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect5 = (Edw_Disconnect)mConfigMgr;
+      edw_Disconnect5?.Disconnect();
+    }
+    if (mDrawingMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect6 = (Edw_Disconnect)mDrawingMgr;
+      edw_Disconnect6?.Disconnect();
+    }
+    if (mLayoutMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect7 = (Edw_Disconnect)mLayoutMgr;
+      edw_Disconnect7?.Disconnect();
+    }
+    if (mMarkupMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect8 = (Edw_Disconnect)mMarkupMgr;
+      edw_Disconnect8?.Disconnect();
+    }
+    if (mStudyMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect9 = (Edw_Disconnect)mStudyMgr;
+      edw_Disconnect9?.Disconnect();
+    }
+    if (mViewingMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect10 = (Edw_Disconnect)mViewingMgr;
+      edw_Disconnect10?.Disconnect();
+    }
+    if (mCommandMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect11 = (Edw_Disconnect)mCommandMgr;
+      edw_Disconnect11?.Disconnect();
+    }
+    if (mExplodeMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect12 = (Edw_Disconnect)mExplodeMgr;
+      edw_Disconnect12?.Disconnect();
+    }
+    if (m3DPointerMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect13 = (Edw_Disconnect)m3DPointerMgr;
+      edw_Disconnect13?.Disconnect();
+    }
+    if (m3DViewsMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect14 = (Edw_Disconnect)m3DViewsMgr;
+      edw_Disconnect14?.Disconnect();
+    }
+    if (mLayerMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect15 = (Edw_Disconnect)mLayerMgr;
+      edw_Disconnect15?.Disconnect();
+    }
+    if (mOverviewMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect16 = (Edw_Disconnect)mOverviewMgr;
+      edw_Disconnect16?.Disconnect();
+    }
+    if (mSegmentBrowserMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect17 = (Edw_Disconnect)mSegmentBrowserMgr;
+      edw_Disconnect17?.Disconnect();
+    }
+    if (mStampMgr != null)
+    {
+      Edw_Disconnect edw_Disconnect18 = (Edw_Disconnect)mStampMgr;
+      edw_Disconnect18?.Disconnect();
+    }
+    Edw_Disconnect edw_Disconnect19 = this;
+    edw_Disconnect19?.Disconnect();
+    GC.KeepAlive(this);
+  }
+
+  /// <summary>
+  /// A null document yields a factor of 1.0, so callers can multiply by the result without checking
+  /// for a document.
+  /// </summary>
+  public virtual unsafe float GetUnitConversionFactorForHEFiles()
+  {
+    EDocument* expr_06 = mDoc;
+    if (expr_06 != null)
+    {
+      float result = Module1.ift(expr_06);
+      GC.KeepAlive(this);
+      return result;
+    }
+    GC.KeepAlive(this);
+    return 1.0f;
+  }
+
+  /// <summary>
+  /// Each GetXxxMgr getter creates its manager on the first call and caches it, so every later call
+  /// returns the same instance. The getters use no locking, so two threads calling at once could
+  /// each create one.
+  /// </summary>
+  public virtual unsafe IEdw_CommandMgr GetCommandMgr()
+  {
+    if (mCommandMgr == null)
+    {
+      mCommandMgr = new Edw_CommandMgr((EDocument*)mDoc);
+    }
+    return mCommandMgr;
+  }
+
+  public virtual unsafe IEdw_ConfigMgr GetConfigMgr()
+  {
+    if (mConfigMgr == null)
+    {
+      mConfigMgr = new Edw_ConfigMgr((EDocument*)mDoc);
+    }
+    return mConfigMgr;
+  }
+
+  public virtual unsafe IEdw_DrawingMgr GetDrawingMgr()
+  {
+    if (mDrawingMgr == null)
+    {
+      mDrawingMgr = new Edw_DrawingMgr((EDocument*)mDoc);
+    }
+    return mDrawingMgr;
+  }
+
+  public virtual unsafe IEdw_AnimationMgr GetAnimationMgr()
+  {
+    if (mAnimationMgr == null)
+    {
+      mAnimationMgr = new Edw_AnimationMgr((EDocument*)mDoc);
+    }
+    return mAnimationMgr;
+  }
+
+  public virtual unsafe IEdw_ExplodeMgr GetExplodeMgr()
+  {
+    if (mExplodeMgr == null)
+    {
+      mExplodeMgr = new Edw_ExplodeMgr((EDocument*)mDoc);
+    }
+    return mExplodeMgr;
+  }
+
+  public virtual unsafe IEdw_MBVMgr GetMBVMgr()
+  {
+    if (mMBVMgr == null)
+    {
+      mMBVMgr = new MbvManager((EDocument*)mDoc);
+    }
+    return mMBVMgr;
+  }
+
+  public virtual unsafe IEdw_3DViewsMgr Get3DViewsMgr()
+  {
+    if (m3DViewsMgr == null)
+    {
+      m3DViewsMgr = new Edw_3DViewsMgr((EDocument*)mDoc);
+    }
+    return m3DViewsMgr;
+  }
+
+  public virtual unsafe IEdw_AnnotationMgr GetAnnotationMgr()
+  {
+    if (mAnnotationMgr == null)
+    {
+      mAnnotationMgr = new Edw_AnnotationMgr((EDocument*)mDoc);
+    }
+    return mAnnotationMgr;
+  }
+
+  public virtual unsafe IEdw_LayerMgr GetLayerMgr()
+  {
+    if (mLayerMgr == null)
+    {
+      mLayerMgr = new Edw_LayerMgr((EDocument*)mDoc);
+    }
+    return mLayerMgr;
+  }
+
+  public virtual unsafe IEdw_MassProperties GetMassProperties()
+  {
+    if (mMassProperties == null)
+    {
+      mMassProperties = new Edw_MassProperties((EDocument*)mDoc);
+    }
+    return mMassProperties;
+  }
+
+  public virtual unsafe IEdw_OverviewMgr GetOverviewMgr()
+  {
+    if (mOverviewMgr == null)
+    {
+      mOverviewMgr = new Edw_OverviewMgr((EDocument*)mDoc);
+    }
+    return mOverviewMgr;
+  }
+
+  public virtual unsafe IEdw_LayoutMgr GetLayoutMgr()
+  {
+    if (mLayoutMgr == null)
+    {
+      mLayoutMgr = new Edw_LayoutMgr((EDocument*)mDoc);
+    }
+    return mLayoutMgr;
+  }
+
+  public virtual unsafe IEdw_TableMgr GetTableMgr()
+  {
+    if (mTableMgr == null)
+    {
+      mTableMgr = new Edw_TableMgr((EDocument*)mDoc);
+    }
+    return mTableMgr;
+  }
+
+  public virtual unsafe IEdw_MarkupMgr GetMarkupMgr()
+  {
+    if (mMarkupMgr == null)
+    {
+      mMarkupMgr = new Edw_MarkupMgr((EDocument*)mDoc);
+    }
+    return mMarkupMgr;
+  }
+
+  public virtual unsafe IEdw_StampMgr GetStampMgr()
+  {
+    if (mStampMgr == null)
+    {
+      mStampMgr = new Edw_StampMgr((EDocument*)mDoc);
+    }
+    return mStampMgr;
+  }
+
+  public virtual unsafe IEdw_SegmentBrowserMgr GetSegmentBrowserMgr()
+  {
+    if (mSegmentBrowserMgr == null)
+    {
+      mSegmentBrowserMgr = new Edw_SegmentBrowserMgr((EDocument*)mDoc);
+    }
+    return mSegmentBrowserMgr;
+  }
+
+  public virtual unsafe IEdw_MagnifierMgr GetMagnifierMgr()
+  {
+    if (mMagnifierMgr == null)
+    {
+      mMagnifierMgr = new Edw_MagnifierMgr((EDocument*)mDoc);
+    }
+    return mMagnifierMgr;
+  }
+
+  /// <summary>
+  /// The ID is the native pointer's address. It is unique only while the native document is alive,
+  /// and it is 0 for a null document.
+  /// </summary>
+  public virtual unsafe long ID
+  {
+    get
+    {
+      return (long)mDoc;
+    }
+  }
+
+  /// <summary>
+  /// The document-kind queries (isAssembly, isPart, isDrawing, AttachmentId) go through hxr. The
+  /// display-state queries go through hss.
+  /// </summary>
+  public virtual unsafe bool isAssembly
+  {
+    get
+    {
+      bool result = Module1.ifs(Module1.hxr(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual bool isRenderSystem
+  {
+    get
+    {
+      return false;
+    }
+  }
+
+  public virtual bool isVRPlaying
+  {
+    get
+    {
+      return false;
+    }
+  }
+
+  public virtual unsafe bool Has3dViews
+  {
+    get
+    {
+      bool result = Module1.ifr(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool HasAnnotations
+  {
+    get
+    {
+      bool result = Module1.ifq(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool IsLegendVisible
+  {
+    get
+    {
+      // Legend, title and mesh visibility share one native query and differ only in the flag
+      // passed: 16 for the legend, 32 for the title and 8 for the mesh.
+      bool result = Module1.ife(Module1.hss(mDoc), 16u);
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool IsTitleVisible
+  {
+    get
+    {
+      bool result = Module1.ife(Module1.hss(mDoc), 32u);
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool IsMeshVisible
+  {
+    get
+    {
+      bool result = Module1.ife(Module1.hss(mDoc), 8u);
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool HasNamedViews
+  {
+    get
+    {
+      bool result = Module1.ifp(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool HasMBVs
+  {
+    get
+    {
+      bool result = Module1.ifo(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool isPart
+  {
+    get
+    {
+      bool result = Module1.ifn(Module1.hxr(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool isDrawing
+  {
+    get
+    {
+      bool result = Module1.ifm(Module1.hxr(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool isShading
+  {
+    get
+    {
+      bool result = Module1.hzk(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool is2DModelVisible
+  {
+    get
+    {
+      bool result = Module1.ifl(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool hasSelectedNormal
+  {
+    get
+    {
+      bool result = Module1.ifk(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  /// <summary>
+  /// These are managed flags only. Setting them does not raise OnUndoMenuChange or
+  /// OnRedoMenuChange.
+  /// </summary>
+  public virtual bool IsUndoEnabled
+  {
+    get
+    {
+      return mIsUndoEnabled;
+    }
+    set
+    {
+      mIsUndoEnabled = value;
+    }
+  }
+
+  public virtual bool IsRedoEnabled
+  {
+    get
+    {
+      return mIsRedoEnabled;
+    }
+    set
+    {
+      mIsRedoEnabled = value;
+    }
+  }
+
+  public virtual bool HasNoSection
+  {
+    get
+    {
+      return mHasNoSection;
+    }
+    set
+    {
+      mHasNoSection = value;
+    }
+  }
+
+  public virtual unsafe bool HasShowAll3dViews
+  {
+    get
+    {
+      bool result = Module1.ifh(Module1.hss(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+    set
+    {
+      Module1.ifg(Module1.hss(mDoc), value);
+      GC.KeepAlive(this);
+    }
+  }
+
+  /// <summary>
+  /// This is a purely managed flag. It is never set by the load events in this class.
+  /// </summary>
+  public virtual bool OnceFileLoaded
+  {
+    get
+    {
+      return mOnceFileLoaded;
+    }
+    set
+    {
+      mOnceFileLoaded = value;
+    }
+  }
+
+  /// <summary>
+  /// The setter updates both the managed field and the native state, while the getter reads only
+  /// the field. A native-side change made elsewhere is therefore not seen here.
+  /// </summary>
+  public virtual unsafe bool OnceNewUILoaded
+  {
+    get
+    {
+      return mOnceNewUILoaded;
+    }
+    set
+    {
+      mOnceNewUILoaded = value;
+      Module1.ifj(Module1.hss(mDoc), value);
+      GC.KeepAlive(this);
+    }
+  }
+
+  public virtual unsafe int AttachmentId
+  {
+    get
+    {
+      int result = Module1.ifi(Module1.hxr(mDoc));
+      GC.KeepAlive(this);
+      return result;
+    }
+    // The setter uses the same native function name as the getter, called with an extra value
+    // argument.
+    set
+    {
+      Module1.ifi(Module1.hxr(mDoc), value);
+      GC.KeepAlive(this);
+    }
+  }
+
+  /// <summary>
+  /// Returns the live backing list, not a copy. Changes made by the caller affect the parent and
+  /// child bookkeeping directly.
+  /// </summary>
+  public virtual List<IEdw_Doc> ChildDocs
+  {
+    get
+    {
+      if (mChildDocs == null)
+      {
+        mChildDocs = new List<IEdw_Doc>();
+      }
+      return mChildDocs;
+    }
+  }
+
+  public virtual string SelectedSky
+  {
+    get
+    {
+      return "None";
+    }
+    set
+    {
+    }
+  }
+
+  public virtual string SelectedFloor
+  {
+    get
+    {
+      return "None";
+    }
+    set
+    {
+    }
+  }
+
+  public virtual int SelectedLightIntensity
+  {
+    get
+    {
+      return 0;
+    }
+    set
+    {
+    }
+  }
+
+  public virtual int SelectedFloorSize
+  {
+    get
+    {
+      return -1;
+    }
+    set
+    {
+    }
+  }
+
+  public virtual bool HorizonFadeEnabled
+  {
+    get
+    {
+      return false;
+    }
+    set
+    {
+    }
+  }
+
+  public virtual bool ShadowEnabled
+  {
+    get
+    {
+      return false;
+    }
+    set
+    {
+    }
+  }
+
+  protected virtual void raise_OnDocFileLoadStarted()
+  {
+    IEdw_Doc.DocFileLoadStartedDelegate expr_05 = OnDocFileLoadStarted;
+    expr_05?.Invoke();
+  }
+
+  protected virtual void raise_OnDocFileLoading(float value0)
+  {
+    IEdw_Doc.DocFileLoadingDelegate expr_05 = OnDocFileLoading;
+    expr_05?.Invoke(value0);
+  }
+
+  protected virtual void raise_OnDocFileLoadFinished()
+  {
+    IEdw_Doc.DocFileLoadFinishedDelegate expr_05 = OnDocFileLoadFinished;
+    expr_05?.Invoke();
+  }
+
+  protected virtual void raise_OnDocFileSaveStarted()
+  {
+    IEdw_Doc.DocFileSaveStartedDelegate expr_05 = OnDocFileSaveStarted;
+    expr_05?.Invoke();
+  }
+
+  protected virtual void raise_OnDocFileSaveFinished()
+  {
+    IEdw_Doc.DocFileSaveFinishedDelegate expr_05 = OnDocFileSaveFinished;
+    expr_05?.Invoke();
+  }
+
+  protected virtual void raise_OnDocFileNameChanged(string value0)
+  {
+    IEdw_Doc.DocFileNameChangedDelegate expr_05 = OnDocFileNameChanged;
+    expr_05?.Invoke(value0);
+  }
+
+  protected virtual void raise_OnDocStatus(string value0)
+  {
+    IEdw_Doc.DocStatusDelegate expr_05 = OnDocStatus;
+    expr_05?.Invoke(value0);
+  }
+
+  protected virtual void raise_OnDocMarkupFileOpenDone()
+  {
+    IEdw_Doc.DocMarkupFileOpenDone expr_05 = OnDocMarkupFileOpenDone;
+    expr_05?.Invoke();
+  }
+
+  protected virtual void raise_OnDropFileDone(string value0)
+  {
+    IEdw_Doc.DropFileDone expr_05 = OnDropFileDone;
+    expr_05?.Invoke(value0);
+  }
+
+  protected virtual void raise_OnUndoMenuChange(bool value0)
+  {
+    IEdw_Doc.UndoMenuChange expr_05 = OnUndoMenuChange;
+    expr_05?.Invoke(value0);
+  }
+
+  protected virtual void raise_OnRedoMenuChange(bool value0)
+  {
+    IEdw_Doc.RedoMenuChange expr_05 = OnRedoMenuChange;
+    expr_05?.Invoke(value0);
+  }
+
+  protected virtual void raise_OnWin32ModalDialog(bool value0)
+  {
+    IEdw_Doc.Win32ModalDialog expr_05 = OnWin32ModalDialog;
+    expr_05?.Invoke(value0);
+  }
+
+  private unsafe void OnEDWDocFileSaveStarted(Event* inEvent)
+  {
+  }
+
+  private unsafe void OnEDWDocFileSaveFinished(Event* inEvent)
+  {
+  }
+}

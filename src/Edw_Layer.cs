@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.InteropServices;
+
+using IEdw;
+
+/// <summary>
+/// Non-owning layer wrapper. Its ID round-trips through Edw_LayerMgr.WrapID.
+/// </summary>
+internal class Edw_Layer : IEdw_Layer
+{
+	private unsafe EScnLayer* mLayer;
+
+	public virtual unsafe long ID => (long)mLayer;
+
+	public virtual unsafe bool Visibility
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result = Module1.igj(mLayer);
+			GC.KeepAlive(this);
+			return result;
+		}
+		[param: MarshalAs(UnmanagedType.U1)]
+		set
+		{
+			// Writes native visibility directly; no redraw is requested here.
+			Module1.igi(mLayer, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	public unsafe Edw_Layer(EScnLayer* layer)
+	{
+		mLayer = layer;
+	}
+}

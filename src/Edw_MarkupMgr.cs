@@ -1,0 +1,397 @@
+using E_NET;
+using IEdw;
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Thin bridge from the managed markup and comment interface to the native markup manager found
+/// through the document.
+/// </summary>
+internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, IDisposable
+{
+	private bool mIsDisconnected;
+
+	private unsafe EDocument* mDoc;
+
+	private IEdw_MarkupMgr.SelectionChangedDelegate mSelectionChanged;
+
+	private IEdw_MarkupMgr.CommentAddDeleteDelegate mAddDeleteComment;
+
+	private IEdw_MarkupMgr.MarkUpRefreshUIDelegate mMarkUpChanged;
+
+	public Edw_EventSubscriberManager mSubscriberManager;
+
+	/// <summary>
+	/// Last view passed to SetFilters; kept so the manager holds a reference to it after the
+	/// filters are copied.
+	/// </summary>
+	private E_NET_Measure_View mMeasureView;
+
+	public unsafe Edw_MarkupMgr(EDocument* doc)
+	{
+		mDoc = doc;
+		Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
+		mSubscriberManager = edw_EventSubscriberManager;
+		Module1.InitSubscriberManager((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+		mIsDisconnected = false;
+		// Remains null until SetFilters is called.
+		mMeasureView = null;
+	}
+
+	private void DisposeInternal()
+	{
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool IsDisconnected()
+	{
+		return mIsDisconnected;
+	}
+
+	public virtual unsafe void Disconnect()
+	{
+		mIsDisconnected = true;
+		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe IEdw_Markup WrapID(long ID)
+	{
+		return new Edw_Markup(ID);
+	}
+
+	public virtual unsafe IEdw_Markup WrapKey(long ID)
+	{
+		// The 664-byte block size must match what ConstructMarkup expects and the size passed to
+		// delete below.
+		EMrk_Markup* ptr = (EMrk_Markup*)Module1.@new(664uL);
+		bool constructed = false;
+		EMrk_Markup* mrk_MarkupPtr;
+		try
+		{
+			// If allocation returned null the wrapper is built over a null markup pointer instead
+			// of failing here.
+			mrk_MarkupPtr = (ptr != null) ? Module1.ConstructMarkup(ptr, mDoc, ID) : null;
+			constructed = true;
+		}
+		finally
+		{
+			// Frees the raw block only when construction threw, so a failed constructor does not
+			// leak the allocation.
+			if (!constructed)
+			{
+				Module1.delete((void*)ptr, 664uL);
+			}
+		}
+		// Ownership of the constructed native markup passes to the new Edw_Markup wrapper.
+		Edw_Markup result = new Edw_Markup(mrk_MarkupPtr);
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual unsafe bool Allowed
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result = Module1.MarkupMgr_IsAllowed(Module1.GetMarkupMgr(mDoc));
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	public virtual unsafe long SelectedMarkupID
+	{
+		get
+		{
+			// The getter always returns -999 and does not query the native manager; only the
+			// setter reaches native code.
+			return -999L;
+		}
+		set
+		{
+			Module1.MarkupMgr_SetSelectedMarkup(Module1.GetMarkupMgr(mDoc), value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	public virtual unsafe void OnSaveMarkupFile()
+	{
+		Module1.MarkupMgr_OnSaveMarkupFile(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnDimension()
+	{
+		Module1.MarkupMgr_OnDimension(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnImage()
+	{
+		Module1.MarkupMgr_OnImage(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnText()
+	{
+		Module1.MarkupMgr_OnText(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnTextLeader()
+	{
+		Module1.MarkupMgr_OnTextLeader(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnCloudLeader()
+	{
+		Module1.MarkupMgr_OnCloudLeader(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnCloudText()
+	{
+		Module1.MarkupMgr_OnCloudText(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnCloud()
+	{
+		Module1.MarkupMgr_OnCloud(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnLine()
+	{
+		Module1.MarkupMgr_OnLine(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnRectangle()
+	{
+		Module1.MarkupMgr_OnRectangle(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnCircle()
+	{
+		Module1.MarkupMgr_OnCircle(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnArc()
+	{
+		Module1.MarkupMgr_OnArc(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnSpline()
+	{
+		Module1.MarkupMgr_OnSpline(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnDrawInk()
+	{
+		Module1.MarkupMgr_OnDrawInk(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnEraseInk()
+	{
+		Module1.MarkupMgr_OnEraseInk(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnSelectInk()
+	{
+		Module1.MarkupMgr_OnSelectInk(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnNew()
+	{
+		Module1.MarkupMgr_OnNew(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe long OnReply()
+	{
+		// Returns the value from the native reply command, passed straight through.
+		long result = Module1.MarkupMgr_OnReply(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual unsafe void OnDelete()
+	{
+		Module1.MarkupMgr_OnDelete(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual unsafe bool HasValidSelection()
+	{
+		bool result = Module1.MarkupMgr_HasValidSelection(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual unsafe void OnOptions()
+	{
+		Module1.MarkupMgr_OnOptions(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void OnRename()
+	{
+		Module1.MarkupMgr_OnRename(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// unitType and degType are forwarded unchecked; their valid ranges are set by the native
+	/// manager.
+	/// </summary>
+	public virtual unsafe void OnSwitchMarkUpUnits(int unitType, int degType)
+	{
+		Module1.MarkupMgr_OnSwitchMarkUpUnits(Module1.GetMarkupMgr(mDoc), unitType, degType);
+		GC.KeepAlive(this);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual unsafe bool IsThisMyComment(long key)
+	{
+		bool result = Module1.MarkupMgr_IsThisMyComment(Module1.GetMarkupMgr(mDoc), key);
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	public virtual event IEdw_MarkupMgr.SelectionChangedDelegate OnSelectionChanged
+	{
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add
+		{
+			mSelectionChanged = (IEdw_MarkupMgr.SelectionChangedDelegate)Delegate.Combine(mSelectionChanged, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove
+		{
+			mSelectionChanged = (IEdw_MarkupMgr.SelectionChangedDelegate)Delegate.Remove(mSelectionChanged, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	[SpecialName]
+	protected virtual void raise_OnSelectionChanged()
+	{
+		IEdw_MarkupMgr.SelectionChangedDelegate onSelectionChanged = mSelectionChanged;
+		if (onSelectionChanged != null)
+		{
+			onSelectionChanged();
+		}
+	}
+
+	public virtual event IEdw_MarkupMgr.CommentAddDeleteDelegate OnAddDeleteComment
+	{
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add
+		{
+			mAddDeleteComment = (IEdw_MarkupMgr.CommentAddDeleteDelegate)Delegate.Combine(mAddDeleteComment, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove
+		{
+			mAddDeleteComment = (IEdw_MarkupMgr.CommentAddDeleteDelegate)Delegate.Remove(mAddDeleteComment, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	[SpecialName]
+	protected virtual void raise_OnAddDeleteComment(long value0)
+	{
+		IEdw_MarkupMgr.CommentAddDeleteDelegate onAddDeleteComment = mAddDeleteComment;
+		if (onAddDeleteComment != null)
+		{
+			onAddDeleteComment(value0);
+		}
+	}
+
+	public virtual event IEdw_MarkupMgr.MarkUpRefreshUIDelegate OnMarkUpChanged
+	{
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add
+		{
+			mMarkUpChanged = (IEdw_MarkupMgr.MarkUpRefreshUIDelegate)Delegate.Combine(mMarkUpChanged, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove
+		{
+			mMarkUpChanged = (IEdw_MarkupMgr.MarkUpRefreshUIDelegate)Delegate.Remove(mMarkUpChanged, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	[SpecialName]
+	protected virtual void raise_OnMarkUpChanged()
+	{
+		IEdw_MarkupMgr.MarkUpRefreshUIDelegate onMarkUpChanged = mMarkUpChanged;
+		if (onMarkUpChanged != null)
+		{
+			onMarkUpChanged();
+		}
+	}
+
+	public virtual unsafe void SetFilters(E_NET_Measure_View measureView)
+	{
+		mMeasureView = measureView;
+		// measureView must not be null; the four filters are read in the fixed order point, edge,
+		// face, hole to match the native argument order.
+		Module1.MarkupMgr_SetFilters(Module1.GetMarkupMgr(mDoc), mMeasureView.GetFilter(MeasureFilterType.MeasureFilterType_Point), mMeasureView.GetFilter(MeasureFilterType.MeasureFilterType_Edge), mMeasureView.GetFilter(MeasureFilterType.MeasureFilterType_Face), mMeasureView.GetFilter(MeasureFilterType.MeasureFilterType_Hole));
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Native selection events are received here but OnSelectionChanged is not raised from this
+	/// handler.
+	/// </summary>
+	private unsafe void OnEDWSelectionChanged(Event* inEvent)
+	{
+	}
+
+	private unsafe void ONEDWDeleteComment(Event* inEvent)
+	{
+		// Passes -1 rather than a comment key, so handlers cannot tell which comment was added or
+		// deleted.
+		raise_OnAddDeleteComment(-1L);
+	}
+
+	/// <summary>
+	/// Forwards the native refresh request to managed listeners of OnMarkUpChanged.
+	/// </summary>
+	private unsafe void ONEDWMarkUpRefreshUI(Event* inEvent)
+	{
+		raise_OnMarkUpChanged();
+	}
+
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			DisposeInternal();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

@@ -1,0 +1,65 @@
+using IEdw;
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Subscribes to native events but handles none; Receive is empty.
+/// </summary>
+internal class Edw_StampMgr : IEdw_StampMgr, Edw_Subscriber, Edw_Disconnect, IDisposable
+{
+	private bool mIsDisconnected;
+
+	public Edw_EventSubscriberManager mSubscriberManager;
+
+	private unsafe EDocument* mDoc;
+
+	public unsafe Edw_StampMgr(EDocument* doc)
+	{
+		mDoc = doc;
+		Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
+		mSubscriberManager = edw_EventSubscriberManager;
+		Module1.InitSubscriberManager((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+		// The constructor never assigns mIsDisconnected, so it keeps the default false until
+		// Disconnect.
+		GC.KeepAlive(this);
+	}
+
+	private void DisposeInternal()
+	{
+	}
+
+	/// <summary>
+	/// Events delivered by the native subscriber are ignored.
+	/// </summary>
+	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+	{
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool IsDisconnected()
+	{
+		return mIsDisconnected;
+	}
+
+	public virtual unsafe void Disconnect()
+	{
+		mIsDisconnected = true;
+		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		GC.KeepAlive(this);
+	}
+
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			DisposeInternal();
+		}
+	}
+
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

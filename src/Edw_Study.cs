@@ -1,0 +1,124 @@
+using System;
+using StlInternals;
+
+using EModelCALOwn;   // IDA data types
+using EModelViewOwn;
+using EModelTransferOWN;
+
+using IEdw;
+using WTL;
+
+/******************************************************/
+/*                                                    */
+/*                       C++/CLI                      */
+/*                                                    */
+/******************************************************/
+
+
+///////////////////////////////////////////////////////
+//                      P R I V A T E                //
+///////////////////////////////////////////////////////
+
+#pragma warning disable CA1711
+    // Disable Warning CA1711 : Microsoft.Naming : Identifiers should not have incorrect suffix
+#pragma warning restore CA1711
+
+#pragma warning disable CA1707
+
+#pragma warning disable CA1720
+    // Disable Warning CA1720 : Microsoft.Naming : Type name contains 
+    // identifier 'Int32'.
+
+#pragma warning disable CA1720
+    // Disable Warning CA1720 : Microsoft.Naming : Type name contains 
+    // identifier 'Double'.
+
+#pragma warning restore CA1720
+#pragma warning restore CA1720
+
+#pragma warning disable CA1032
+    // Disable Warning CA1032 : Microsoft.Design : Add exceptions to Study's public
+    // constructors.
+
+    /// <summary>
+    /// A user type that defines a class of objects having a common behavior.
+    /// </summary>
+    internal class Edw_Study : IEdw_Study, IDisposable
+    {
+        /// <summary>
+        /// The study node data held by this wrapper; it is released in the teardown method.
+        /// </summary>
+        private unsafe EModelViewOwn.EStudyNodeData* mStudyNodeData = null;
+
+        /// <summary>
+        /// Destructor of the class; any C++/CLI code related to handling a
+        /// destructor goes here, in addition to any generated code.
+        /// </summary>
+        private unsafe void Edw_Study__()
+        {
+            // Release is called only for a non-null pointer, so tearing down twice is harmless
+            // after the first run clears the field.
+            if (mStudyNodeData != null)
+	        {
+		        // The argument is passed unchanged to the native release.
+		        mStudyNodeData->Release(1);
+	        }
+	        // Cleared after release so later teardowns skip the native call.
+	        mStudyNodeData = null;
+        }
+
+        /// <summary>
+        /// Constructor of the class; any C++/CLI initialization code goes here, in
+        /// addition to any generated code.
+        /// </summary>
+        /// <param name="iStudyData"></param>
+        public unsafe Edw_Study(EModelViewOwn.EStudyNodeData* iStudyData)
+        {
+            // The wrapper takes the pointer as given and releases it when disposed.
+            mStudyNodeData = iStudyData;
+        }
+
+        public virtual unsafe Int64 ID
+        {
+            get
+            {
+                // The ID is the pointer value itself; WrapID in the study manager turns such an ID
+                // back into a wrapper.
+                return (Int64)mStudyNodeData;
+            }
+        }
+
+        public virtual unsafe Int64 ParentID
+        {
+            get
+            {
+                // Dereferences the node data without a null check, so this fails once the wrapper
+                // has been disposed.
+                Int64 parentID = (Int64)(*mStudyNodeData).mParentID;
+                // Keeps the wrapper alive while the field is read.
+                GC.KeepAlive(this);
+                return parentID;
+            }
+        }
+
+        public unsafe EModelViewOwn.EStudyNodeData* GetStudyData()
+        {
+            // The returned pointer stays owned by this wrapper and becomes invalid after disposal.
+            return mStudyNodeData;
+        }
+
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        {
+            // Native release runs only on an explicit Dispose.
+            if (A_0)
+                Edw_Study__();
+        }
+
+        public void Dispose()
+        {
+            // Releases once, then suppresses finalization.
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+    	    System.GC.KeepAlive(this);
+        }
+    }

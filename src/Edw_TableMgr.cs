@@ -1,0 +1,201 @@
+using System.Runtime.CompilerServices;
+using System;
+using System.Collections.Generic;
+
+internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Disconnect
+{
+	public Edw_EventSubscriberManager mSubscriberManager;
+
+	private bool mIsDisconnected;
+
+	private IEdw.IEdw_TableMgr.SelectionAddedDelegate mSelectionAdded;
+	private IEdw.IEdw_TableMgr.SelectionRemovedDelegate mSelectionRemoved;
+	private IEdw.IEdw_TableMgr.TableMgrCallBackTriggeredDelegate mTableMgrCallBackTriggered;
+
+	private unsafe EDocument* mDoc;
+
+	private List<IEdw.IEdw_Table> mTableList;
+
+	private bool mOnceSelectionAdded;
+
+	private bool mOnceSelectionRemoved;
+
+	private bool mRePopulate;
+
+	/// <summary>
+	/// Wraps a native document pointer without owning it; the document must outlive this object,
+	/// since nothing here frees or checks it.
+	/// </summary>
+	public unsafe Edw_TableMgr(EDocument* doc)
+	{
+		mDoc = doc;
+		mRePopulate = false;
+		// The subscriber manager is created before registering so the native side receives a fully
+		// built handle; Disconnect later uses the same handle to unsubscribe.
+		Edw_EventSubscriberManager edw_EventSubscriberManager = new(this);
+		mSubscriberManager = edw_EventSubscriberManager;
+		Module1.ezz(edw_EventSubscriberManager.SubscriberManager);
+		mIsDisconnected = false;
+	}
+
+	public virtual bool IsDisconnected()
+	{
+		return mIsDisconnected;
+	}
+
+	public unsafe virtual void Disconnect()
+	{
+		// Set before unsubscribing so IsDisconnected already reports true if a callback runs
+		// during the unsubscribe.
+		mIsDisconnected = true;
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
+		// Keeps this object reachable until the native unsubscribe returns, so it cannot be
+		// collected while native code still refers to it.
+		GC.KeepAlive(this);
+	}
+
+	public virtual event IEdw.IEdw_TableMgr.SelectionAddedDelegate OnSelectionAdded
+	{
+		// Synchronized locks on this instance, so add and remove on every event here share one
+		// lock and no concurrent change to a delegate field is lost.
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add
+		{
+			mSelectionAdded = (IEdw.IEdw_TableMgr.SelectionAddedDelegate)Delegate.Combine(mSelectionAdded, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove
+		{
+			mSelectionAdded = (IEdw.IEdw_TableMgr.SelectionAddedDelegate)Delegate.Remove(mSelectionAdded, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	protected virtual void raise_OnSelectionAdded(List<long> value0)
+	{
+		// Copied to a local first so a handler removed on another thread between the null check
+		// and the call cannot cause a null invocation.
+		IEdw.IEdw_TableMgr.SelectionAddedDelegate selectionAddedDelegate = mSelectionAdded;
+		if (selectionAddedDelegate != null)
+		{
+			selectionAddedDelegate(value0);
+		}
+	}
+
+	public virtual event IEdw.IEdw_TableMgr.SelectionRemovedDelegate OnSelectionRemoved
+	{
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add
+		{
+			mSelectionRemoved = (IEdw.IEdw_TableMgr.SelectionRemovedDelegate)Delegate.Combine(mSelectionRemoved, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove
+		{
+			mSelectionRemoved = (IEdw.IEdw_TableMgr.SelectionRemovedDelegate)Delegate.Remove(mSelectionRemoved, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	protected virtual void raise_OnSelectionRemoved(List<long> value0)
+	{
+		IEdw.IEdw_TableMgr.SelectionRemovedDelegate selectionRemovedDelegate = mSelectionRemoved;
+		if (selectionRemovedDelegate != null)
+		{
+			selectionRemovedDelegate(value0);
+		}
+	}
+
+	public virtual event IEdw.IEdw_TableMgr.TableMgrCallBackTriggeredDelegate OnTableMgrCallBackTriggred
+	{
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		add
+		{
+			mTableMgrCallBackTriggered = (IEdw.IEdw_TableMgr.TableMgrCallBackTriggeredDelegate)Delegate.Combine(mTableMgrCallBackTriggered, value);
+			GC.KeepAlive(this);
+		}
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		remove
+		{
+			mTableMgrCallBackTriggered = (IEdw.IEdw_TableMgr.TableMgrCallBackTriggeredDelegate)Delegate.Remove(mTableMgrCallBackTriggered, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	protected virtual void raise_OnTableMgrCallBackTriggred(int value0)
+	{
+		IEdw.IEdw_TableMgr.TableMgrCallBackTriggeredDelegate tableMgrCallBackTriggeredDelegate = mTableMgrCallBackTriggered;
+		if (tableMgrCallBackTriggeredDelegate != null)
+		{
+			tableMgrCallBackTriggeredDelegate(value0);
+		}
+	}
+
+	public virtual bool HasTables
+	{
+		get
+		{
+			// Reading HasTables rebuilds the table list, so each read costs a native query.
+			PopulateTablesList();
+			bool result = mTableList.Count > 0;
+			GC.KeepAlive(this);
+			return result;
+		}
+		set
+		{
+			// Setting HasTables does not change the table count; it only stores a flag in
+			// mRePopulate.
+			mRePopulate = value;
+		}
+	}
+
+	/// <summary>
+	/// Returns the list built by the last HasTables read; it may be null or out of date if
+	/// HasTables has not been read.
+	/// </summary>
+	public virtual List<IEdw.IEdw_Table> Tables => mTableList;
+
+	public virtual bool OnceSelectionAdded
+	{
+		get
+		{
+			return mOnceSelectionAdded;
+		}
+		set
+		{
+			mOnceSelectionAdded = value;
+		}
+	}
+
+	public virtual bool OnceSelectionRemoved
+	{
+		get
+		{
+			return mOnceSelectionRemoved;
+		}
+		set
+		{
+			mOnceSelectionRemoved = value;
+		}
+	}
+
+	public unsafe virtual IEdw.IEdw_Table WrapTableID(long ID)
+	{
+		// Zero means no table and returns null without touching native code.
+		if (ID != 0)
+		{
+			// A null result means the ID did not resolve to a table in this document, and null is
+			// returned.
+			EScnTable* ptr = Module1.hxt(Module1.hxs(Module1.hxr(mDoc)), ID, Module1.hxq(Module1.hxp(Module1.hxr(mDoc))));
+			if (ptr != null)
+			{
+				GC.KeepAlive(this);
+				return new Edw_Table(ptr);
+			}
+			return null;
+		}
+		return null;
+	}
+}

@@ -1,0 +1,10 @@
+namespace IEdw
+{
+    /// <summary>
+    /// Contract for opening the overview.
+    /// </summary>
+    public interface IEdw_OverviewMgr
+    {
+        void ShowOverView();
+    }
+}
