@@ -17,6 +17,16 @@ public class Edw_App: IEdw.IEdw_App
     private unsafe ESegmentBrowser_Mgr* sbMgr;
     private IEdw.IEdw_OptionsMgr mOptionsMgr = null;
     private IEdw.IEdw_DialogMgr mDialogMgr = null;
+    private IEdw.IEdw_RecentDocs mRecentDocs = null;
+
+    /// <summary>
+    /// Attaches the engine's application.
+    /// </summary>
+    public unsafe Edw_App()
+    {
+        mApp = EmodelApplication_GetInstance();
+        GC.KeepAlive(this);
+    }
 
     public virtual unsafe void Shutdown()
     {
@@ -31,7 +41,12 @@ public class Edw_App: IEdw.IEdw_App
 
     public virtual IEdw.IEdw_RecentDocs GetRecentDocs()
     {
-        return new Edw_RecentDocs();
+        if (mRecentDocs == null)
+        {
+            mRecentDocs = new Edw_RecentDocs();
+        }
+
+        return mRecentDocs;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -58,6 +58,7 @@ using WTL;
         {
             // The options singleton is fetched once and reused by the setter.
             options = EModelOptions.GetInstance();
+            OptionsMgr = EOptionsMgr.GetInstance();
 
             // Keeps the wrapper reachable until construction completes.
             GC.KeepAlive(this);
@@ -156,6 +157,70 @@ using WTL;
         {
             this.OptionsMgr->ResetToDefaults();
 
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Each option is read from the options store by name; a name that the store does not know
+        /// throws.
+        /// </summary>
+        public virtual unsafe string GetOptionStr(string o)
+        {
+            string result = OptionsMgr->GetString(o);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe int GetOptionInt(string iOption)
+        {
+            int result = OptionsMgr->GetInt(iOption);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe float GetOptionFloat(string o)
+        {
+            float result = OptionsMgr->GetFloat(o);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe string GetDefaultOptionStr(string o)
+        {
+            string result = OptionsMgr->GetDefaultString(o);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe int GetDefaultOptionInt(string iOption)
+        {
+            int result = OptionsMgr->GetDefaultInt(iOption);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe float GetDefaultOptionFloat(string o)
+        {
+            float result = OptionsMgr->GetDefaultFloat(o);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe void SetOption(string o, float value)
+        {
+            OptionsMgr->Set(o, value);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void SetOption(string o, int value)
+        {
+            OptionsMgr->Set(o, value);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void SetOption(string o, string value)
+        {
+            OptionsMgr->Set(o, value);
             GC.KeepAlive(this);
         }
 

@@ -67,6 +67,15 @@ using WTL;
         {
         }
 
+        /// <summary>
+        /// Opens the options dialog of the engine.
+        /// </summary>
+        public virtual unsafe void ShowOptions()
+        {
+            EOptionsMgr.GetInstance()->ShowOptionsDialog();
+            GC.KeepAlive(this);
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool IsDisconnected()
         {

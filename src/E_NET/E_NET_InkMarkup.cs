@@ -14,6 +14,19 @@ namespace E_NET
 
             return 0;
         }
+        /// <summary>
+        /// Releases the document handle and frees the native data, once.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            if (mData != null)
+            {
+                Module1.gna((msclr.DocHandleSlot*)mData);
+                Module1.delete(mData, 32UL);
+                mData = null;
+            }
+        }
+
         protected virtual void Dispose(bool disposing)
         {
             if (disposing)

@@ -17,7 +17,7 @@ namespace E_NET
             {
                 // Native cleanup runs on the block before its 8 bytes are freed, since the cleanup
                 // still reads it.
-                Module1.QuickCleanUp((DocHandleSlot*)mData);
+                Module1.QuickCleanUp((msclr.DocHandleSlot*)mData);
                 Module1.delete((void*)mData, 8uL);
             }
 

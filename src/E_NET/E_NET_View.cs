@@ -14,8 +14,23 @@ namespace E_NET
 	/// </summary>
 	public class E_NET_View : E_NET_View_Base
 	{
+		public unsafe E_NET_View(EI_View* view) : base(view)
+		{
+		}
+
 		private void ReleaseManaged()
 		{
+		}
+
+		/// <summary>
+		/// Attaches the viewer to a window of the given size under the parent window handle, and
+		/// returns the viewer's window handle.
+		/// </summary>
+		public override unsafe IntPtr CreateWindowAndAttach(ValueType hwnd, int width, int height)
+		{
+			IntPtr result = (IntPtr)Module1.EHw_View_CreateWindowAndAttach((EView*)mView, (IntPtr)hwnd, width, height);
+			GC.KeepAlive(this);
+			return result;
 		}
 
 		public unsafe void SendAs()

@@ -50,6 +50,16 @@ namespace E_NET
 
     public partial class E_NET_View_RS : E_NET_View_Base
     {
+        public unsafe E_NET_View_RS(EI_View* view) : base(view)
+        {
+            mIsRenderSystem = true;
+        }
+
+        public override unsafe IntPtr CreateWindowAndAttach(ValueType hwnd, int width, int height)
+        {
+            return (IntPtr)Module1.EHw_View_CreateWindowAndAttach((EView*)mView, (IntPtr)hwnd, width, height);
+        }
+
         public override void FileSaveSynchronous() { }
 
         protected override void Dispose(bool disposing)
@@ -106,13 +116,17 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* EncodePointer(void* _Ptr);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    /// <summary>
+    /// Sized operator delete: frees a block that @new or ffs gave.
+    /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* p0, ulong p1);
+    internal static unsafe void delete(void* p0, ulong p1) => NativeMemory.Free(p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    /// <summary>
+    /// Exit-time cleanup of the C runtime without ending the process: flushes standard output.
+    /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void _cexit();
+    internal static void _cexit() => Console.Out.Flush();
 
     internal static unsafe NodeHandle* AllocateNodes(NodeAllocator* allocator, ulong _Count)
     {

@@ -1,0 +1,97 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace StlInternals
+{
+    // Standard-library containers, iterators, allocators and nodes as the code walks them: an
+    // iterator is one node or element address, a vector is {first, last, end}, a list or tree head
+    // is {head node, size}, and a tree node keeps its value 32 bytes in.
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Container_base0 { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct _Container_base12 { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct _Container_proxy { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct aku { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct akx { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct aky { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ald { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct alk { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct all { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct alm { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct aly { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct alz { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct amj { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct amk { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 40)] [NativeCppClass] internal struct amr { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct ams { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct amt { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct amu { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct amv { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct anb { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct anc { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anf { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct ang { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anh { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anj { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anl { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct anm { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ann { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ano { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct anp { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anq { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anr { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct ant { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anu { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anv { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anw { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct aod { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct aoe { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct aog { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct aol { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct aoq { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct fu { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct gv { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct gw { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct he { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct hh { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct ht { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 40)] [NativeCppClass] internal struct hv { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct IntStorageHandle { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct IntVectorStorage { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct kl { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct NodeAllocator { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct NodeAllocatorBase { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct NodeAllocatorHolder { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct NodeAllocatorView { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct NodeBlock { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 56)] [NativeCppClass] internal struct NodeHandle { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct NodeIterator { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct SizedBlock16G { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct SizedBlock16H { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct SizedBlock16J { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24AC { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24B { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24C { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24M { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24O { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24P { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24Q { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24R { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24S { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24V { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct SizedBlock24X { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct StorageBase { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct StorageRef { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct StorageView { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeAllocator { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeHead { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeHeadBase { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct TreeIterator { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct TreeIteratorBase { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeLinkBlock { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeLinks { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 56)] [NativeCppClass] internal struct TreeNode { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeNodeBlock { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct TreeNodeIterator { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeNodeList { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeNodeMap { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct TreeStorage { private long mFirstWord; }
+}
