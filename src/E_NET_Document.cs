@@ -94,7 +94,7 @@ partial class Edw_DrawingMgr : IEdw.IEdw_DrawingMgr, Edw_Subscriber, Edw_Disconn
 	/// </summary>
 	public virtual unsafe IEdw.IEdw_Sheet WrapID(long ID)
 	{
-		return new Edw_Sheet(ID);
+		return new Edw_Sheet((EScnSheet*)ID);
 	}
 	public virtual unsafe void EnsureLoaded(IEdw.IEdw_Sheet sheet)
 	{
@@ -390,7 +390,7 @@ partial class Edw_ConfigMgr : IEdw.IEdw_ConfigMgr, Edw_Subscriber, Edw_Disconnec
 	}
 	public virtual unsafe IEdw.IEdw_Config WrapID(long ID)
 	{
-		return new Edw_Config(ID);
+		return new Edw_Config((EScnConfig*)ID);
 	}
 	public virtual unsafe void UnsetConditionsForAllAnnotations()
 	{

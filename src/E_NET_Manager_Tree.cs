@@ -26,8 +26,20 @@ class Edw_3DPointerMgr : IEdw.IEdw_3DPointerMgr, Edw_Subscriber, Edw_Disconnect,
 	private void Destroy()
 	{
 	}
+	/// <summary>
+	/// Hands the engine's report that this view's 3D pointer was activated to OnActivated.
+	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, System.Int32 inAdministrateHandler)
 	{
+		switch (inEvent->Name)
+		{
+		case "Activated":
+			if (inEvent->Arg is IntPtr view && view == (IntPtr)mView)
+			{
+				raise_OnActivated();
+			}
+			break;
+		}
 	}
 	public virtual bool IsDisconnected()
 	{
@@ -140,6 +152,21 @@ class Edw_AnimationMgr : IEdw.IEdw_AnimationMgr, Edw_Subscriber, Edw_Disconnect,
 	}
 	private void Destroy()
 	{
+	}
+	/// <summary>
+	/// Hands each engine event to the event it raises here.
+	/// </summary>
+	public virtual unsafe void Receive(Event* inEvent, System.Int32 inAdministrateHandler)
+	{
+		switch (inEvent->Name)
+		{
+		case "AnimationCompleted":
+			raise_OnAnimationCompleted();
+			break;
+		case "AnimationStarted":
+			raise_OnAnimationStarted();
+			break;
+		}
 	}
 	public virtual bool IsDisconnected()
 	{

@@ -9,6 +9,7 @@ mView	= view;
 
 mTriadIsShown = false;
 mIsZombie	= false;
+mUINeedsUpdate	= false;
 mUndoTransitObject	= null;
 
 // The subscriber manager is built from this instance and kept in a field. Disconnect later reaches
@@ -110,7 +111,7 @@ unsafe public virtual IEdw.IEdw_Component WrapID(long ID)
 {
 if (ID != 0L)
 {
-return new Edw_Component(ID);
+return new Edw_Component((EScnComponent*)ID);
 }
 return null;
 }
@@ -122,7 +123,7 @@ unsafe public virtual System.Collections.Generic.List<System.Int64> GetRootCompo
 {
 EScnComponentTree* fnRes = null;
 {
-EScnView* fnOut = view.ID;
+EScnView* fnOut = (EScnView*)view.ID;
 if (fnOut != null)
 {
 fnRes = Module1.hwo(fnOut);
@@ -745,6 +746,87 @@ if (__temp != null)
 __temp();
 }
 }
+/// <summary>
+/// Hands each engine event to the handler or event it raises here.
+/// </summary>
+unsafe public virtual void Receive(Event* inEvent, int inAdministrateHandler)
+{
+switch (inEvent->Name)
+{
+case "SelectionChanged":
+raise_OnSelectionChanged();
+break;
+case "SelectionAdded":
+raise_OnSelectionAdded((System.Collections.Generic.List<long>)inEvent->Arg);
+break;
+case "SelectionRemoved":
+raise_OnSelectionRemoved((System.Collections.Generic.List<long>)inEvent->Arg);
+break;
+case "EDWComponentsVisibilityChanged":
+OnEDWComponentsVisibilityChanged(inEvent);
+break;
+case "EDWComponentsTranslucencyChanged":
+OnEDWComponentsTranslucencyChanged(inEvent);
+break;
+case "TriadChanged":
+raise_OnTriadChanged();
+break;
+case "CreateNewDocCompleted":
+raise_OnCreateNewDocCompleted((string)inEvent->Arg);
+break;
+case "DocFileLoadFinished":
+raise_OnDocFileLoadFinished();
+break;
+case "ComponentCallBackTriggered":
+raise_ComponentCallBackTriggered((long)inEvent->Arg);
+break;
+case "ComponentStateUndoVisibility":
+{
+(long compID, System.Collections.Generic.List<long> compIDs) = ((long, System.Collections.Generic.List<long>))inEvent->Arg;
+raise_OnComponentStateUndoVisibility(compID, compIDs);
+break;
+}
+case "ComponentStateRedoVisibility":
+{
+(long compID, System.Collections.Generic.List<long> compIDs) = ((long, System.Collections.Generic.List<long>))inEvent->Arg;
+raise_OnComponentStateRedoVisibility(compID, compIDs);
+break;
+}
+case "ComponentStateUndoTranslucency":
+{
+(long compID, System.Collections.Generic.List<long> compIDs) = ((long, System.Collections.Generic.List<long>))inEvent->Arg;
+raise_OnComponentStateUndoTranslucency(compID, compIDs);
+break;
+}
+case "ComponentStateRedoTranslucency":
+{
+(long compID, System.Collections.Generic.List<long> compIDs) = ((long, System.Collections.Generic.List<long>))inEvent->Arg;
+raise_OnComponentStateRedoTranslucency(compID, compIDs);
+break;
+}
+case "ComponentIsolateStateChange":
+{
+(long compID, System.Collections.Generic.List<long> compIDs) = ((long, System.Collections.Generic.List<long>))inEvent->Arg;
+raise_OnComponentIsolateStateChange(compID, compIDs);
+break;
+}
+case "EDWUpdateComponentTree":
+OnEDWUpdateComponentTree(inEvent);
+break;
+case "SelectionHoverChanged":
+raise_OnSelectionHoverChanged();
+break;
+case "SelectionHoverAdded":
+raise_OnSelectionHoverAdded((System.Collections.Generic.List<long>)inEvent->Arg);
+break;
+case "SelectionHoverRemoved":
+raise_OnSelectionHoverRemoved((System.Collections.Generic.List<long>)inEvent->Arg);
+break;
+case "ComponentNamesChanged":
+OnComponentNamesChanged(inEvent);
+break;
+}
+}
 unsafe void OnEDWComponentsVisibilityChanged(Event* inEvent)
 {
 }
@@ -769,6 +851,27 @@ raise_OnComponentNameChanged();
 unsafe void OnEDWUpdateComponentTree(Event* inEvent)
 {
 raise_OnUpdateComponentTree();
+}
+/// <summary>
+/// The IDs of the tree's root components, in the tree's order; a null tree gives an empty list.
+/// The engine copies the roots into a vector of this method's own, which is released at the end.
+/// </summary>
+unsafe System.Collections.Generic.List<System.Int64> GetRootComponentIDsFromComponentTree(EScnComponentTree* compTree)
+{
+System.Collections.Generic.List<System.Int64> _result = new System.Collections.Generic.List<System.Int64>();
+if (compTree != null)
+{
+StlInternals.SizedBlock24O roots = default;
+Module1.EComponentTree_GetRootComponents(compTree, &roots);
+ulong count = (ulong)((((long*)&roots)[1] - ((long*)&roots)[0]) / 8L);
+for (ulong i = 0UL; i < count; i++)
+{
+_result.Add((long)(*Module1.ComponentSlotAt(&roots, i)));
+}
+Module1.ReleaseComponentVector(&roots);
+}
+System.GC.KeepAlive(this);
+return _result;
 }
 /// <summary>
 /// The bool argument follows the standard dispose pattern. Native points are freed only when it is

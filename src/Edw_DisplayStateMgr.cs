@@ -13,14 +13,14 @@ internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscribe
 	public Edw_EventSubscriberManager mSubscriberManager;
 
 	/// <summary>
-	/// Raw pointer to the native document; this wrapper does not free it, so the document must
-	/// outlive the manager.
+	/// Raw pointer to the native display-state UI of one configuration; this wrapper does not free
+	/// it, so the configuration must outlive the manager.
 	/// </summary>
-	private unsafe EDocument* mDoc;
+	private unsafe EModelViewOwn.EScnDisplayStateUI* mDoc;
 
 	private List<IEdw_DisplayState> mDisplayStateList;
 
-	public unsafe Edw_DisplayStateMgr(EDocument* doc)
+	public unsafe Edw_DisplayStateMgr(EModelViewOwn.EScnDisplayStateUI* doc)
 	{
 		mDoc = doc;
 		// The subscriber manager is built with this object as its owner before the native side is
@@ -109,5 +109,38 @@ internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscribe
 		{
 			onActiveDisplayStateChanged();
 		}
+	}
+
+	/// <summary>
+	/// Hands each engine event to the event it raises here.
+	/// </summary>
+	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+	{
+		switch (inEvent->Name)
+		{
+		case "ActiveDisplayStateChanged":
+			raise_OnActiveDisplayStateChanged();
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Refills the list with the configuration's display states, in the engine's order. The engine
+	/// copies them into a vector of this method's own, which is cleared at the end.
+	/// </summary>
+	private unsafe void PopulateDisplayStatesList()
+	{
+		if (mDisplayStateList == null)
+			mDisplayStateList = new List<IEdw_DisplayState>();
+		mDisplayStateList.Clear();
+		StlInternals.SizedBlock24Q displayStates = default;
+		Module1.GetDisplayStates(mDoc, &displayStates);
+		ulong count = (ulong)((((long*)&displayStates)[1] - ((long*)&displayStates)[0]) / 8L);
+		for (ulong i = 0UL; i < count; i++)
+		{
+			mDisplayStateList.Add(new Edw_DisplayState(*Module1.DisplayStateAt(&displayStates, i)));
+		}
+		Module1.ClearDisplayStates(&displayStates);
+		GC.KeepAlive(this);
 	}
 }

@@ -191,9 +191,14 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
   }
 
-  public virtual string GetLastError()
+  /// <summary>
+  /// The reason the engine gave for the last failed open or save, or "" after a success.
+  /// </summary>
+  public virtual unsafe string GetLastError()
   {
-    return "";
+    string result = Module1.EDocument_GetLastError(mDoc);
+    GC.KeepAlive(this);
+    return result;
   }
 
   public virtual IEdw_Doc GetParentDoc()
@@ -516,6 +521,283 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
       mMagnifierMgr = new Edw_MagnifierMgr((EDocument*)mDoc);
     }
     return mMagnifierMgr;
+  }
+
+  /// <summary>
+  /// The managers below act on a view as well; they get the document's view from the engine.
+  /// </summary>
+  public virtual unsafe IEdw_ComponentMgr GetComponentMgr()
+  {
+    if (mComponentMgr == null)
+    {
+      mComponentMgr = new Edw_ComponentMgr((EDocument*)mDoc, Module1.EDocument_GetActiveView(mDoc));
+    }
+    return mComponentMgr;
+  }
+
+  public virtual unsafe IEdw_ViewingMgr GetViewingMgr()
+  {
+    if (mViewingMgr == null)
+    {
+      mViewingMgr = new Edw_ViewingMgr(Module1.EDocument_GetActiveView(mDoc));
+    }
+    return mViewingMgr;
+  }
+
+  public virtual unsafe IEdw_WeldBeadMgr GetWeldBeadMgr()
+  {
+    if (mWeldBeadMgr == null)
+    {
+      mWeldBeadMgr = new Edw_WeldBeadMgr((EDocument*)mDoc, Module1.EDocument_GetActiveView(mDoc));
+    }
+    return mWeldBeadMgr;
+  }
+
+  public virtual unsafe IEdw_3DPointerMgr Get3DPointerMgr()
+  {
+    if (m3DPointerMgr == null)
+    {
+      m3DPointerMgr = new Edw_3DPointerMgr(Module1.EDocument_GetActiveView(mDoc));
+    }
+    return m3DPointerMgr;
+  }
+
+  public virtual unsafe IEdw_StudyMgr GetStudyMgr()
+  {
+    if (mStudyMgr == null)
+    {
+      mStudyMgr = new Edw_StudyMgr((EDocument*)mDoc, Module1.EDocument_GetActiveView(mDoc));
+    }
+    return mStudyMgr;
+  }
+
+  public virtual unsafe IEdw_FileProperties GetFileProperties()
+  {
+    if (mFileProperties == null)
+    {
+      mFileProperties = new Edw_FileProperties((EDocument*)mDoc);
+    }
+    return mFileProperties;
+  }
+
+  /// <summary>
+  /// Hands the engine's events about this document to their handlers.
+  /// </summary>
+  public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+  {
+    if (!(inEvent->Arg is IntPtr document) || document != (IntPtr)mDoc)
+      return;
+    switch (inEvent->Name)
+    {
+    case "EDWDocFileSaveStarted":
+      OnEDWDocFileSaveStarted(inEvent);
+      break;
+    case "EDWDocFileSaveFinished":
+      OnEDWDocFileSaveFinished(inEvent);
+      break;
+    }
+  }
+
+  /// <summary>
+  /// A new engine view of this document, wrapped for the caller.
+  /// </summary>
+  public virtual unsafe E_NET.E_NET_View_Base CreateNewView()
+  {
+    E_NET.E_NET_View result = new E_NET.E_NET_View((EI_View*)Module1.EDocument_CreateView(mDoc));
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe void DestroyView(E_NET.E_NET_View_Base view)
+  {
+    Module1.EDocument_DestroyView(mDoc, (EView*)view.View());
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe void Destroy()
+  {
+    Module1.EDocument_Destroy(mDoc);
+    mDoc = null;
+    GC.KeepAlive(this);
+  }
+
+  /// <summary>
+  /// Opens a model file, raising the load events around it. Returns 0 on success; otherwise the
+  /// engine's status, with its reason left for GetLastError.
+  /// </summary>
+  public virtual unsafe int LoadFromFile(string fileNameAndPath, string swmatpath)
+  {
+    raise_OnDocFileLoadStarted();
+    int result = Module1.EDocument_LoadFromFile(mDoc, fileNameAndPath, swmatpath);
+    if (result == 0)
+    {
+      raise_OnDocFileLoading(100f);
+      raise_OnDocFileLoadFinished();
+    }
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe void CreateNewEmptyModel(string path)
+  {
+    Module1.EDocument_CreateNewEmptyModel(mDoc, path);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe bool IsLocked()
+  {
+    bool result = Module1.EDocument_IsLocked(mDoc);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe bool GetOpenedReadOnly()
+  {
+    bool result = Module1.EDocument_GetOpenedReadOnly(mDoc);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe void SetOpenedReadOnly(bool read_only)
+  {
+    Module1.EDocument_SetOpenedReadOnly(mDoc, read_only);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe void DumpAsHMF(string fileNameAndPath)
+  {
+    Module1.EDocument_WriteFile(mDoc, fileNameAndPath);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe bool Save()
+  {
+    bool result = Module1.EDocument_Save(mDoc, Module1.EDocument_GetFilenameAndPath(mDoc));
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  /// <summary>
+  /// Saves to the new path; on success the document takes that name.
+  /// </summary>
+  public virtual unsafe bool SaveAs(string fileNameAndPath)
+  {
+    bool result = Module1.EDocument_Save(mDoc, fileNameAndPath);
+    if (result)
+    {
+      Module1.EDocument_SetFilenameAndPath(mDoc, fileNameAndPath);
+      raise_OnDocFileNameChanged(fileNameAndPath);
+    }
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe bool SaveAsHWF(string HWF)
+  {
+    bool result = Module1.EDocument_WriteFile(mDoc, HWF);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe string FilenameAndPath()
+  {
+    string result = Module1.EDocument_GetFilenameAndPath(mDoc);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe void SetFilenameAndPath(string fileName)
+  {
+    Module1.EDocument_SetFilenameAndPath(mDoc, fileName);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe string GetFileBeingOpened()
+  {
+    string result = Module1.EDocument_GetFileBeingOpened(mDoc);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe void SetFileBeingOpened(string fileName)
+  {
+    Module1.EDocument_SetFileBeingOpened(mDoc, fileName);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe string GetFileDiscPath()
+  {
+    string result = Module1.EDocument_GetFileDiscPath(mDoc);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe void SetFileDiscPath(string fileDiscPath)
+  {
+    Module1.EDocument_SetFileDiscPath(mDoc, fileDiscPath);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe void SetDocInMarkUpMode()
+  {
+    Module1.EDocument_SetMarkupMode(mDoc, true);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe void SetDocInNormalMode()
+  {
+    Module1.EDocument_SetMarkupMode(mDoc, false);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe bool IsExportSTLOkay()
+  {
+    bool result = Module1.EDocument_IsExportSTLOkay(mDoc);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe void SetTempFile(bool isTemp)
+  {
+    Module1.EDocument_SetTempFile(mDoc, isTemp);
+    GC.KeepAlive(this);
+  }
+
+  public virtual unsafe bool IsTempFile()
+  {
+    bool result = Module1.EDocument_IsTempFile(mDoc);
+    GC.KeepAlive(this);
+    return result;
+  }
+
+  public virtual unsafe bool isMoveComponentAvailable
+  {
+    get
+    {
+      bool result = Module1.EDocument_IsMoveComponentAvailable(mDoc);
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe bool IsThirdPartyDataPresent
+  {
+    get
+    {
+      bool result = Module1.EDocument_GetThirdPartyDataType(mDoc) != 0;
+      GC.KeepAlive(this);
+      return result;
+    }
+  }
+
+  public virtual unsafe int ThirdPartyDataType
+  {
+    get
+    {
+      int result = Module1.EDocument_GetThirdPartyDataType(mDoc);
+      GC.KeepAlive(this);
+      return result;
+    }
   }
 
   /// <summary>
@@ -943,9 +1225,11 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
 
   private unsafe void OnEDWDocFileSaveStarted(Event* inEvent)
   {
+    raise_OnDocFileSaveStarted();
   }
 
   private unsafe void OnEDWDocFileSaveFinished(Event* inEvent)
   {
+    raise_OnDocFileSaveFinished();
   }
 }

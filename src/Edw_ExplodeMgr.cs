@@ -108,6 +108,154 @@ using WTL;
         }
 
 
+        public virtual unsafe bool HasExplodes
+        {
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            get
+            {
+                bool result = Module1.HasExplodes(Module1.hss(mDoc));
+                GC.KeepAlive(this);
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// A new list of the explode names on every read, in the engine's order.
+        /// </summary>
+        public virtual unsafe List<String> Explodes
+        {
+            get
+            {
+                List<String> explodes = new List<String>();
+                int count = Module1.GetExplodeCount(Module1.hss(mDoc));
+                for (int i = 0; i < count; i++)
+                {
+                    explodes.Add(Module1.GetExplodeName(Module1.hss(mDoc), i));
+                }
+                GC.KeepAlive(this);
+                return explodes;
+            }
+        }
+
+        public virtual unsafe void ExplodeOrCollapse(String explname, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool explode)
+        {
+            Module1.ExplodeOrCollapse(Module1.hss(mDoc), explname, explode);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void ResetExplode(String explname)
+        {
+            Module1.ResetExplode(Module1.hss(mDoc), explname);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void SetExplodeTick(Single inPercent)
+        {
+            Module1.SetExplodeTick(Module1.hss(mDoc), inPercent);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void StopBehaviorAnimations([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool alsoGoHome)
+        {
+            Module1.StopBehaviorAnimations(Module1.hss(mDoc), alsoGoHome);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void PauseBehaviorAnimations()
+        {
+            Module1.PauseBehaviorAnimations(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void ResumeBehaviorAnimations()
+        {
+            Module1.ResumeBehaviorAnimations(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool GetExploded()
+        {
+            bool result = Module1.GetExploded(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// The argument is pinned and handed to the engine, which writes whether another animation
+        /// is active into it.
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool HasValidBehaviors(ref bool anyOtherAnimationActive)
+        {
+            bool result;
+            fixed (bool* active = &anyOtherAnimationActive)
+            {
+                result = Module1.HasValidBehaviors(Module1.hss(mDoc), active);
+            }
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool IsWorkingOnTicker()
+        {
+            bool result = Module1.IsWorkingOnTicker(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool GetAutoExplodeNotPossible()
+        {
+            bool result = Module1.GetAutoExplodeNotPossible(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe void SetHoopsSlideRatio(Single inRatio)
+        {
+            Module1.SetHoopsSlideRatio(Module1.hss(mDoc), inRatio);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe Single GetHoopsSliderRatio()
+        {
+            Single result = Module1.GetHoopsSliderRatio(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        public virtual unsafe void DoAutoExplode([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool iIsUsingTicker)
+        {
+            Module1.DoAutoExplode(Module1.hss(mDoc), iIsUsingTicker);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void ResetDefaultExplode()
+        {
+            Module1.ResetDefaultExplode(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Hands each engine event to the event it raises here.
+        /// </summary>
+        public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+        {
+            switch (inEvent->Name)
+            {
+            case "ExplodeChanged":
+                (String, Int64) change = ((String, Int64))inEvent->Arg;
+                raise_OnExplodeChanged(change.Item1, change.Item2);
+                break;
+            case "ExplodeTimer":
+                raise_OnExplodeTimer((Single)inEvent->Arg);
+                break;
+            }
+        }
+
+
 
 
         /// <summary>

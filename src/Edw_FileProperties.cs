@@ -58,7 +58,7 @@ using WTL;
         /// <summary>
         /// Stores the current file name.
         /// </summary>
-        private unsafe EstdioOwn.EString* mFileName = null;
+        private unsafe EString* mFileName = null;
 
         /// <summary>
         /// Stores the custom properties for the current file.
@@ -98,6 +98,24 @@ using WTL;
 		    }
 
             // Keeps this object reachable until both native releases have finished.
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Constructor of the class; any C++/CLI initialization code goes here, in
+        /// addition to any generated code.
+        /// </summary>
+        /// <param name="doc"></param>
+        public unsafe Edw_FileProperties(EModelViewOwn.EDocument* doc)
+        {
+            mDoc = doc;
+            // An empty file name until SetFileName.
+            EString* fileName = (EString*)Module1.@new(88UL);
+            mFileName = (fileName != null) ? Module1.EString_Construct(fileName) : null;
+            ETModelViewOwn.CustomProperties* customProperties = (ETModelViewOwn.CustomProperties*)Module1.@new(120UL);
+            mCustomProperties = (customProperties != null) ? Module1.CustomProperties_Construct(customProperties) : null;
+            ETModelViewOwn.ConfigSpecificProperty* configSpfcProperties = (ETModelViewOwn.ConfigSpecificProperty*)Module1.@new(40UL);
+            mConfigSpfcProperties = (configSpfcProperties != null) ? Module1.ConfigSpecificProperty_Construct(configSpfcProperties) : null;
             GC.KeepAlive(this);
         }
 
@@ -150,6 +168,60 @@ using WTL;
                 GC.KeepAlive(this);
                 return fileHasReferences;
             }
+        }
+
+        /// <summary>
+        /// Reads the custom and configuration-specific properties of the file named by
+        /// SetFileName (of the document's own file while no name is set).
+        /// </summary>
+        public virtual unsafe void GetFileProperties()
+        {
+            mCustomProperties->ReadProperties(Module1.hxr(mDoc), mFileName);
+            mConfigSpfcProperties->ReadProperties(Module1.hxr(mDoc), mFileName);
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The custom properties read by GetFileProperties: each property's name followed by its
+        /// value.
+        /// </summary>
+        public virtual unsafe System.Collections.Generic.List<System.String> GetAllCustomProperties()
+        {
+            System.Collections.Generic.List<System.String> properties = new System.Collections.Generic.List<System.String>();
+            int count = mCustomProperties->GetPropertyCount();
+            for (int i = 0; i < count; i++)
+            {
+                properties.Add(Module1.ConvertNativeString(mCustomProperties->GetPropertyName(i)));
+                properties.Add(Module1.ConvertNativeString(mCustomProperties->GetPropertyValue(i)));
+            }
+            GC.KeepAlive(this);
+            return properties;
+        }
+
+        /// <summary>
+        /// The properties specific to one configuration, read by GetFileProperties: each
+        /// property's name followed by its value. Empty for a configuration the file has not.
+        /// </summary>
+        public virtual unsafe System.Collections.Generic.List<System.String> GetConfSpecificProperties(System.String config_name)
+        {
+            System.Collections.Generic.List<System.String> properties = new System.Collections.Generic.List<System.String>();
+            int count = mConfigSpfcProperties->GetPropertyCount(config_name);
+            for (int i = 0; i < count; i++)
+            {
+                properties.Add(Module1.ConvertNativeString(mConfigSpfcProperties->GetPropertyName(config_name, i)));
+                properties.Add(Module1.ConvertNativeString(mConfigSpfcProperties->GetPropertyValue(config_name, i)));
+            }
+            GC.KeepAlive(this);
+            return properties;
+        }
+
+        /// <summary>
+        /// Names the file whose properties GetFileProperties reads.
+        /// </summary>
+        public virtual unsafe void SetFileName(System.String filename)
+        {
+            Module1.EString_Assign(mFileName, filename);
+            GC.KeepAlive(this);
         }
 
 

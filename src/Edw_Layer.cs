@@ -12,6 +12,24 @@ internal class Edw_Layer : IEdw_Layer
 
 	public virtual unsafe long ID => (long)mLayer;
 
+	public virtual unsafe string Name
+	{
+		get
+		{
+			string result = Module1.ConvertNativeString(Module1.EScnLayer_GetName(mLayer));
+			GC.KeepAlive(this);
+			return result;
+		}
+		set
+		{
+			fixed (char* name = value)
+			{
+				Module1.EScnLayer_SetName(mLayer, name);
+			}
+			GC.KeepAlive(this);
+		}
+	}
+
 	public virtual unsafe bool Visibility
 	{
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using StlInternals;
 
 using IEdw;
 
@@ -51,6 +53,35 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	public virtual unsafe IEdw_Layer WrapID(long ID)
 	{
 		return new Edw_Layer((EScnLayer*)ID);
+	}
+
+	/// <summary>
+	/// Copies the layer container's vector of layers and returns their addresses, the IDs WrapID
+	/// takes back.
+	/// </summary>
+	public virtual unsafe List<long> GetLayers()
+	{
+		List<long> list = new List<long>();
+		SizedBlock24R layers = default(SizedBlock24R);
+		Module1.GetLayers(Module1.igp(Module1.hxr(mDoc)), &layers);
+		try
+		{
+			anc cursor;
+			Module1.InitLayerCursor(&cursor, *(EScnLayer***)(&layers), (_Container_base0*)(&layers));
+			anc end;
+			Module1.InitLayerCursor(&end, *(EScnLayer***)((byte*)(&layers) + 8), (_Container_base0*)(&layers));
+			while (Module1.LayerCursorNotEqual(&cursor, &end))
+			{
+				list.Add((long)(*Module1.LayerCursorValue(&cursor)));
+				Module1.AdvanceLayerCursor(&cursor);
+			}
+		}
+		finally
+		{
+			Module1.ClearLayerNodes(&layers);
+		}
+		GC.KeepAlive(this);
+		return list;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

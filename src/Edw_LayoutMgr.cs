@@ -155,6 +155,38 @@ using WTL;
 
 
         /// <summary>
+        /// Hands each engine event to the event it raises here.
+        /// </summary>
+        public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+        {
+            switch (inEvent->Name)
+            {
+            case "ViewSelected":
+                raise_OnViewSelected((Int64)inEvent->Arg);
+                break;
+            }
+        }
+
+        /// <summary>
+        /// Makes a new layout sheet in the document, on which views can then be dropped.
+        /// </summary>
+        public virtual unsafe void CreateLayoutView()
+        {
+            Module1.EDrw_Doc_CreateLayoutView(Module1.GetDrawingDocument(mDoc));
+    	    GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Places the view with the given ID on the layout sheet at the given point; the engine
+        /// then reports the placed view through OnViewSelected.
+        /// </summary>
+        public virtual unsafe void DropView(Int64 viewID, double viewPTX, double viewPTY)
+        {
+            Module1.EDrw_Doc_DropView(Module1.GetDrawingDocument(mDoc), viewID, viewPTX, viewPTY);
+    	    GC.KeepAlive(this);
+        }
+
+        /// <summary>
         /// Dispose
         /// </summary>
         /// <param name="A_0"></param>

@@ -120,6 +120,65 @@ using WTL;
             }
         }
 
+        /// <summary>
+        /// Hands the engine's report of the magnifier window's new position to the event.
+        /// </summary>
+        public virtual unsafe void Receive(Event* inEvent, [MarshalAs(UnmanagedType.I4)] int inAdministrateHandler)
+        {
+            switch (inEvent->Name)
+            {
+                case "HoopsMagnifierPosChanged":
+                    (Int64 pos_x, Int64 pos_y) = ((Int64, Int64))inEvent->Arg;
+                    raise_OnHoopsMagnifierPosChanged(pos_x, pos_y);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The magnifier calls below act on the magnifier window of the document's view.
+        /// </summary>
+        public virtual unsafe void MagnifierWindowChanged(double x, double y)
+        {
+            Module1.EDocument_MagnifierWindowChanged(mDoc, x, y);
+    	    GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void SetRenderModeForMagnifier(int mode)
+        {
+            Module1.EDocument_SetRenderModeForMagnifier(mDoc, mode);
+    	    GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void MagnifierWindowChangeDone()
+        {
+            Module1.EDocument_MagnifierWindowChangeDone(mDoc);
+    	    GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void SetMagnifierValue(double value)
+        {
+            Module1.EDocument_SetMagnifierValue(mDoc, value);
+    	    GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void StartSectionInMagnifyingWindow([MarshalAs(UnmanagedType.U1)] bool start)
+        {
+            Module1.EDocument_StartSectionInMagnifyingWindow(mDoc, start);
+    	    GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void SetMagnifierBackgroundMode(int mode)
+        {
+            Module1.EDocument_SetMagnifierBackgroundMode(mDoc, mode);
+    	    GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void InsertLight(int mode)
+        {
+            Module1.EDocument_InsertLight(mDoc, mode);
+    	    GC.KeepAlive(this);
+        }
+
 
 
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using IEdw;
@@ -23,19 +24,63 @@ internal class Edw_Markup : IEdw_Markup
 	}
 
 	/// <summary>
-	/// Owner and DateTime accept values and discard them; nothing reaches the native markup.
+	/// Owner accepts values and discards them; nothing reaches the native markup.
 	/// </summary>
-	public virtual string Owner
+	public virtual unsafe string Owner
 	{
+		get
+		{
+			string result = Module1.EMrk_Markup_GetOwner(mMarkup);
+			GC.KeepAlive(this);
+			return result;
+		}
 		set
 		{
 		}
 	}
 
-	public virtual string DateTime
+	public virtual unsafe string Title
 	{
+		get
+		{
+			string result = Module1.EMrk_Markup_GetTitle(mMarkup);
+			GC.KeepAlive(this);
+			return result;
+		}
 		set
 		{
+			Module1.EMrk_Markup_SetTitle(mMarkup, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	public virtual unsafe string Description
+	{
+		get
+		{
+			string result = Module1.EMrk_Markup_GetDescription(mMarkup);
+			GC.KeepAlive(this);
+			return result;
+		}
+		set
+		{
+			Module1.EMrk_Markup_SetDescription(mMarkup, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	public virtual unsafe string DateTime
+	{
+		get
+		{
+			string result = Module1.EMrk_Markup_GetDateTime(mMarkup);
+			GC.KeepAlive(this);
+			return result;
+		}
+		set
+		{
+			Module1.EMrk_Markup_SetDateTime(mMarkup, value);
+			GC.KeepAlive(this);
 		}
 	}
 
@@ -67,6 +112,27 @@ internal class Edw_Markup : IEdw_Markup
 			bool result = Module1.igr(mMarkup);
 			GC.KeepAlive(this);
 			return result;
+		}
+	}
+
+	/// <summary>
+	/// IDs of the markups that reply to this one, in the engine's order.
+	/// </summary>
+	public virtual unsafe List<long> ChildIDs
+	{
+		get
+		{
+			List<long> list = new List<long>();
+			StlInternals.SizedBlock24M children = default;
+			Module1.EMrk_Markup_GetChildren(mMarkup, &children);
+			ulong count = (ulong)((((long*)&children)[1] - *(long*)&children) / 8L);
+			for (ulong i = 0uL; i < count; i++)
+			{
+				list.Add((long)(*Module1.MarkupAt(&children, i)));
+			}
+			Module1.ClearMarkupNodes(&children);
+			GC.KeepAlive(this);
+			return list;
 		}
 	}
 

@@ -1,6 +1,7 @@
 using E_NET;
 using IEdw;
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -58,7 +59,7 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 
 	public virtual unsafe IEdw_Markup WrapID(long ID)
 	{
-		return new Edw_Markup(ID);
+		return new Edw_Markup((EMrk_Markup*)ID);
 	}
 
 	public virtual unsafe IEdw_Markup WrapKey(long ID)
@@ -90,6 +91,79 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 		return result;
 	}
 
+	/// <summary>
+	/// Hands each engine event to its handler.
+	/// </summary>
+	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+	{
+		switch (inEvent->Name)
+		{
+		case "EDWSelectionChanged":
+			OnEDWSelectionChanged(inEvent);
+			break;
+		case "EDWDeleteComment":
+			ONEDWDeleteComment(inEvent);
+			break;
+		case "EDWMarkUpRefreshUI":
+			ONEDWMarkUpRefreshUI(inEvent);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// IDs of the markups that reply to no other, in the engine's order.
+	/// </summary>
+	public virtual unsafe List<long> GetRootMarkups()
+	{
+		List<long> list = new List<long>();
+		StlInternals.SizedBlock24M markups = default;
+		Module1.MarkupMgr_GetRootMarkups(Module1.GetMarkupMgr(mDoc), &markups);
+		ulong count = (ulong)((((long*)&markups)[1] - *(long*)&markups) / 8L);
+		for (ulong i = 0uL; i < count; i++)
+		{
+			list.Add((long)(*Module1.MarkupAt(&markups, i)));
+		}
+		Module1.ClearMarkupNodes(&markups);
+		GC.KeepAlive(this);
+		return list;
+	}
+
+	public virtual unsafe bool Has_MarkUps
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result = Module1.MarkupMgr_HasMarkups(Module1.GetMarkupMgr(mDoc));
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Names of the reviewers whose markups the document holds, in the engine's order.
+	/// </summary>
+	public virtual unsafe List<string> Reviewers
+	{
+		get
+		{
+			List<string> list = new List<string>();
+			StlInternals.SizedBlock24X names = default;
+			Module1.MarkupMgr_GetReviewers(Module1.GetMarkupMgr(mDoc), &names);
+			StlInternals.anp cursor = default;
+			StlInternals.anp end = default;
+			Module1.InitStringCursor(&cursor, (EString*)(*(long*)&names), (StlInternals._Container_base0*)&names);
+			Module1.InitStringCursor(&end, (EString*)((long*)&names)[1], (StlInternals._Container_base0*)&names);
+			while (Module1.StringCursorNotEqual(&cursor, &end))
+			{
+				list.Add(Module1.ConvertNativeString(Module1.StringCursorValue(&cursor)));
+				Module1.AdvanceStringCursor(&cursor);
+			}
+			Module1.ClearStringNodes(&names);
+			GC.KeepAlive(this);
+			return list;
+		}
+	}
+
 	public virtual unsafe bool Allowed
 	{
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -105,9 +179,9 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	{
 		get
 		{
-			// The getter always returns -999 and does not query the native manager; only the
-			// setter reaches native code.
-			return -999L;
+			long result = Module1.MarkupMgr_GetSelectedMarkup(Module1.GetMarkupMgr(mDoc));
+			GC.KeepAlive(this);
+			return result;
 		}
 		set
 		{
@@ -119,6 +193,26 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	public virtual unsafe void OnSaveMarkupFile()
 	{
 		Module1.MarkupMgr_OnSaveMarkupFile(Module1.GetMarkupMgr(mDoc));
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Writes the document's markups to the markup file named reviewName, which becomes the
+	/// document's markup file.
+	/// </summary>
+	public virtual unsafe void OnSaveMarkup(string reviewName)
+	{
+		Module1.MarkupMgr_OnSaveMarkup(Module1.GetMarkupMgr(mDoc), reviewName);
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Reads a markup file into the document; a file that cannot be read leaves the markups as
+	/// they were.
+	/// </summary>
+	public virtual unsafe void LoadMarkupFile(string fileNameAndPath)
+	{
+		Module1.MarkupMgr_LoadMarkupFile(Module1.GetMarkupMgr(mDoc), fileNameAndPath);
 		GC.KeepAlive(this);
 	}
 
@@ -357,12 +451,9 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 		GC.KeepAlive(this);
 	}
 
-	/// <summary>
-	/// Native selection events are received here but OnSelectionChanged is not raised from this
-	/// handler.
-	/// </summary>
 	private unsafe void OnEDWSelectionChanged(Event* inEvent)
 	{
+		raise_OnSelectionChanged();
 	}
 
 	private unsafe void ONEDWDeleteComment(Event* inEvent)

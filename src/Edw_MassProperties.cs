@@ -103,4 +103,66 @@ using WTL;
             mDoc = doc;
 
         }
+
+        /// <summary>
+        /// If the document has mass properties or not.
+        /// </summary>
+        public virtual unsafe System.Boolean HasMassProperties
+        {
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            get
+            {
+                bool hasMassProperties = Module1.EMass_Doc_HasMassProperties(Module1.hxr(mDoc));
+                GC.KeepAlive(this);
+                return hasMassProperties;
+            }
+        }
+
+        /// <summary>
+        /// The document's length unit, as the unit number GetMassProperties takes.
+        /// </summary>
+        public virtual unsafe int GetLengthUnit
+        {
+            get
+            {
+                int lengthUnit = Module1.EMass_Doc_GetLengthUnit(Module1.hxr(mDoc));
+                GC.KeepAlive(this);
+                return lengthUnit;
+            }
+        }
+
+        /// <summary>
+        /// The number of decimal places the values are reported with.
+        /// </summary>
+        public virtual unsafe int GetDecimalPlaces
+        {
+            get
+            {
+                int decimalPlaces = Module1.EMass_Doc_GetDecimalPlaces(Module1.hxr(mDoc));
+                GC.KeepAlive(this);
+                return decimalPlaces;
+            }
+        }
+
+        /// <summary>
+        /// Asks the engine to compute the mass properties, which GetMassProperties then reports.
+        /// </summary>
+        public virtual unsafe void MassProperties()
+        {
+            Module1.EMass_Doc_Compute(Module1.hxr(mDoc));
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// One computed mass property in the unit given, as the engine words it.
+        /// </summary>
+        public virtual unsafe String GetMassProperties(int massprop, int unit)
+        {
+            EString value = default(EString);
+            Module1.EMass_Doc_GetMassProperty(Module1.hxr(mDoc), &value, massprop, unit);
+            String result = Module1.ConvertNativeString(&value);
+            EString.ReleaseNative(&value);
+            GC.KeepAlive(this);
+            return result;
+        }
     }

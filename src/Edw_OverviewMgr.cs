@@ -91,6 +91,15 @@ using WTL;
         {
         }
 
+        /// <summary>
+        /// Shows the overview window of the document's view.
+        /// </summary>
+        public virtual unsafe void ShowOverView()
+        {
+            Module1.EDocument_ShowOverView(mDoc);
+    	    GC.KeepAlive(this);
+        }
+
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool IsDisconnected()
         {

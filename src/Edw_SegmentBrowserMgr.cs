@@ -21,12 +21,11 @@ internal class Edw_SegmentBrowserMgr : IEdw_SegmentBrowserMgr, Edw_Subscriber, E
 		bIsLaunched = false;
 	}
 
-	/// <summary>
-	/// No subscriber manager is created here, so mSubscriberManager stays null.
-	/// </summary>
 	public unsafe Edw_SegmentBrowserMgr(EDocument* doc)
 	{
 		mDoc = doc;
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.ezz((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
 	}
 
 	private void DisposeInternal()
@@ -43,10 +42,6 @@ internal class Edw_SegmentBrowserMgr : IEdw_SegmentBrowserMgr, Edw_Subscriber, E
 		return mIsDisconnected;
 	}
 
-	/// <summary>
-	/// mSubscriberManager is never set by this class's constructor, so Disconnect relies on it
-	/// being assigned elsewhere before it runs.
-	/// </summary>
 	public virtual unsafe void Disconnect()
 	{
 		mIsDisconnected = true;

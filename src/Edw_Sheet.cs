@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using IEdw;
@@ -22,14 +23,14 @@ internal class Edw_Sheet : IEdw_Sheet
 
 	public virtual unsafe IEdw_View WrapID(long ID)
 	{
-		return new Edw_View(ID);
+		return new Edw_View((EScnView*)ID);
 	}
 
 	public virtual unsafe IEdw_View FindViewByID(long viewID)
 	{
-		// The native lookup result is wrapped as-is. No null check is made for a view ID that is
-		// not found.
-		Edw_View result = new Edw_View(Module1.ijl(mSheet, viewID));
+		// A view ID that is not on this sheet gives null rather than a wrapper of address 0.
+		EScnView* view = Module1.ijl(mSheet, viewID);
+		Edw_View result = view != null ? new Edw_View(view) : null;
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -40,5 +41,85 @@ internal class Edw_Sheet : IEdw_Sheet
 		bool result = Module1.ijk(mSheet);
 		GC.KeepAlive(this);
 		return result;
+	}
+
+	public virtual unsafe string Name
+	{
+		get
+		{
+			string result = Module1.ConvertNativeString(Module1.EDrw_Sheet_GetName(mSheet));
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// The IDs of the sheet's views, in the sheet's order; the list is new on every read.
+	/// </summary>
+	public virtual unsafe List<long> ViewIDs
+	{
+		get
+		{
+			List<long> result = new List<long>();
+			StlInternals.SizedBlock24V* views = Module1.EDrw_Sheet_GetViews(mSheet);
+			ulong count = (ulong)((((long*)views)[1] - ((long*)views)[0]) / 8L);
+			for (ulong i = 0UL; i < count; i++)
+			{
+				result.Add((long)(*Module1.ViewAt(views, i)));
+			}
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	public virtual unsafe bool Zoomed
+	{
+		[param: MarshalAs(UnmanagedType.U1)]
+		set
+		{
+			Module1.EDrw_Sheet_SetZoomed(mSheet, value);
+			GC.KeepAlive(this);
+		}
+	}
+
+	public virtual unsafe bool IsMirrored
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result = Module1.EDrw_Sheet_IsMirrored(mSheet);
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	public virtual unsafe void SetVisibilityByViewID(long viewID, [MarshalAs(UnmanagedType.U1)] bool newVisibility)
+	{
+		Module1.EDrw_Sheet_SetViewVisibility(mSheet, viewID, newVisibility);
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Hides every other view of the sheet; the view with this ID keeps its visibility.
+	/// </summary>
+	public virtual unsafe void SetVisibilityOfOthersByViewID(long viewID)
+	{
+		Module1.EDrw_Sheet_HideOtherViews(mSheet, viewID);
+		GC.KeepAlive(this);
+	}
+
+	public virtual unsafe void ShowAll()
+	{
+		Module1.EDrw_Sheet_ShowAllViews(mSheet);
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Deletes the sheet when it is a layout; a sheet of the drawing itself stays.
+	/// </summary>
+	public virtual unsafe void DeleteLayout()
+	{
+		Module1.EDrw_Sheet_DeleteLayout(mSheet);
+		GC.KeepAlive(this);
 	}
 }

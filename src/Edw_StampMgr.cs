@@ -35,6 +35,15 @@ internal class Edw_StampMgr : IEdw_StampMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	{
 	}
 
+	/// <summary>
+	/// Places the stamp image read from filename in the document.
+	/// </summary>
+	public virtual unsafe void OnStamp(string filename)
+	{
+		Module1.StampMgr_OnStamp(Module1.GetStampMgr(mDoc), filename);
+		GC.KeepAlive(this);
+	}
+
 	[return: MarshalAs(UnmanagedType.U1)]
 	public virtual bool IsDisconnected()
 	{

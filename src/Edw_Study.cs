@@ -101,6 +101,71 @@ using WTL;
             }
         }
 
+        public virtual unsafe System.Collections.Generic.List<Int64> ChildIDs
+        {
+            get
+            {
+                // The IDs are the child node pointers, in the order the node holds them.
+                System.Collections.Generic.List<Int64> childIDs = new System.Collections.Generic.List<Int64>();
+                for (EModelViewOwn.EStudyNodeData** child = (*mStudyNodeData).mChildren._Myfirst; child != (*mStudyNodeData).mChildren._Mylast; child++)
+                {
+                    childIDs.Add((Int64)(*child));
+                }
+                GC.KeepAlive(this);
+                return childIDs;
+            }
+        }
+
+        public virtual unsafe int ChildCount
+        {
+            get
+            {
+                int childCount = (int)((*mStudyNodeData).mChildren._Mylast - (*mStudyNodeData).mChildren._Myfirst);
+                GC.KeepAlive(this);
+                return childCount;
+            }
+        }
+
+        public virtual unsafe String Name
+        {
+            get
+            {
+                String name = Module1.ConvertNativeString(&(*mStudyNodeData).mName);
+                GC.KeepAlive(this);
+                return name;
+            }
+        }
+
+        public virtual unsafe Int64 HoopsID
+        {
+            get
+            {
+                Int64 hoopsID = (*mStudyNodeData).mHoopsID;
+                GC.KeepAlive(this);
+                return hoopsID;
+            }
+        }
+
+        public virtual unsafe int ImageID
+        {
+            get
+            {
+                int imageID = (*mStudyNodeData).mImageID;
+                GC.KeepAlive(this);
+                return imageID;
+            }
+        }
+
+        public virtual unsafe int SelectedImageID
+        {
+            get
+            {
+                int selectedImageID = (*mStudyNodeData).mSelectedImageID;
+                GC.KeepAlive(this);
+                return selectedImageID;
+            }
+        }
+
         public unsafe EModelViewOwn.EStudyNodeData* GetStudyData()
         {
             // The returned pointer stays owned by this wrapper and becomes invalid after disposal.

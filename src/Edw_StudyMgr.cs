@@ -134,6 +134,173 @@ using WTL;
         
         }
 
+        /// <summary>
+        /// Constructor of the class; any C++/CLI initialization code goes here, in
+        /// addition to any generated code.
+        /// </summary>
+        /// <param name="doc"></param>
+        /// <param name="view"></param>
+        public unsafe Edw_StudyMgr(EModelViewOwn.EDocument* doc, EModelViewOwn.EView* view)
+        {
+            // Borrowed pointers; the parser is made by Initialize.
+            mDoc = doc;
+            mView = view;
+            Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
+            mSubscriberManager = edw_EventSubscriberManager;
+            // Registered so the selection events reach Receive; Disconnect ends it.
+            Module1.ezz((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+    	    GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Reads the document's study results into the parser (made on first use) and keeps the
+        /// loads and fixtures applied.
+        /// </summary>
+        /// <returns>false when the document has no study results.</returns>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool Initialize()
+        {
+            if (mStudyParser == null)
+            {
+                ETModelViewOwn.ThirdPartyDataParser* tpdParser = (ETModelViewOwn.ThirdPartyDataParser*)Module1.@new(48UL);
+                mStudyParser = (tpdParser != null) ? Module1.ThirdPartyDataParser_Construct(tpdParser) : null;
+            }
+            bool initialized = mStudyParser->Parse(Module1.hxr(mDoc)) == EStudyStatus.eStudyStatus_OK;
+            if (initialized)
+            {
+                mFixtureKeys = new System.Collections.Generic.List<Int64>();
+                mFixtureNames = new System.Collections.Generic.List<System.String>();
+                PopulateLoadList(EStudyLoadType.eStudyLoad_Fixture, mFixtureKeys, mFixtureNames);
+                mForceKeys = new System.Collections.Generic.List<Int64>();
+                mForceNames = new System.Collections.Generic.List<System.String>();
+                PopulateLoadList(EStudyLoadType.eStudyLoad_Force, mForceKeys, mForceNames);
+                mPresssureKeys = new System.Collections.Generic.List<Int64>();
+                mPressureNames = new System.Collections.Generic.List<System.String>();
+                PopulateLoadList(EStudyLoadType.eStudyLoad_Pressure, mPresssureKeys, mPressureNames);
+            }
+    	    GC.KeepAlive(this);
+            return initialized;
+        }
+
+        /// <summary>
+        /// Fills the keys and names of the loads of one kind that the parser read.
+        /// </summary>
+        private unsafe void PopulateLoadList(ETModelViewOwn.EStudyLoadType loadType, System.Collections.Generic.List<Int64> keys, System.Collections.Generic.List<System.String> names)
+        {
+            int count = mStudyParser->GetLoadCount(loadType);
+            for (int i = 0; i < count; i++)
+            {
+                EStudyNodeData* load = mStudyParser->GetLoad(loadType, i);
+                keys.Add((*load).mHoopsID);
+                names.Add(Module1.ConvertNativeString(&(*load).mName));
+            }
+    	    GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The root of the study tree, or null before Initialize or when there is none.
+        /// </summary>
+        public virtual unsafe IEdw_Study GetRootNode()
+        {
+            if (mStudyParser == null)
+                return null;
+            EStudyNodeData* root = mStudyParser->GetRootNode();
+    	    GC.KeepAlive(this);
+            return (root != null) ? new Edw_Study(root) : null;
+        }
+
+        /// <summary>
+        /// Shows in the view the result whose graphics item has this ID.
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool StudyNodeClicked(Int64 iHoopsID)
+        {
+            if (mStudyParser == null)
+                return false;
+            bool shown = mStudyParser->ShowResult(mView, iHoopsID);
+    	    GC.KeepAlive(this);
+            return shown;
+        }
+
+        /// <summary>
+        /// Shows or hides the legend of the result plot (flag 16, which the document reads back).
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool OnLegendClicked()
+        {
+            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.hss(mDoc), 16u);
+    	    GC.KeepAlive(this);
+            return toggled;
+        }
+
+        /// <summary>
+        /// Shows or hides the mesh of the result plot (flag 8).
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool OnMeshClicked()
+        {
+            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.hss(mDoc), 8u);
+    	    GC.KeepAlive(this);
+            return toggled;
+        }
+
+        /// <summary>
+        /// Shows or hides the title of the result plot (flag 32).
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool OnTitleClicked()
+        {
+            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.hss(mDoc), 32u);
+    	    GC.KeepAlive(this);
+            return toggled;
+        }
+
+        /// <summary>
+        /// Opens the study options over the view.
+        /// </summary>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool OnOptionClicked()
+        {
+            bool shown = Module1.EStudy_Doc_ShowOptions(Module1.hss(mDoc), mView);
+    	    GC.KeepAlive(this);
+            return shown;
+        }
+
+        /// <summary>
+        /// Hides or shows the graphics of the fixture, force or pressure of that name.
+        /// </summary>
+        /// <returns>false when no load or fixture has that name.</returns>
+        [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+        public virtual unsafe bool HideOrShowNode(System.String nodeName, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool hide)
+        {
+            System.Collections.Generic.List<System.String>[] names = { mFixtureNames, mForceNames, mPressureNames };
+            System.Collections.Generic.List<Int64>[] keys = { mFixtureKeys, mForceKeys, mPresssureKeys };
+            for (int i = 0; i < names.Length; i++)
+            {
+                int index = (names[i] != null) ? names[i].IndexOf(nodeName) : -1;
+                if (index >= 0)
+                {
+                    bool done = Module1.EStudy_Doc_SetSegmentVisibility(Module1.hss(mDoc), keys[i][index], !hide);
+    	            GC.KeepAlive(this);
+                    return done;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Hands each engine event to its handler.
+        /// </summary>
+        public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+        {
+            switch (inEvent->Name)
+            {
+            case "EDWSelectionChanged":
+                OnEDWSelectionChanged(inEvent);
+                break;
+            }
+        }
+
 
 
         /// <summary>
@@ -218,6 +385,33 @@ using WTL;
         {
             raise_OnSelectionChanged();
 
+        }
+
+        public virtual bool HasFixtures
+        {
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            get
+            {
+                return (this.mFixtureKeys != null) && (this.mFixtureKeys.Count > 0);
+            }
+        }
+
+        public virtual bool HasForces
+        {
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            get
+            {
+                return (this.mForceKeys != null) && (this.mForceKeys.Count > 0);
+            }
+        }
+
+        public virtual bool HasPressures
+        {
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            get
+            {
+                return (this.mPresssureKeys != null) && (this.mPresssureKeys.Count > 0);
+            }
         }
 
         /// <summary>

@@ -60,6 +60,16 @@ using WTL;
             mTable = table;
         }
 
+        public virtual unsafe String Name
+        {
+            get
+            {
+                String tableName = Module1.ConvertNativeString(mTable->GetName());
+                GC.KeepAlive(this);
+                return tableName;
+            }
+        }
+
         public virtual unsafe Int64 ID
         {
             get

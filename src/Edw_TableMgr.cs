@@ -198,4 +198,108 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		}
 		return null;
 	}
+
+	/// <summary>
+	/// Hands each engine event to the event it raises here.
+	/// </summary>
+	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+	{
+		switch (inEvent->Name)
+		{
+		case "SelectionAdded":
+			raise_OnSelectionAdded((List<long>)inEvent->Arg);
+			break;
+		case "SelectionRemoved":
+			raise_OnSelectionRemoved((List<long>)inEvent->Arg);
+			break;
+		case "TableMgrCallBackTriggred":
+			raise_OnTableMgrCallBackTriggred((int)inEvent->Arg);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Rebuilds the table list from the document's tables, in the engine's order.
+	/// </summary>
+	private unsafe void PopulateTablesList()
+	{
+		mTableList = new List<IEdw.IEdw_Table>();
+		int count = Module1.GetTableCount(Module1.hxs(Module1.hxr(mDoc)));
+		for (int i = 0; i < count; i++)
+		{
+			mTableList.Add(new Edw_Table(Module1.GetTableAt(Module1.hxs(Module1.hxr(mDoc)), i)));
+		}
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// IDs that resolve to no table of this document are skipped, as WrapTableID gives null for
+	/// them.
+	/// </summary>
+	public unsafe virtual void SetVisibilityByTableIDs(List<long> compIDs, bool newVisibility)
+	{
+		foreach (long ID in compIDs)
+		{
+			EScnTable* ptr = Module1.hxt(Module1.hxs(Module1.hxr(mDoc)), ID, Module1.hxq(Module1.hxp(Module1.hxr(mDoc))));
+			if (ptr != null)
+			{
+				ptr->SetVisibility(newVisibility);
+			}
+		}
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// Hides every table of the document whose ID is not in the list; the listed tables keep
+	/// their visibility.
+	/// </summary>
+	public unsafe virtual void SetVisibilityOfOtherByTableIDs(List<long> TableIDs)
+	{
+		int count = Module1.GetTableCount(Module1.hxs(Module1.hxr(mDoc)));
+		for (int i = 0; i < count; i++)
+		{
+			EScnTable* ptr = Module1.GetTableAt(Module1.hxs(Module1.hxr(mDoc)), i);
+			if (!TableIDs.Contains(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK()))
+			{
+				ptr->SetVisibility(false);
+			}
+		}
+		GC.KeepAlive(this);
+	}
+
+	/// <summary>
+	/// The IDs of the tables selected in the document. Setting it replaces the selection in one
+	/// call; IDs that resolve to no table are dropped.
+	/// </summary>
+	public unsafe virtual List<long> SelectedTableIDs
+	{
+		get
+		{
+			List<long> list = new List<long>();
+			int count = Module1.GetSelectedTableCount(Module1.hxs(Module1.hxr(mDoc)));
+			for (int i = 0; i < count; i++)
+			{
+				EScnTable* ptr = Module1.GetSelectedTableAt(Module1.hxs(Module1.hxr(mDoc)), i);
+				list.Add(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK());
+			}
+			GC.KeepAlive(this);
+			return list;
+		}
+		set
+		{
+			EScnTable** tables = (EScnTable**)Module1.@new((ulong)(value.Count * 8));
+			int count = 0;
+			foreach (long ID in value)
+			{
+				EScnTable* ptr = Module1.hxt(Module1.hxs(Module1.hxr(mDoc)), ID, Module1.hxq(Module1.hxp(Module1.hxr(mDoc))));
+				if (ptr != null)
+				{
+					tables[count++] = ptr;
+				}
+			}
+			Module1.SetSelectedTables(Module1.hxs(Module1.hxr(mDoc)), tables, count);
+			Module1.delete(tables, (ulong)(value.Count * 8));
+			GC.KeepAlive(this);
+		}
+	}
 }

@@ -92,11 +92,51 @@ using WTL;
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool instanceIsVisible = mView->IsVisible();
+                bool instanceIsVisible = mView->IsSelected();
                 // Keeps the wrapper alive during the native call.
                 GC.KeepAlive(this);
                 return instanceIsVisible;
             }
+            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            set
+            {
+                mView->SetSelected(value);
+                // Keeps the wrapper alive during the native call.
+                GC.KeepAlive(this);
+            }
+        }
+
+        public virtual unsafe System.String Name
+        {
+            get
+            {
+                System.String name = Module1.ConvertNativeString(mView->GetName());
+                // Keeps the wrapper alive during the native call.
+                GC.KeepAlive(this);
+                return name;
+            }
+        }
+
+        public virtual unsafe System.Boolean Zoomed
+        {
+            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            set
+            {
+                mView->SetZoomed(value);
+                // Keeps the wrapper alive during the native call.
+                GC.KeepAlive(this);
+            }
+        }
+
+        /// <summary>
+        /// Takes the view off its sheet when that sheet is a layout; a view of the drawing itself
+        /// stays.
+        /// </summary>
+        public virtual unsafe void DeleteLayout()
+        {
+            mView->DeleteLayout();
+            // Keeps the wrapper alive during the native call.
+            GC.KeepAlive(this);
         }
 
         public virtual unsafe void ExplodeModel()

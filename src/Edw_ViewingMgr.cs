@@ -404,6 +404,53 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	}
 
 	/// <summary>
+	/// Hands each viewer event to its handler; the camera, model and scene changes carry their ID
+	/// and kind.
+	/// </summary>
+	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+	{
+		switch (inEvent->Name)
+		{
+		case "CameraChange":
+		{
+			(long id, int type) = ((long, int))inEvent->Arg;
+			raise_OnCameraChange(id, type);
+			break;
+		}
+		case "EDWCameraChangeFinished":
+			OnEDWCameraChangeFinished(inEvent);
+			break;
+		case "ViewChangeCompleted":
+			raise_OnViewChangeCompleted();
+			break;
+		case "EDWClickEmptySpace":
+			OnEDWClickEmptySpace(inEvent);
+			break;
+		case "EDWFaceSelectionChanged":
+			OnEDWFaceSelectionChanged(inEvent);
+			break;
+		case "EDWComponentSelectionChanged":
+			OnEDWComponentSelectionChanged(inEvent);
+			break;
+		case "EDWUpdateUI":
+			OnEDWUpdateUI(inEvent);
+			break;
+		case "ModelModified":
+		{
+			(long id, bool modified) = ((long, bool))inEvent->Arg;
+			raise_OnModelModified(id, modified);
+			break;
+		}
+		case "SceneModified":
+		{
+			(long id, int type) = ((long, int))inEvent->Arg;
+			raise_OnSceneModified(id, type);
+			break;
+		}
+		}
+	}
+
+	/// <summary>
 	/// PostMessageW queues the message and returns at once. The wheel is handled later on the
 	/// view's thread, and no result comes back to the caller.
 	/// </summary>

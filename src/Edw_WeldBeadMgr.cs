@@ -537,4 +537,77 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		GC.SuppressFinalize(this);
 		GC.KeepAlive(this);
 	}
+
+	/// <summary>
+	/// The document's weld beads, in the engine's order, each wrapped anew.
+	/// </summary>
+	public unsafe virtual List<IEdw.IEdw_WeldBead> Welds
+	{
+		get
+		{
+			List<IEdw.IEdw_WeldBead> list = new List<IEdw.IEdw_WeldBead>();
+			int count = Module1.GetWeldBeadCount(Module1.hxr(mDoc));
+			for (int i = 0; i < count; i++)
+			{
+				list.Add(new Edw_WeldBead(Module1.GetWeldBeadAt(Module1.hxr(mDoc), i)));
+			}
+			GC.KeepAlive(this);
+			return list;
+		}
+	}
+
+	/// <summary>
+	/// Hands each engine event to the handler or event it raises here.
+	/// </summary>
+	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+	{
+		switch (inEvent->Name)
+		{
+		case "EDWSelectionChanged":
+			OnEDWSelectionChanged();
+			break;
+		case "SelectionAdded":
+			raise_OnSelectionAdded((List<long>)inEvent->Arg);
+			break;
+		case "SelectionRemoved":
+			raise_OnSelectionRemoved((List<long>)inEvent->Arg);
+			break;
+		case "EDWWeldBeadsVisibilityChanged":
+			OnEDWWeldBeadsVisibilityChanged(inEvent);
+			break;
+		case "WeldBeadCallBackTriggered":
+			raise_WeldBeadCallBackTriggered((long)inEvent->Arg);
+			break;
+		case "WeldBeadStateUndoVisibility":
+		{
+			(long weldBeadID, List<long> weldBeadIDs) = ((long, List<long>))inEvent->Arg;
+			raise_OnWeldBeadStateUndoVisibility(weldBeadID, weldBeadIDs);
+			break;
+		}
+		case "WeldBeadStateRedoVisibility":
+		{
+			(long weldBeadID, List<long> weldBeadIDs) = ((long, List<long>))inEvent->Arg;
+			raise_OnWeldBeadStateRedoVisibility(weldBeadID, weldBeadIDs);
+			break;
+		}
+		case "WeldBeadIsolateStateChange":
+		{
+			(long weldBeadID, List<long> weldBeadIDs) = ((long, List<long>))inEvent->Arg;
+			raise_OnWeldBeadIsolateStateChange(weldBeadID, weldBeadIDs);
+			break;
+		}
+		case "SelectionHoverChanged":
+			raise_OnSelectionHoverChanged();
+			break;
+		case "SelectionHoverAdded":
+			raise_OnSelectionHoverAdded((List<long>)inEvent->Arg);
+			break;
+		case "SelectionHoverRemoved":
+			raise_OnSelectionHoverRemoved((List<long>)inEvent->Arg);
+			break;
+		case "WeldBeadNameChanged":
+			raise_OnWeldBeadNameChanged();
+			break;
+		}
+	}
 }

@@ -96,6 +96,54 @@ using WTL;
         }
 
 
+        public virtual unsafe bool HasMBVs
+        {
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+            get
+            {
+                bool result = Module1.ifo(Module1.hss(mDoc));
+                GC.KeepAlive(this);
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// A new list of the multibody view names on every read, in the engine's order.
+        /// </summary>
+        public virtual unsafe List<String> MBVs
+        {
+            get
+            {
+                List<String> mbvs = new List<String>();
+                int count = Module1.GetMBVCount(Module1.hss(mDoc));
+                for (int i = 0; i < count; i++)
+                {
+                    mbvs.Add(Module1.GetMBVName(Module1.hss(mDoc), i));
+                }
+                GC.KeepAlive(this);
+                return mbvs;
+            }
+        }
+
+        public virtual unsafe void ModelBreakOrUnbreak(String mbvname, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool f_break)
+        {
+            Module1.ModelBreakOrUnbreak(Module1.hss(mDoc), mbvname, f_break);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void ResetMBV(String mbvname)
+        {
+            Module1.ResetMBV(Module1.hss(mDoc), mbvname);
+            GC.KeepAlive(this);
+        }
+
+        public virtual unsafe void CollapseAllMBVViews()
+        {
+            Module1.CollapseAllMBVViews(Module1.hss(mDoc));
+            GC.KeepAlive(this);
+        }
+
+
 
         /// <summary>
         /// Event man be triggered to notify client when a multibody view is
@@ -145,6 +193,23 @@ using WTL;
         /// </summary>
         private unsafe void OnEDWMBV(Event* inEvent)
         {
+        }
+
+        /// <summary>
+        /// Hands each engine event to the handler or event it has here.
+        /// </summary>
+        public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
+        {
+            switch (inEvent->Name)
+            {
+            case "EDWMBV":
+                OnEDWMBV(inEvent);
+                break;
+            case "MBVChanged":
+                (String, Int64) change = ((String, Int64))inEvent->Arg;
+                raise_OnMBVChanged(change.Item1, change.Item2);
+                break;
+            }
         }
 
 

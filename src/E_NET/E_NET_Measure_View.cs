@@ -5,6 +5,18 @@ using System.Runtime.InteropServices;
 namespace E_NET
 {
     /// <summary>
+    /// The kinds of entity the measure selector can pick, in the order the native calls take
+    /// them.
+    /// </summary>
+    public enum MeasureFilterType
+    {
+        MeasureFilterType_Point,
+        MeasureFilterType_Edge,
+        MeasureFilterType_Face,
+        MeasureFilterType_Hole
+    }
+
+    /// <summary>
     /// Wraps native measure view data and exposes five parameterless change events for the user
     /// interface.
     /// </summary>
@@ -240,6 +252,17 @@ namespace E_NET
             {
                 onResultsChanged();
             }
+        }
+
+        /// <summary>
+        /// Whether the measure selector picks entities of the given kind.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool GetFilter(MeasureFilterType filterType)
+        {
+            bool result = Module1.MeasureViewData_GetFilter(mData, filterType);
+            GC.KeepAlive(this);
+            return result;
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace IEdw
     public interface IEdw_WeldBeadMgr
     {
         bool HasWelds { [return: MarshalAs(UnmanagedType.U1)] get; }
+        List<IEdw_WeldBead> Welds { get; }
         /// <summary>
         /// Returns null for ID 0; the ID must come from IEdw_WeldBead.ID.
         /// </summary>

@@ -38,7 +38,7 @@ namespace StlInternals
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct anp { private long mFirstWord; }
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anq { private long mFirstWord; }
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anr { private long mFirstWord; }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] [NativeCppClass] internal struct ant { private long mFirstWord; }
+    [StructLayout(LayoutKind.Sequential, Size = 32)] [NativeCppClass] internal struct ant { private long mFirstWord; }
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anu { private long mFirstWord; }
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anv { private long mFirstWord; }
     [StructLayout(LayoutKind.Sequential, Size = 16)] [NativeCppClass] internal struct anw { private long mFirstWord; }

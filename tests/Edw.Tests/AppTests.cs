@@ -2,6 +2,8 @@ using System;
 using IEdw;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public unsafe class AppTests
 {
     private static ApplicationState Engine_App() => Engine.Of<ApplicationState>(NativeMethods.EmodelApplication_GetInstance());
