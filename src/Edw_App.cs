@@ -28,6 +28,16 @@ public class Edw_App: IEdw.IEdw_App
         GC.KeepAlive(this);
     }
 
+    /// <summary>
+    /// Asks the application for a new native document and wraps it.
+    /// </summary>
+    public virtual unsafe IEdw.IEdw_Doc CreateNewDoc()
+    {
+        IEdw.IEdw_Doc result = new Edw_Doc(EmodelApplication_CreateNewDocument(mApp));
+        GC.KeepAlive(this);
+        return result;
+    }
+
     public virtual unsafe void Shutdown()
     {
         EmodelApplication_Shutdown(mApp);

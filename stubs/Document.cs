@@ -41,6 +41,9 @@ internal partial class Model
     /// <summary>The factor from the model's units to those of HE files.</summary>
     public float UnitConversionFactor { get; set; } = 1.0f;
 
+    /// <summary>Whether the 2D model of the annotations is shown.</summary>
+    public bool Model2DVisible { get; set; }
+
     /// <summary>The model's named views.</summary>
     public List<string> NamedViews { get; set; } = new List<string>();
 }
@@ -197,4 +200,17 @@ internal partial class Module1
     internal static unsafe void ifg(EDocument* doc, bool value) => Doc(doc).ShowAll3dViews = value;
 
     internal static unsafe void ifj(EDocument* doc, bool value) => Doc(doc).NewUILoaded = value;
+
+    internal static unsafe bool ifq(EDocument* doc) => Doc(doc).Model.AnnotationViews.Count > 0;
+
+    /// <summary>Shaded, with or without edges (display styles 1 and 2).</summary>
+    internal static unsafe bool hzk(EDocument* doc) => Doc(doc).Model.RenderMode <= 2;
+
+    internal static unsafe bool ifl(EDocument* doc) => Doc(doc).Model.Model2DVisible;
+
+    /// <summary>A face is selected in the document's view, so its normal is known.</summary>
+    internal static unsafe bool ifk(EDocument* doc) => Doc(doc).ActiveView != null && Engine.Of<ViewState>(Doc(doc).ActiveView).SelectedFaces.Count > 0;
+
+    /// <summary>Components can be moved in an assembly that has a position manager.</summary>
+    internal static unsafe bool EDocument_IsMoveComponentAvailable(EDocument* doc) => ifs(doc) && ids(doc) != null;
 }

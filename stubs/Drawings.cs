@@ -119,7 +119,7 @@ internal static unsafe class Drawings
         if (view.Selected == selected)
             return;
         view.Selected = selected;
-        Engine.Raise("SelectionChanged");
+        Engine.Raise<Edw_DrawingMgr>("SelectionChanged");
     }
 }
 

@@ -84,7 +84,10 @@ internal static unsafe class Engine
     /// Delivers the named event (the name of the handler without its "On") to every subscriber,
     /// through Receive.
     /// </summary>
-    internal static void Raise(string name, object arg = null)
+    internal static void Raise(string name, object arg = null) => Raise<Edw_Subscriber>(name, arg);
+
+    /// <summary>Delivers an event that only subscribers of type T take.</summary>
+    internal static void Raise<T>(string name, object arg = null) where T : Edw_Subscriber
     {
         IntPtr[] subscribers;
         lock (sSubscribers)
@@ -93,8 +96,8 @@ internal static unsafe class Engine
         try
         {
             foreach (IntPtr subscriber in subscribers)
-                if (*(long*)subscriber != 0L)
-                    Module1.ReadSubscriberHandle((any*)subscriber)?.Receive(inEvent, 0);
+                if (*(long*)subscriber != 0L && Module1.ReadSubscriberHandle((any*)subscriber) is T taker)
+                    taker.Receive(inEvent, 0);
         }
         finally
         {

@@ -159,8 +159,8 @@ internal partial class Module1
         List<long> added = selected.Where(t => !doc.TableSelection.Contains(t)).Select(t => t.PrimaryKey).ToList();
         doc.TableSelection = selected;
         if (removed.Count > 0)
-            Engine.Raise("SelectionRemoved", removed);
+            Engine.Raise<Edw_TableMgr>("SelectionRemoved", removed);
         if (added.Count > 0)
-            Engine.Raise("SelectionAdded", added);
+            Engine.Raise<Edw_TableMgr>("SelectionAdded", added);
     }
 }

@@ -99,7 +99,7 @@ internal static unsafe class Markups
         if (doc.MarkupSelected == id)
             return;
         doc.MarkupSelected = id;
-        Engine.Raise("EDWSelectionChanged");
+        Engine.Raise<Edw_MarkupMgr>("EDWSelectionChanged");
     }
 
     /// <summary>A new markup of the current reviewer, answering parentKey (0 for none).</summary>

@@ -231,7 +231,7 @@ namespace ETModelViewOwn
             if (state.Doc.StudyResultShown != node)
             {
                 state.Doc.StudyResultShown = node;
-                Engine.Raise("EDWSelectionChanged");
+                Engine.Raise<Edw_StudyMgr>("EDWSelectionChanged");
             }
             return true;
         }

@@ -13,6 +13,7 @@ namespace IEdw
         /// <summary>
         /// Asks the application for a new, empty document; open a file into it with LoadFromFile.
         /// </summary>
+        IEdw_Doc CreateNewDoc();
         void Shutdown();
         IEdw_Options GetOptions();
         IEdw_RecentDocs GetRecentDocs();
