@@ -566,6 +566,9 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		case "EDWSelectionChanged":
 			OnEDWSelectionChanged();
 			break;
+		case "SelectionChanged":
+			raise_OnSelectionChanged();
+			break;
 		case "SelectionAdded":
 			raise_OnSelectionAdded((List<long>)inEvent->Arg);
 			break;
@@ -574,6 +577,9 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 			break;
 		case "EDWWeldBeadsVisibilityChanged":
 			OnEDWWeldBeadsVisibilityChanged(inEvent);
+			break;
+		case "WeldBeadsVisibilityChanged":
+			raise_OnWeldBeadsVisibilityChanged();
 			break;
 		case "WeldBeadCallBackTriggered":
 			raise_WeldBeadCallBackTriggered((long)inEvent->Arg);

@@ -62,6 +62,14 @@ internal partial class DocState
 internal static unsafe class Configs
 {
     /// <summary>
+    /// The preview images are read with System.Drawing, whose GDI+ is a Windows library; elsewhere
+    /// it reads them through libgdiplus only with this switch on. The library's
+    /// RuntimeHostConfigurationOption reaches its own runtimeconfig only, not a caller's.
+    /// </summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void EnableGdiPlus() => AppContext.SetSwitch("System.Drawing.EnableUnixSupport", true);
+
+    /// <summary>
     /// The document's configurations, each tied to its document, its display-state UI and its
     /// display states.
     /// </summary>

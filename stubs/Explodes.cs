@@ -119,7 +119,7 @@ internal partial class Module1
         Engine.Raise("ExplodeChanged", ("Reset", (long)index));
     }
 
-    internal static unsafe void SetExplodeTick(EDocument* doc, float percent) => Doc(doc).ExplodeTick = percent;
+    internal static unsafe void SetExplodeTick(EDocument* doc, float percent) => MoveExplode(Doc(doc), percent);
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GetExploded(EDocument* doc)
