@@ -110,6 +110,8 @@ internal partial class Module1
         Engine.Raise("EDWDocFileSaveStarted", (IntPtr)doc);
         bool saved = EDocument_WriteFile(doc, path);
         Engine.Raise("EDWDocFileSaveFinished", (IntPtr)doc);
+        if (saved)
+            Doc(doc).MarkSaved(doc);
         return saved;
     }
 

@@ -289,26 +289,21 @@ internal unsafe partial class DocState
     }
 
     /// <summary>
-    /// Saves the document: writes the model back to its file when it has a path, and reports the
-    /// model no longer modified. A failed write keeps its reason for EDocument_GetLastError.
+    /// Saves the document to its file, when it has one, through EDocument_Save.
     /// </summary>
     internal void Save()
     {
-        if (string.IsNullOrEmpty(Path))
-            return;
-        try
-        {
-            Model.Save(Path);
-        }
-        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException)
-        {
-            LastError = e.Message;
-            return;
-        }
+        if (!string.IsNullOrEmpty(Path))
+            Module1.EDocument_Save(Engine.Find<EDocument>(this), Path);
+    }
+
+    /// <summary>The document is saved as it stands: it is no longer dirty.</summary>
+    internal void MarkSaved(EDocument* self)
+    {
         bool wasDirty = Dirty;
         SavedChanges = UndoChanges.Count;
         if (wasDirty)
-            Engine.Raise("ModelModified", ((long)Engine.Find<EDocument>(this), false));
+            Engine.Raise("ModelModified", ((long)self, false));
     }
 }
 

@@ -42,9 +42,6 @@ internal class DocSegmentBrowserState : SegmentBrowserState
 
 internal unsafe partial class ViewState
 {
-    /// <summary>Whether the model is exploded in the view, and whether the explode is driven by the slider.</summary>
-    public bool Exploded, ExplodeOnTicker;
-
     /// <summary>The faces and the components selected in the view, by their IDs.</summary>
     public readonly List<long> SelectedFaces = new List<long>(), SelectedComponents = new List<long>();
 
@@ -136,17 +133,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Explodes the model in the view: at once, or from its start to be driven by the slider. Only
-    /// an assembly can be exploded so.
+    /// Explodes the model in the view: the document's automatic explode (Explodes.cs), at once or
+    /// from its start to be driven by the slider.
     /// </summary>
-    internal static unsafe void ijt(EView* view, bool usingTicker)
-    {
-        ViewState state = ViewOf(view);
-        if (DocOf(state).Model.Kind != "assembly")
-            return;
-        state.Exploded = true;
-        state.ExplodeOnTicker = usingTicker;
-    }
+    internal static unsafe void ijt(EView* view, bool usingTicker) => DoAutoExplode((EDocument*)ViewOf(view).Document, usingTicker);
 
     /// <summary>Whether the model of the view's document differs from its file.</summary>
     [return: MarshalAs(UnmanagedType.U1)]
