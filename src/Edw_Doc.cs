@@ -256,8 +256,8 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
       Edw_Disconnect edw_Disconnect = (Edw_Disconnect)mParentDoc;
       edw_Disconnect?.Disconnect();
     }
-    // Not every lazily created member appears in this list. The MBV, mass-properties, table and
-    // magnifier managers are never disconnected here.
+    // Every manager handed out that can be disconnected is; mass and file properties hold no
+    // subscription.
     if (mAnimationMgr != null)
     {
       Edw_Disconnect edw_Disconnect2 = (Edw_Disconnect)mAnimationMgr;
@@ -342,6 +342,22 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     {
       Edw_Disconnect edw_Disconnect18 = (Edw_Disconnect)mStampMgr;
       edw_Disconnect18?.Disconnect();
+    }
+    if (mMBVMgr != null)
+    {
+      ((Edw_Disconnect)mMBVMgr).Disconnect();
+    }
+    if (mTableMgr != null)
+    {
+      ((Edw_Disconnect)mTableMgr).Disconnect();
+    }
+    if (mMagnifierMgr != null)
+    {
+      ((Edw_Disconnect)mMagnifierMgr).Disconnect();
+    }
+    if (mWeldBeadMgr != null)
+    {
+      ((Edw_Disconnect)mWeldBeadMgr).Disconnect();
     }
     Edw_Disconnect edw_Disconnect19 = this;
     edw_Disconnect19?.Disconnect();

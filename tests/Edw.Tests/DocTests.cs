@@ -106,8 +106,11 @@ public unsafe class DocTests
     {
         IEdw_Doc doc = Open("part.json");
         var view = (E_NET.E_NET_View)doc.CreateNewView();
+        IntPtr window = view.CreateWindowAndAttach((IntPtr)5, 640, 480);
+        Assert.Equal(640, Engine.Of<ViewState>(view.View()).Width);
+        Module1.PostMessageW((HWND__*)window, 5U, 0UL, 0L);
         view.OnSize();
-        Assert.Single(Engine.Of<ViewState>(view.View()).Messages);
+        Assert.Equal(2, Engine.Of<ViewState>(view.View()).Messages.Count);
         doc.DestroyView(view);
         Assert.Null(Engine.Of<ViewState>(view.View()));
         view.OnSize();
@@ -122,9 +125,10 @@ public unsafe class DocTests
         parent.AddChildReferrence(child);
         var layers = (Edw_Disconnect)parent.GetLayerMgr();
         var views = (Edw_Disconnect)parent.GetViewingMgr();
+        var tables = (Edw_Disconnect)parent.GetTableMgr();
         parent.DisconnectAllMgrs();
         Assert.Null(child.GetParentDoc());
-        Assert.True(layers.IsDisconnected() && views.IsDisconnected() && ((Edw_Disconnect)parent).IsDisconnected());
+        Assert.True(layers.IsDisconnected() && views.IsDisconnected() && tables.IsDisconnected() && ((Edw_Disconnect)parent).IsDisconnected());
         Assert.False(((Edw_Disconnect)child).IsDisconnected());
         child.DisconnectAllMgrs();
         Assert.True(((Edw_Disconnect)parent).IsDisconnected());
