@@ -177,10 +177,7 @@ internal partial class Module1
         List<IntPtr> items = new List<IntPtr>();
         if (config != null)
             foreach (ConfigDisplayState displayState in config.DisplayStates)
-            {
-                displayState.Config = config;
                 items.Add((IntPtr)Engine.Get<EScnDisplayState>(displayState));
-            }
         Engine.FillVector(displayStates, items);
     }
 
@@ -221,10 +218,7 @@ namespace EModelViewOwn
         /// </summary>
         internal EScnDisplayState* GetDisplayState()
         {
-            ConfigurationState config = Configs.Config(Engine.Self(ref this));
-            foreach (ConfigDisplayState displayState in config.DisplayStates)
-                displayState.Config = config;
-            ConfigDisplayState shown = Configs.ActiveDisplayState(config);
+            ConfigDisplayState shown = Configs.ActiveDisplayState(Configs.Config(Engine.Self(ref this)));
             return shown == null ? null : Engine.Get<EScnDisplayState>(shown);
         }
     }
@@ -237,7 +231,6 @@ namespace EModelViewOwn
             ConfigDisplayState state = Configs.DisplayState(Engine.Self(ref this));
             if (state?.Config == null)
                 return null;
-            state.Config.Ui.Config = state.Config;
             return Engine.Get<EScnDisplayStateUI>(state.Config.Ui);
         }
     }

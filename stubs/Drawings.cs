@@ -111,8 +111,6 @@ internal static unsafe class Drawings
         return (EString*)slot;
     }
 
-    internal static List<IntPtr> Addresses(List<DrawingViewState> views) => views.ConvertAll(v => (IntPtr)Engine.Get<EScnView>(v));
-
     /// <summary>Sets a view's selection; a change is reported as the selection changing.</summary>
     internal static void Select(DrawingViewState view, bool selected)
     {
@@ -243,9 +241,7 @@ internal partial class Module1
     internal static unsafe SizedBlock24V* EDrw_Sheet_GetViews(EScnSheet* sheet)
     {
         DrawingSheetState state = Drawings.Sheet(sheet);
-        foreach (DrawingViewState view in state.Views)
-            view.Sheet = state;
-        return (SizedBlock24V*)Drawings.Vector(ref state.ViewVector, Drawings.Addresses(state.Views));
+        return (SizedBlock24V*)Drawings.Vector(ref state.ViewVector, state.Views.ConvertAll(v => (IntPtr)Engine.Get<EScnView>(v)));
     }
 
     internal static unsafe bool EDrw_Sheet_IsMirrored(EScnSheet* sheet) => Drawings.Sheet(sheet).Mirrored;
@@ -289,15 +285,7 @@ internal partial class Module1
     }
 
     /// <summary>The view of that ID if it is on the sheet, else null.</summary>
-    internal static unsafe EScnView* ijl(EScnSheet* sheet, long viewID)
-    {
-        DrawingSheetState state = Drawings.Sheet(sheet);
-        DrawingViewState view = Drawings.FindView(state, viewID);
-        if (view == null)
-            return null;
-        view.Sheet = state;
-        return (EScnView*)viewID;
-    }
+    internal static unsafe EScnView* ijl(EScnSheet* sheet, long viewID) => Drawings.FindView(Drawings.Sheet(sheet), viewID) == null ? null : (EScnView*)viewID;
 
     /// <summary>Whether the sheet is a layout sheet.</summary>
     internal static unsafe bool ijk(EScnSheet* sheet) => Drawings.Sheet(sheet).Layout;

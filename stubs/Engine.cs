@@ -125,16 +125,6 @@ internal static unsafe class Engine
         v[1] = v[2] = (long)(data + items.Count);
     }
 
-    /// <summary>The pointers held by an STL vector {first, last, end}.</summary>
-    internal static List<IntPtr> ReadVector(void* vector)
-    {
-        long* v = (long*)vector;
-        List<IntPtr> items = new List<IntPtr>();
-        for (long* p = (long*)v[0]; p != (long*)v[1]; p++)
-            items.Add((IntPtr)(*p));
-        return items;
-    }
-
     /// <summary>
     /// Writes text into a native EString (88 bytes): its UTF-16 text at offset 0, its UTF-8 text at
     /// offset 8, both null-terminated.
@@ -154,8 +144,6 @@ internal static unsafe class Engine
     }
 
     internal static EString* NewString(string text) => SetString((EString*)NativeMemory.AllocZeroed(88), text);
-
-    internal static string ReadString(EString* str) => str == null || ((long*)str)[0] == 0L ? "" : new string((char*)((long*)str)[0]);
 
     internal static void ReleaseString(EString* str)
     {
@@ -195,11 +183,7 @@ internal partial class Module1
 
     internal static unsafe void Subscribe(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
 
-    internal static unsafe void SubscribeAll(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
-
     internal static unsafe void InitSubscriberManager(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
-
-    internal static unsafe void EDocument_addSubscriber(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
 
     internal static unsafe void day(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
 

@@ -7,24 +7,24 @@ using System.Linq;
 using StlInternals;
 
 /// <summary>A layer of the model: its name and whether it is shown.</summary>
-internal unsafe class LayerState
+internal class LayerState
 {
     public string Name { get; set; } = "";
     public bool Visible { get; set; } = true;
 
     /// <summary>The native copy of the name that the engine hands out (not in the file).</summary>
-    internal EString* NativeName;
+    internal IntPtr NativeName;
 }
 
 /// <summary>A table of the model: its name, whether it is shown, and its database key.</summary>
-internal unsafe class TableState
+internal class TableState
 {
     public string Name { get; set; } = "";
     public bool Visible { get; set; } = true;
     public long PrimaryKey { get; set; }
 
     /// <summary>The native copy of the name that the engine hands out (not in the file).</summary>
-    internal EString* NativeName;
+    internal IntPtr NativeName;
 }
 
 internal partial class Model
@@ -57,7 +57,7 @@ namespace EModelViewOwn
         public void SetVisibility(bool visible) => State.Visible = visible;
 
         /// <summary>The table's name, as a native string the table keeps.</summary>
-        internal unsafe EString* GetName() => Module1.NativeName(ref State.NativeName, State.Name);
+        internal unsafe EString* GetName() => Drawings.Text(ref State.NativeName, State.Name);
     }
 
     public partial struct EScnSegment
@@ -75,16 +75,6 @@ public partial struct EDbEntity
 
 internal partial class Module1
 {
-    /// <summary>A native string kept in the slot, set to the text; made on first use.</summary>
-    internal static unsafe EString* NativeName(ref EString* slot, string text)
-    {
-        if (slot == null)
-            slot = Engine.NewString(text);
-        else
-            Engine.SetString(slot, text);
-        return slot;
-    }
-
     // Layers. The layer container is a part of the document the wrapper names no type for.
     internal static unsafe EDocument* igp(EDocument* doc) => doc;
 
@@ -112,7 +102,7 @@ internal partial class Module1
     internal static unsafe EString* EScnLayer_GetName(EScnLayer* layer)
     {
         LayerState state = Engine.Of<LayerState>(layer);
-        return NativeName(ref state.NativeName, state.Name);
+        return Drawings.Text(ref state.NativeName, state.Name);
     }
 
     /// <summary>Renames the layer; a null name is an empty one.</summary>

@@ -239,8 +239,7 @@ internal partial class Module1
         long* v = (long*)names;
         for (long p = v[0]; p != v[1]; p += 88L)
             Engine.ReleaseString((EString*)p);
-        NativeMemory.Free((void*)v[0]);
-        v[0] = v[1] = v[2] = 0L;
+        FreeVector(v);
     }
 
     internal static unsafe long MarkupMgr_GetSelectedMarkup(EDocument* mgr) => Doc(mgr).MarkupSelected;

@@ -62,14 +62,6 @@ internal partial class Model
 
 internal partial class DocState
 {
-    /// <summary>
-    /// The result plot's display flags (8 mesh, 16 legend, 32 title), read from the model the first
-    /// time they are needed (StudyDisplayFlagsModel is the model they were read from) and toggled
-    /// since.
-    /// </summary>
-    public uint StudyDisplayFlags;
-    public Model StudyDisplayFlagsModel;
-
     /// <summary>The result node shown, or null.</summary>
     public StudyNode StudyResultShown;
 
@@ -226,7 +218,7 @@ namespace ETModelViewOwn
         {
             StudyParserState state = State;
             StudyNode node = Engine.Of<StudySegment>((void*)hoopsID)?.Node;
-            if (state.Root == null || node == null || node.Kind != "result" || !Contains(state.Root, node))
+            if (state.Root == null || node == null || node.Kind != "result" || !Module1.ContainsStudyNode(state.Root, node))
                 return false;
             if (state.Doc.StudyResultShown != node)
             {
@@ -235,8 +227,6 @@ namespace ETModelViewOwn
             }
             return true;
         }
-
-        private static bool Contains(StudyNode tree, StudyNode node) => tree == node || tree.Children.Exists(child => Contains(child, node));
 
         /// <summary>Drops what was read and the handle to the state; the block stays.</summary>
         internal void Reset()
@@ -257,16 +247,11 @@ internal partial class Module1
         return block;
     }
 
-    /// <summary>The result plot's display flags of the document.</summary>
+    /// <summary>The result plot's display flags of the document (8 mesh, 16 legend, 32 title).</summary>
     private static uint StudyFlags(DocState doc)
     {
-        if (!ReferenceEquals(doc.StudyDisplayFlagsModel, doc.Model))
-        {
-            StudyModel studies = doc.Model.Studies;
-            doc.StudyDisplayFlagsModel = doc.Model;
-            doc.StudyDisplayFlags = studies == null ? 0u : (studies.MeshVisible ? 8u : 0u) | (studies.LegendVisible ? 16u : 0u) | (studies.TitleVisible ? 32u : 0u);
-        }
-        return doc.StudyDisplayFlags;
+        StudyModel studies = doc.Model.Studies;
+        return studies == null ? 0u : (studies.MeshVisible ? 8u : 0u) | (studies.LegendVisible ? 16u : 0u) | (studies.TitleVisible ? 32u : 0u);
     }
 
     /// <summary>Whether the part of the result plot that the flag names is shown.</summary>
@@ -282,10 +267,10 @@ internal partial class Module1
         StudyModel studies = state.Model.Studies;
         if (studies?.Root == null)
             return false;
-        state.StudyDisplayFlags = StudyFlags(state) ^ flag;
-        studies.MeshVisible = (state.StudyDisplayFlags & 8u) != 0u;
-        studies.LegendVisible = (state.StudyDisplayFlags & 16u) != 0u;
-        studies.TitleVisible = (state.StudyDisplayFlags & 32u) != 0u;
+        uint flags = StudyFlags(state) ^ flag;
+        studies.MeshVisible = (flags & 8u) != 0u;
+        studies.LegendVisible = (flags & 16u) != 0u;
+        studies.TitleVisible = (flags & 32u) != 0u;
         return true;
     }
 
@@ -316,7 +301,7 @@ internal partial class Module1
         return true;
     }
 
-    private static bool ContainsStudyNode(StudyNode tree, StudyNode node) => tree == node || tree.Children.Exists(child => ContainsStudyNode(child, node));
+    internal static bool ContainsStudyNode(StudyNode tree, StudyNode node) => tree == node || tree.Children.Exists(child => ContainsStudyNode(child, node));
 }
 
 // ---------------------------------------------------------------------------------------------

@@ -65,9 +65,6 @@ public partial struct EScnSheet { }
 public partial struct EScnWeldBead { }
 public partial struct EMrk_Markup { }
 public partial struct EDbEntity { }
-public partial struct NameRecord { }
-public partial struct EViewRS { }
-public partial struct EDocumentRS { }
 
 /// <summary>A point as three floats.</summary>
 [StructLayout(LayoutKind.Sequential)]

@@ -188,11 +188,8 @@ internal partial class Module1
     /// <summary>Opens the browser under the parent window (0: its own window); where it is not allowed, it does not open.</summary>
     internal static unsafe void SegmentBrowserMgr_OnLaunch(ESegmentBrowser_Mgr* sb, long parent)
     {
-        if (!SegmentBrowserMgr_IsAllowed(sb))
-            return;
-        DocSegmentBrowserState state = Engine.Of<DocSegmentBrowserState>(sb);
-        state.Parent = (IntPtr)parent;
-        state.Launched = true;
+        if (SegmentBrowserMgr_IsAllowed(sb))
+            NativeMethods.EmodelApplication_LaunchSegmentBrowser(sb, (HWND__*)parent);
     }
 }
 
