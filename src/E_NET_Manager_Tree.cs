@@ -31,13 +31,12 @@ class Edw_3DPointerMgr : IEdw.IEdw_3DPointerMgr, Edw_Subscriber, Edw_Disconnect,
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, System.Int32 inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mView))
+			return;
 		switch (inEvent->Name)
 		{
 		case "Activated":
-			if (inEvent->Arg is IntPtr view && view == (IntPtr)mView)
-			{
-				raise_OnActivated();
-			}
+			raise_OnActivated();
 			break;
 		}
 	}
@@ -158,6 +157,8 @@ class Edw_AnimationMgr : IEdw.IEdw_AnimationMgr, Edw_Subscriber, Edw_Disconnect,
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, System.Int32 inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "AnimationCompleted":

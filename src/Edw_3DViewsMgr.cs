@@ -8,6 +8,8 @@ internal partial class Edw_3DViewsMgr
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "DragEnd":

@@ -751,6 +751,8 @@ __temp();
 /// </summary>
 unsafe public virtual void Receive(Event* inEvent, int inAdministrateHandler)
 {
+if (!inEvent->IsFor(mDoc))
+return;
 switch (inEvent->Name)
 {
 case "SelectionChanged":
@@ -829,9 +831,11 @@ break;
 }
 unsafe void OnEDWComponentsVisibilityChanged(Event* inEvent)
 {
+raise_OnComponentsVisibilityChanged();
 }
 unsafe void OnEDWComponentsTranslucencyChanged(Event* inEvent)
 {
+raise_OnComponentsTranslucencyChanged();
 }
 /// <summary>
 /// Once the manager is marked as a zombie, name change events are dropped and no handler runs. Only

@@ -8,6 +8,8 @@ partial class Edw_ConfigMgr
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "ActiveConfigChanged":

@@ -116,6 +116,8 @@ internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscribe
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "ActiveDisplayStateChanged":

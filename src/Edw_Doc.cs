@@ -601,7 +601,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   /// </summary>
   public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
   {
-    if (!(inEvent->Arg is IntPtr document) || document != (IntPtr)mDoc)
+    if (!inEvent->IsFor(mDoc))
       return;
     switch (inEvent->Name)
     {
@@ -610,6 +610,24 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
       break;
     case "EDWDocFileSaveFinished":
       OnEDWDocFileSaveFinished(inEvent);
+      break;
+    case "DocStatus":
+      raise_OnDocStatus((string)inEvent->Arg);
+      break;
+    case "DocMarkupFileOpenDone":
+      raise_OnDocMarkupFileOpenDone();
+      break;
+    case "DropFileDone":
+      raise_OnDropFileDone((string)inEvent->Arg);
+      break;
+    case "UndoMenuChange":
+      raise_OnUndoMenuChange((bool)inEvent->Arg);
+      break;
+    case "RedoMenuChange":
+      raise_OnRedoMenuChange((bool)inEvent->Arg);
+      break;
+    case "Win32ModalDialog":
+      raise_OnWin32ModalDialog((bool)inEvent->Arg);
       break;
     }
   }

@@ -9,6 +9,8 @@ partial class Edw_DrawingMgr
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "ActiveSheetChanged":

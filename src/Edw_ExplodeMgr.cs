@@ -243,6 +243,8 @@ using WTL;
         /// </summary>
         public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
         {
+            if (!inEvent->IsFor(mDoc))
+                return;
             switch (inEvent->Name)
             {
             case "ExplodeChanged":

@@ -125,6 +125,8 @@ using WTL;
         /// </summary>
         public virtual unsafe void Receive(Event* inEvent, [MarshalAs(UnmanagedType.I4)] int inAdministrateHandler)
         {
+            if (!inEvent->IsFor(mDoc))
+                return;
             switch (inEvent->Name)
             {
                 case "HoopsMagnifierPosChanged":

@@ -96,6 +96,8 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "EDWSelectionChanged":

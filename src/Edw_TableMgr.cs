@@ -204,6 +204,8 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "SelectionAdded":

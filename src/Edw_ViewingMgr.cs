@@ -409,6 +409,8 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mView))
+			return;
 		switch (inEvent->Name)
 		{
 		case "CameraChange":

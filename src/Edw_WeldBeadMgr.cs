@@ -80,6 +80,7 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 
 	private unsafe void OnEDWWeldBeadsVisibilityChanged(Event* inEvent)
 	{
+		raise_OnWeldBeadsVisibilityChanged();
 	}
 
 	public virtual bool IsDisconnected()
@@ -561,6 +562,8 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 	/// </summary>
 	public virtual unsafe void Receive(Event* inEvent, int inAdministrateHandler)
 	{
+		if (!inEvent->IsFor(mDoc))
+			return;
 		switch (inEvent->Name)
 		{
 		case "EDWSelectionChanged":
@@ -577,9 +580,6 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 			break;
 		case "EDWWeldBeadsVisibilityChanged":
 			OnEDWWeldBeadsVisibilityChanged(inEvent);
-			break;
-		case "WeldBeadsVisibilityChanged":
-			raise_OnWeldBeadsVisibilityChanged();
 			break;
 		case "WeldBeadCallBackTriggered":
 			raise_WeldBeadCallBackTriggered((long)inEvent->Arg);

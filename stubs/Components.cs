@@ -2,6 +2,7 @@
 // draws nothing: the components of an assembly (their tree, suppression, translucency and
 // expansion), the document's component position manager and units, and the display refreshes
 // asked of the document. The component trees of drawing views are in ComponentTrees.cs.
+using System;
 using System.Collections.Generic;
 
 /// <summary>A component of the model, with the components under it.</summary>
@@ -21,8 +22,9 @@ internal partial class ComponentState
     public bool DefaultVisibility { get; set; } = true;
     public List<ComponentState> Children { get; set; } = new List<ComponentState>();
 
-    // Live only: the component above this one in the tree, or null for a root.
+    // Live only: the component above this one in the tree, or null for a root, and its document.
     internal ComponentState Parent;
+    internal DocState Doc;
 }
 
 /// <summary>The document's component position manager: whether components are being moved, and how.</summary>
@@ -65,7 +67,7 @@ internal static unsafe class Components
 
     /// <summary>
     /// The component of that ID in the document's tree, or null; every component passed on the way
-    /// is tied to its parent.
+    /// is tied to its parent and its document.
     /// </summary>
     internal static ComponentState Find(DocState doc, long id)
     {
@@ -73,20 +75,38 @@ internal static unsafe class Components
         foreach (ComponentState root in doc.Model.Components)
         {
             root.Parent = null;
-            found = Find(root, id) ?? found;
+            found = Find(doc, root, id) ?? found;
         }
         return found;
     }
 
-    private static ComponentState Find(ComponentState component, long id)
+    private static ComponentState Find(DocState doc, ComponentState component, long id)
     {
+        component.Doc = doc;
         ComponentState found = component.Id == id ? component : null;
         foreach (ComponentState child in component.Children)
         {
             child.Parent = component;
-            found = Find(child, id) ?? found;
+            found = Find(doc, child, id) ?? found;
         }
         return found;
+    }
+
+    /// <summary>
+    /// Makes a caller's change of the component (set(true)) and puts it on its document's undo
+    /// list; each time it is made, undone (set(false)) or redone, the named event reports it with
+    /// the component's ID.
+    /// </summary>
+    internal static void Change(EScnComponent* component, Action<bool> set, string name)
+    {
+        DocState doc = Of(component).Doc;
+        Action<bool> apply = again =>
+        {
+            set(again);
+            Engine.Raise(doc.Self, name, (long)component);
+        };
+        apply(true);
+        doc.MarkModified((long)component, apply);
     }
 }
 
@@ -98,10 +118,8 @@ internal static unsafe partial class NativeMethods
     internal static void EComponent_SetSuppression(EScnComponent* component, bool suppressed)
     {
         ComponentState state = Components.Of(component);
-        if (state.Suppressed == suppressed)
-            return;
-        state.Suppressed = suppressed;
-        Engine.Raise("EDWComponentsVisibilityChanged", (long)component);
+        if (state.Suppressed != suppressed)
+            Components.Change(component, again => state.Suppressed = again == suppressed, "EDWComponentsVisibilityChanged");
     }
 
     internal static bool EComponent_GetIsSpeedPak(EScnComponent* component) => Components.Of(component).SpeedPak;
@@ -118,10 +136,8 @@ internal static unsafe partial class NativeMethods
     internal static void EComponent_SetTranslucency(EScnComponent* component, bool translucent)
     {
         ComponentState state = Components.Of(component);
-        if (state.Translucent == translucent)
-            return;
-        state.Translucent = translucent;
-        Engine.Raise("EDWComponentsTranslucencyChanged", (long)component);
+        if (state.Translucent != translucent)
+            Components.Change(component, again => state.Translucent = again == translucent, "EDWComponentsTranslucencyChanged");
     }
 
     internal static bool EComponent_IsExpanded(EScnComponent* component) => Components.Of(component).Expanded;

@@ -112,7 +112,7 @@ internal static unsafe class Configs
             return;
         foreach (ConfigurationState other in All(target.Doc))
             other.Active = other == target;
-        Engine.Raise("ActiveConfigChanged");
+        Engine.Raise(target.Doc.Self, "ActiveConfigChanged");
     }
 
     /// <summary>
@@ -126,7 +126,7 @@ internal static unsafe class Configs
             return;
         foreach (ConfigDisplayState other in target.Config.DisplayStates)
             other.Active = other == target;
-        Engine.Raise("ActiveDisplayStateChanged");
+        Engine.Raise(target.Config.Doc.Self, "ActiveDisplayStateChanged");
     }
 
     /// <summary>The display state shown: the one marked active, else the first; null if none.</summary>

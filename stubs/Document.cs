@@ -74,12 +74,14 @@ internal partial class Module1
 
     /// <summary>
     /// Opens a model file: 0 on success, 1 when the file is missing, 2 when it is no model file;
-    /// the reason is kept for EDocument_GetLastError.
+    /// the reason is kept for EDocument_GetLastError. A status line names the file while it opens,
+    /// and the document reports when it has loaded.
     /// </summary>
     internal static unsafe int EDocument_LoadFromFile(EDocument* doc, string path, string swmatpath)
     {
         DocState state = Doc(doc);
         state.FileBeingOpened = path;
+        Engine.Raise(doc, "DocStatus", "Opening " + path);
         try
         {
             state.Model = Model.Load(path);
@@ -93,6 +95,7 @@ internal partial class Module1
         state.DiscPath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));
         state.Locked = (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
         state.LastError = "";
+        Engine.Raise(doc, "DocFileLoadFinished");
         return 0;
     }
 
@@ -104,12 +107,13 @@ internal partial class Module1
         Doc(doc).Path = path;
     }
 
-    /// <summary>Writes the model to the path, raising the save events; false when it cannot.</summary>
+    /// <summary>Writes the model to the path, raising the save events and a status line; false when it cannot.</summary>
     internal static unsafe bool EDocument_Save(EDocument* doc, string path)
     {
-        Engine.Raise("EDWDocFileSaveStarted", (IntPtr)doc);
+        Engine.Raise(doc, "EDWDocFileSaveStarted");
+        Engine.Raise(doc, "DocStatus", "Saving " + path);
         bool saved = EDocument_WriteFile(doc, path);
-        Engine.Raise("EDWDocFileSaveFinished", (IntPtr)doc);
+        Engine.Raise(doc, "EDWDocFileSaveFinished");
         if (saved)
             Doc(doc).MarkSaved(doc);
         return saved;

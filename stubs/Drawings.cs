@@ -117,7 +117,7 @@ internal static unsafe class Drawings
         if (view.Selected == selected)
             return;
         view.Selected = selected;
-        Engine.Raise<Edw_DrawingMgr>("SelectionChanged");
+        Engine.Raise<Edw_DrawingMgr>(view.Sheet.Doc.Self, "SelectionChanged");
     }
 }
 
@@ -201,7 +201,7 @@ internal partial class Module1
         while (sheets.Exists(s => s.Name == "Layout" + number))
             number++;
         sheets.Add(new DrawingSheetState { Name = "Layout" + number, Layout = true, Doc = doc, Loaded = true });
-        Engine.Raise("SheetCreated");
+        Engine.Raise(drawingDoc, "SheetCreated");
     }
 
     /// <summary>
@@ -226,9 +226,9 @@ internal partial class Module1
             Sheet = layout
         };
         layout.Views.Add(placed);
-        Engine.Raise("ViewCreated");
+        Engine.Raise(drawingDoc, "ViewCreated");
         Drawings.Select(placed, true);
-        Engine.Raise("ViewSelected", (long)Engine.Get<EScnView>(placed));
+        Engine.Raise(drawingDoc, "ViewSelected", (long)Engine.Get<EScnView>(placed));
     }
 
     internal static unsafe EString* EDrw_Sheet_GetName(EScnSheet* sheet)
@@ -281,7 +281,7 @@ internal partial class Module1
         if (!state.Layout || state.Doc == null || !state.Doc.Model.Sheets.Remove(state))
             return;
         state.Active = false;
-        Engine.Raise("SheetDeleted");
+        Engine.Raise(state.Doc.Self, "SheetDeleted");
     }
 
     /// <summary>The view of that ID if it is on the sheet, else null.</summary>
@@ -317,7 +317,7 @@ namespace EModelViewOwn
             DrawingViewState state = State;
             if (state.Sheet == null || !state.Sheet.Layout || !state.Sheet.Views.Remove(state))
                 return;
-            Engine.Raise("ViewDeleted");
+            Engine.Raise(state.Sheet.Doc.Self, "ViewDeleted");
         }
     }
 

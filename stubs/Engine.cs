@@ -81,18 +81,19 @@ internal static unsafe class Engine
     }
 
     /// <summary>
-    /// Delivers the named event (the name of the handler without its "On") to every subscriber,
-    /// through Receive.
+    /// Delivers the named event (the name of the handler without its "On") about a document, or
+    /// about a view of it, to every subscriber, through Receive.
     /// </summary>
-    internal static void Raise(string name, object arg = null) => Raise<Edw_Subscriber>(name, arg);
+    internal static void Raise(void* about, string name, object arg = null) => Raise<Edw_Subscriber>(about, name, arg);
 
     /// <summary>Delivers an event that only subscribers of type T take.</summary>
-    internal static void Raise<T>(string name, object arg = null) where T : Edw_Subscriber
+    internal static void Raise<T>(void* about, string name, object arg = null) where T : Edw_Subscriber
     {
         IntPtr[] subscribers;
         lock (sSubscribers)
             subscribers = sSubscribers.ToArray();
-        Event* inEvent = New<Event>(new EventData { Name = name, Arg = arg });
+        ViewState view = Of<ViewState>(about);
+        Event* inEvent = New<Event>(new EventData { Name = name, Arg = arg, Doc = view != null ? view.Document : (IntPtr)about, View = view != null ? (IntPtr)about : IntPtr.Zero });
         try
         {
             foreach (IntPtr subscriber in subscribers)
@@ -153,11 +154,12 @@ internal static unsafe class Engine
     }
 }
 
-/// <summary>An event as it is delivered: its name and what it is about.</summary>
+/// <summary>An event as it is delivered: its name, its value, and the document and view it is about.</summary>
 internal class EventData
 {
     public string Name;
     public object Arg;
+    public IntPtr Doc, View;
 }
 
 public partial struct Event
@@ -165,8 +167,24 @@ public partial struct Event
     /// <summary>The event's name: the handler that takes it, without its "On".</summary>
     internal unsafe string Name => Engine.Of<EventData>(Engine.Self(ref this)).Name;
 
-    /// <summary>What the event is about (an ID, a value), or null.</summary>
+    /// <summary>The event's value (an ID, a value), or null.</summary>
     internal unsafe object Arg => Engine.Of<EventData>(Engine.Self(ref this)).Arg;
+
+    /// <summary>
+    /// Whether the event is about the document, view or display-state UI at p: a view's event is
+    /// about that view and its document, a document's event about the document and all of its parts.
+    /// </summary>
+    internal unsafe bool IsFor(void* p)
+    {
+        EventData data = Engine.Of<EventData>(Engine.Self(ref this));
+        if (p == null || (IntPtr)p == data.Doc || (IntPtr)p == data.View)
+            return p != null;
+        ViewState view = Engine.Of<ViewState>(p);
+        if (view != null)
+            return data.View == IntPtr.Zero && view.Document == data.Doc;
+        ConfigurationState config = Configs.OfUi(p);
+        return config?.Doc != null && (IntPtr)config.Doc.Self == data.Doc;
+    }
 }
 
 public partial struct EventSubscriberManager

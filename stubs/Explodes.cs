@@ -85,10 +85,10 @@ internal partial class Module1
     internal static unsafe string GetExplodeName(EDocument* doc, int index) => Doc(doc).Model.Explodes[index].Name;
 
     /// <summary>Moves the explode shown to the given percentage and reports where it is.</summary>
-    private static void MoveExplode(DocState state, float percent)
+    private static unsafe void MoveExplode(DocState state, float percent)
     {
         state.ExplodeTick = percent;
-        Engine.Raise("ExplodeTimer", percent / 100f);
+        Engine.Raise(state.Self, "ExplodeTimer", percent / 100f);
     }
 
     internal static unsafe void ExplodeOrCollapse(EDocument* doc, string name, bool explode)
@@ -103,7 +103,7 @@ internal partial class Module1
         state.ExplodeAuto = false;
         state.ExplodeOnTicker = false;
         MoveExplode(state, explode ? 100f : 0f);
-        Engine.Raise("ExplodeChanged", (explode ? "Explode" : "Collapse", (long)index));
+        Engine.Raise(doc, "ExplodeChanged", (explode ? "Explode" : "Collapse", (long)index));
     }
 
     /// <summary>Takes the explode view back to its collapsed start.</summary>
@@ -116,7 +116,7 @@ internal partial class Module1
         state.Model.Explodes[index].Exploded = false;
         state.ExplodeOnTicker = false;
         MoveExplode(state, 0f);
-        Engine.Raise("ExplodeChanged", ("Reset", (long)index));
+        Engine.Raise(doc, "ExplodeChanged", ("Reset", (long)index));
     }
 
     internal static unsafe void SetExplodeTick(EDocument* doc, float percent) => MoveExplode(Doc(doc), percent);
@@ -153,7 +153,7 @@ internal partial class Module1
         state.ExplodeAuto = true;
         state.ExplodeOnTicker = usingTicker;
         MoveExplode(state, usingTicker ? 0f : 100f);
-        Engine.Raise("ExplodeChanged", ("AutoExplode", -1L));
+        Engine.Raise(doc, "ExplodeChanged", ("AutoExplode", -1L));
     }
 
     /// <summary>Takes the automatic explode back: the model is no longer exploded by it.</summary>
@@ -163,7 +163,7 @@ internal partial class Module1
         state.ExplodeAuto = false;
         state.ExplodeOnTicker = false;
         MoveExplode(state, 0f);
-        Engine.Raise("ExplodeChanged", ("ResetDefault", -1L));
+        Engine.Raise(doc, "ExplodeChanged", ("ResetDefault", -1L));
     }
 
     // Behaviors.
@@ -224,7 +224,7 @@ internal partial class Module1
         foreach (ModelBreakViewState other in views)
             other.Broken = false;
         views[index].Broken = doBreak;
-        Engine.Raise("MBVChanged", (doBreak ? "Break" : "Unbreak", (long)index));
+        Engine.Raise(doc, "MBVChanged", (doBreak ? "Break" : "Unbreak", (long)index));
     }
 
     internal static unsafe void ResetMBV(EDocument* doc, string name)
@@ -234,14 +234,14 @@ internal partial class Module1
         if (index < 0)
             return;
         views[index].Broken = false;
-        Engine.Raise("MBVChanged", ("Reset", (long)index));
+        Engine.Raise(doc, "MBVChanged", ("Reset", (long)index));
     }
 
     internal static unsafe void CollapseAllMBVViews(EDocument* doc)
     {
         foreach (ModelBreakViewState view in Doc(doc).Model.ModelBreakViews)
             view.Broken = false;
-        Engine.Raise("MBVChanged", ("CollapseAll", -1L));
+        Engine.Raise(doc, "MBVChanged", ("CollapseAll", -1L));
     }
 
     // Annotation views, of the document and of its components.

@@ -149,8 +149,8 @@ internal partial class Module1
         List<long> added = selected.Where(t => !doc.TableSelection.Contains(t)).Select(t => t.PrimaryKey).ToList();
         doc.TableSelection = selected;
         if (removed.Count > 0)
-            Engine.Raise<Edw_TableMgr>("SelectionRemoved", removed);
+            Engine.Raise<Edw_TableMgr>(tables, "SelectionRemoved", removed);
         if (added.Count > 0)
-            Engine.Raise<Edw_TableMgr>("SelectionAdded", added);
+            Engine.Raise<Edw_TableMgr>(tables, "SelectionAdded", added);
     }
 }

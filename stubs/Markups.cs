@@ -99,7 +99,7 @@ internal static unsafe class Markups
         if (doc.MarkupSelected == id)
             return;
         doc.MarkupSelected = id;
-        Engine.Raise<Edw_MarkupMgr>("EDWSelectionChanged");
+        Engine.Raise<Edw_MarkupMgr>(doc.Self, "EDWSelectionChanged");
     }
 
     /// <summary>A new markup of the current reviewer, answering parentKey (0 for none).</summary>
@@ -116,7 +116,7 @@ internal static unsafe class Markups
             Doc = doc
         };
         markups.Add(markup);
-        Engine.Raise("EDWDeleteComment");
+        Engine.Raise(doc.Self, "EDWDeleteComment");
         return markup;
     }
 
@@ -267,8 +267,8 @@ internal partial class Module1
     {
         if (!Markups.Load(Doc(mgr), fileNameAndPath))
             return;
-        Engine.Raise("DocMarkupFileOpenDone");
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise(mgr, "DocMarkupFileOpenDone");
+        Engine.Raise(mgr, "EDWMarkUpRefreshUI");
     }
 
     internal static unsafe void MarkupMgr_OnDimension(EDocument* mgr) => Markups.StartTool(mgr, "Dimension");
@@ -329,7 +329,7 @@ internal partial class Module1
         if (!doc.Model.MarkupsAllowed || selected == null)
             return;
         Markups.Remove(doc, selected);
-        Engine.Raise("EDWDeleteComment");
+        Engine.Raise(mgr, "EDWDeleteComment");
         Markups.Select(doc, 0L);
     }
 
@@ -350,7 +350,7 @@ internal partial class Module1
         DocState doc = Doc(mgr);
         doc.MarkupUnitType = unitType;
         doc.MarkupAngleUnitType = degType;
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise(mgr, "EDWMarkUpRefreshUI");
     }
 
     /// <summary>Whether the markup of that key belongs to the current reviewer.</summary>
@@ -389,19 +389,19 @@ internal partial class Module1
         state.Title = title ?? "";
         if (state.Doc != null && state.Doc.MarkupRenaming == state.Key)
             state.Doc.MarkupRenaming = 0L;
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise(state.Doc.Self, "EDWMarkUpRefreshUI");
     }
 
     internal static unsafe void EMrk_Markup_SetDescription(EMrk_Markup* markup, string description)
     {
         Markups.Of(markup).Description = description ?? "";
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise(Markups.Of(markup).Doc.Self, "EDWMarkUpRefreshUI");
     }
 
     internal static unsafe void EMrk_Markup_SetDateTime(EMrk_Markup* markup, string dateTime)
     {
         Markups.Of(markup).DateTime = dateTime ?? "";
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise(Markups.Of(markup).Doc.Self, "EDWMarkUpRefreshUI");
     }
 
     /// <summary>Fills a vector with the replies to the markup, in the document's order.</summary>
@@ -422,7 +422,7 @@ internal partial class Module1
         if (!doc.Model.MarkupsAllowed || !File.Exists(filename))
             return;
         doc.MarkupStamps.Add(Path.GetFullPath(filename));
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise(mgr, "EDWMarkUpRefreshUI");
     }
 
     /// <summary>Whether the measure view's selector picks entities of the given kind.</summary>

@@ -32,7 +32,7 @@ internal partial class Module1
             return;
         state.Pointer3DActive = active;
         if (active)
-            Engine.Raise("Activated", (IntPtr)pointerMgr);
+            Engine.Raise(pointerMgr, "Activated");
     }
 
     /// <summary>The view's graphics view.</summary>

@@ -223,7 +223,7 @@ namespace ETModelViewOwn
             if (state.Doc.StudyResultShown != node)
             {
                 state.Doc.StudyResultShown = node;
-                Engine.Raise<Edw_StudyMgr>("EDWSelectionChanged");
+                Engine.Raise<Edw_StudyMgr>(state.Doc.Self, "EDWSelectionChanged");
             }
             return true;
         }

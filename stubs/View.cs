@@ -145,11 +145,11 @@ internal unsafe partial class ViewState
         case ID_PAN:
         case ID_MAGNIFY:
             PointerCommand = command;
-            Engine.Raise("EDWUpdateUI");
+            Engine.Raise(Address, "EDWUpdateUI");
             break;
         case ID_POINTER_RESET:
             PointerCommand = 0u;
-            Engine.Raise("EDWUpdateUI");
+            Engine.Raise(Address, "EDWUpdateUI");
             break;
         case ID_SHOW_HIDE_ANNOTATIONS:
             AnnotationsShown = !AnnotationsShown;
@@ -165,7 +165,7 @@ internal unsafe partial class ViewState
             break;
         case ID_VIEWS_STOP:
             PlayingViews = false;
-            Engine.Raise("EDWUpdateUI");
+            Engine.Raise(Address, "EDWUpdateUI");
             break;
         case ID_VIEWS_NEXT:
         case ID_VIEWS_PREVIOUS:
@@ -199,18 +199,18 @@ internal unsafe partial class ViewState
     /// </summary>
     internal void CameraChanged(uint command, bool viewChange)
     {
-        Engine.Raise("CameraChange", ((long)Address, (int)command));
-        Engine.Raise("EDWCameraChangeFinished");
+        Engine.Raise(Address, "CameraChange", ((long)Address, (int)command));
+        Engine.Raise(Address, "EDWCameraChangeFinished");
         if (viewChange)
-            Engine.Raise("ViewChangeCompleted");
-        Engine.Raise("EDWUpdateUI");
+            Engine.Raise(Address, "ViewChangeCompleted");
+        Engine.Raise(Address, "EDWUpdateUI");
     }
 
     /// <summary>Reports a change of what the view shows: the view's ID and the command that made it.</summary>
     internal void SceneChanged(uint command)
     {
-        Engine.Raise("SceneModified", ((long)Address, (int)command));
-        Engine.Raise("EDWUpdateUI");
+        Engine.Raise(Address, "SceneModified", ((long)Address, (int)command));
+        Engine.Raise(Address, "EDWUpdateUI");
     }
 }
 
@@ -243,11 +243,15 @@ internal unsafe partial class DocState
     /// <summary>The document's view, or null while it has none.</summary>
     public EView* ActiveView;
 
+    /// <summary>The document's own address: the document its events are about.</summary>
+    internal EDocument* Self => Engine.Find<EDocument>(this);
+
     /// <summary>
-    /// The IDs of what each change of the model changed: those that can be undone, latest last,
-    /// and those undone that can be redone, latest undone last.
+    /// The changes of the model, each the ID of what it changed and how to set it back (false) or
+    /// again (true): those that can be undone, latest last, and those undone that can be redone,
+    /// latest undone last.
     /// </summary>
-    public readonly List<long> UndoChanges = new List<long>(), RedoChanges = new List<long>();
+    public readonly List<(long Id, Action<bool> Apply)> UndoChanges = new List<(long, Action<bool>)>(), RedoChanges = new List<(long, Action<bool>)>();
 
     /// <summary>How many changes could be undone when the document was last saved; -1 when that state can no longer be reached.</summary>
     public int SavedChanges;
@@ -256,36 +260,44 @@ internal unsafe partial class DocState
     public bool Dirty => UndoChanges.Count != SavedChanges;
 
     /// <summary>
-    /// The engine's record of a change of the model (the ID of what changed): it can be undone,
-    /// and it drops the changes undone before it; it reports the model modified.
+    /// The engine's record of a change of the model (the ID of what changed, and how to set it
+    /// back or again): it can be undone, and it drops the changes undone before it.
     /// </summary>
-    internal void MarkModified(long id)
+    internal void MarkModified(long id, Action<bool> apply)
     {
         if (SavedChanges > UndoChanges.Count)
             SavedChanges = -1;
-        RedoChanges.Clear();
-        UndoChanges.Add(id);
-        Engine.Raise("ModelModified", (id, Dirty));
+        Move(null, UndoChanges, (id, apply), true);
     }
 
-    internal void Undo()
-    {
-        if (UndoChanges.Count == 0)
-            return;
-        long id = UndoChanges[UndoChanges.Count - 1];
-        UndoChanges.RemoveAt(UndoChanges.Count - 1);
-        RedoChanges.Add(id);
-        Engine.Raise("ModelModified", (id, Dirty));
-    }
+    internal void Undo() => Move(UndoChanges, RedoChanges, default, false);
 
-    internal void Redo()
+    internal void Redo() => Move(RedoChanges, UndoChanges, default, true);
+
+    /// <summary>
+    /// Moves the latest change of one list (or a new change) to the other, applying it; reports the
+    /// model modified, and undo or redo becoming available or unavailable.
+    /// </summary>
+    private void Move(List<(long Id, Action<bool> Apply)> from, List<(long Id, Action<bool> Apply)> to, (long Id, Action<bool> Apply) change, bool again)
     {
-        if (RedoChanges.Count == 0)
-            return;
-        long id = RedoChanges[RedoChanges.Count - 1];
-        RedoChanges.RemoveAt(RedoChanges.Count - 1);
-        UndoChanges.Add(id);
-        Engine.Raise("ModelModified", (id, Dirty));
+        bool couldUndo = UndoChanges.Count > 0, couldRedo = RedoChanges.Count > 0;
+        if (from != null)
+        {
+            if (from.Count == 0)
+                return;
+            change = from[from.Count - 1];
+            from.RemoveAt(from.Count - 1);
+            change.Apply(again);
+        }
+        else
+            RedoChanges.Clear();
+        to.Add(change);
+        EDocument* self = Self;
+        Engine.Raise(self, "ModelModified", (change.Id, Dirty));
+        if (couldUndo != UndoChanges.Count > 0)
+            Engine.Raise(self, "UndoMenuChange", !couldUndo);
+        if (couldRedo != RedoChanges.Count > 0)
+            Engine.Raise(self, "RedoMenuChange", !couldRedo);
     }
 
     /// <summary>
@@ -294,7 +306,7 @@ internal unsafe partial class DocState
     internal void Save()
     {
         if (!string.IsNullOrEmpty(Path))
-            Module1.EDocument_Save(Engine.Find<EDocument>(this), Path);
+            Module1.EDocument_Save(Self, Path);
     }
 
     /// <summary>The document is saved as it stands: it is no longer dirty.</summary>
@@ -303,7 +315,7 @@ internal unsafe partial class DocState
         bool wasDirty = Dirty;
         SavedChanges = UndoChanges.Count;
         if (wasDirty)
-            Engine.Raise("ModelModified", ((long)self, false));
+            Engine.Raise(self, "ModelModified", ((long)self, false));
     }
 }
 

@@ -59,8 +59,8 @@ internal unsafe partial class ViewState
         if (SelectedFaces.Contains(faceId))
             return;
         SelectedFaces.Add(faceId);
-        Engine.Raise("EDWFaceSelectionChanged");
-        Engine.Raise("EDWUpdateUI");
+        Engine.Raise(Address, "EDWFaceSelectionChanged");
+        Engine.Raise(Address, "EDWUpdateUI");
     }
 
     /// <summary>
@@ -72,8 +72,8 @@ internal unsafe partial class ViewState
         if (SelectedComponents.Contains(componentId) || Components.Find(Module1.DocOf(this), componentId) == null)
             return;
         SelectedComponents.Add(componentId);
-        Engine.Raise("EDWComponentSelectionChanged");
-        Engine.Raise("EDWUpdateUI");
+        Engine.Raise(Address, "EDWComponentSelectionChanged");
+        Engine.Raise(Address, "EDWUpdateUI");
     }
 
     /// <summary>The user clicks where there is no model: the selection is emptied.</summary>
@@ -82,15 +82,15 @@ internal unsafe partial class ViewState
         if (SelectedFaces.Count > 0)
         {
             SelectedFaces.Clear();
-            Engine.Raise("EDWFaceSelectionChanged");
+            Engine.Raise(Address, "EDWFaceSelectionChanged");
         }
         if (SelectedComponents.Count > 0)
         {
             SelectedComponents.Clear();
-            Engine.Raise("EDWComponentSelectionChanged");
+            Engine.Raise(Address, "EDWComponentSelectionChanged");
         }
-        Engine.Raise("EDWClickEmptySpace");
-        Engine.Raise("EDWUpdateUI");
+        Engine.Raise(Address, "EDWClickEmptySpace");
+        Engine.Raise(Address, "EDWUpdateUI");
     }
 }
 
@@ -155,7 +155,7 @@ internal partial class Module1
             return;
         magnifier.X = x;
         magnifier.Y = y;
-        Engine.Raise("HoopsMagnifierPosChanged", ((long)Math.Round(x), (long)Math.Round(y)));
+        Engine.Raise(doc, "HoopsMagnifierPosChanged", ((long)Math.Round(x), (long)Math.Round(y)));
     }
 
     internal static unsafe void EDocument_MagnifierWindowChangeDone(EDocument* doc) => MagnifierOf(doc).Moving = false;

@@ -7,6 +7,9 @@ internal class WeldBeadState
 {
     public string Name { get; set; } = "";
     public bool Visible { get; set; } = true;
+
+    // Live only: the document of the weld bead.
+    internal DocState Doc;
 }
 
 internal partial class Model
@@ -19,7 +22,12 @@ internal partial class Module1
 {
     internal static unsafe int GetWeldBeadCount(EDocument* doc) => Doc(doc).Model.WeldBeads.Count;
 
-    internal static unsafe EScnWeldBead* GetWeldBeadAt(EDocument* doc, int index) => Engine.Get<EScnWeldBead>(Doc(doc).Model.WeldBeads[index]);
+    internal static unsafe EScnWeldBead* GetWeldBeadAt(EDocument* doc, int index)
+    {
+        WeldBeadState weldBead = Doc(doc).Model.WeldBeads[index];
+        weldBead.Doc = Doc(doc);
+        return Engine.Get<EScnWeldBead>(weldBead);
+    }
 
     internal static unsafe bool hxz(EScnWeldBead* weldBead) => Engine.Of<WeldBeadState>(weldBead).Visible;
 
@@ -33,6 +41,6 @@ internal partial class Module1
         if (state.Visible == visible)
             return;
         state.Visible = visible;
-        Engine.Raise("EDWWeldBeadsVisibilityChanged", (long)weldBead);
+        Engine.Raise(state.Doc.Self, "EDWWeldBeadsVisibilityChanged", (long)weldBead);
     }
 }

@@ -177,9 +177,9 @@ public unsafe class AppTests
         var subscriber = new Recorder();
         using var manager = new Edw_EventSubscriberManager(subscriber);
         Module1.ezz(manager.SubscriberManager);
-        Engine.Raise("EDWSomething", 7);
+        Engine.Raise(null, "EDWSomething", 7);
         Module1.UnsubscribeAll(manager.SubscriberManager);
-        Engine.Raise("EDWSomething", 8);
+        Engine.Raise(null, "EDWSomething", 8);
         Assert.Equal(new object[] { 7 }, subscriber.Args);
     }
 

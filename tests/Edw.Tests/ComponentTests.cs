@@ -147,22 +147,57 @@ public unsafe class ComponentTests
     [Fact]
     public void EngineEventsReachTheHandlersUntilDisconnected()
     {
-        IEdw_ComponentMgr mgr = Mgr("components.json", out _);
+        IEdw_ComponentMgr mgr = Mgr("components.json", out IEdw_Doc doc);
+        EModelViewOwn.EDocument* ptr = DocTests.Ptr(doc);
         var events = new List<string>();
         mgr.OnSelectionAdded += ids => events.Add("added " + string.Join(",", ids));
         mgr.OnComponentStateUndoVisibility += (id, ids) => events.Add("undo " + id + ":" + string.Join(",", ids));
         mgr.OnUpdateComponentTree += () => events.Add("tree");
         mgr.OnComponentNameChanged += () => events.Add("names");
         mgr.OnDocFileLoadFinished += () => events.Add("loaded");
-        Engine.Raise<Edw_ComponentMgr>("SelectionAdded", new List<long> { 5, 6 });
-        Engine.Raise<Edw_ComponentMgr>("ComponentStateUndoVisibility", (7L, new List<long> { 8 }));
-        Engine.Raise<Edw_ComponentMgr>("EDWUpdateComponentTree");
-        Engine.Raise<Edw_ComponentMgr>("ComponentNamesChanged");
-        Engine.Raise<Edw_ComponentMgr>("DocFileLoadFinished");
+        Engine.Raise<Edw_ComponentMgr>(ptr, "SelectionAdded", new List<long> { 5, 6 });
+        Engine.Raise<Edw_ComponentMgr>(ptr, "ComponentStateUndoVisibility", (7L, new List<long> { 8 }));
+        Engine.Raise<Edw_ComponentMgr>(ptr, "EDWUpdateComponentTree");
+        Engine.Raise<Edw_ComponentMgr>(ptr, "ComponentNamesChanged");
+        Engine.Raise<Edw_ComponentMgr>(ptr, "DocFileLoadFinished");
         Assert.Equal(new[] { "added 5,6", "undo 7:8", "tree", "names", "loaded" }, events);
         ((Edw_Disconnect)mgr).Disconnect();
-        Engine.Raise<Edw_ComponentMgr>("EDWUpdateComponentTree");
+        Engine.Raise<Edw_ComponentMgr>(ptr, "EDWUpdateComponentTree");
         Assert.Equal(5, events.Count);
+    }
+
+    [Fact]
+    public void ComponentChangesAreReportedUndoneAndRedone()
+    {
+        IEdw_ComponentMgr mgr = Mgr("components-drawing.json", out IEdw_Doc doc);
+        IEdw_ViewingMgr viewing = doc.GetViewingMgr();
+        List<long> roots = Roots(doc, mgr);
+        IEdw_Component two = mgr.WrapID(roots[0]), one = mgr.WrapID(roots[1]);
+        var events = new List<string>();
+        mgr.OnComponentsVisibilityChanged += () => events.Add("visibility");
+        mgr.OnComponentsTranslucencyChanged += () => events.Add("translucency");
+        viewing.OnModelModified += (id, modified) => events.Add($"modified {(id == two.ID ? "two" : id == one.ID ? "one" : "doc")} {modified}");
+        doc.OnUndoMenuChange += on => events.Add("undo " + on);
+        doc.OnRedoMenuChange += on => events.Add("redo " + on);
+        two.Visibility = false;
+        one.Translucency = true;
+        one.Translucency = true;
+        Assert.True(viewing.IsDirty());
+        viewing.Undo();
+        Assert.False(one.Translucency);
+        viewing.Undo();
+        Assert.True(two.Visibility);
+        Assert.False(viewing.IsDirty());
+        viewing.Redo();
+        Assert.False(two.Visibility);
+        Assert.Equal(new[] { "visibility", "modified two True", "undo True", "translucency", "modified one True",
+            "translucency", "modified one True", "redo True", "visibility", "modified two False", "undo False",
+            "visibility", "modified two True", "undo True" }, events);
+        string copy = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".json");
+        Assert.True(doc.SaveAs(copy));
+        Assert.False(viewing.IsDirty());
+        Assert.Equal("modified doc False", events[^1]);
+        System.IO.File.Delete(copy);
     }
 
     [Fact]
@@ -179,7 +214,7 @@ public unsafe class ComponentTests
         Assert.Equal(1, activated);
         pointer.Active = false;
         Assert.False(pointer.Active);
-        Engine.Raise("Activated", (IntPtr)State(doc).ActiveView);
+        Engine.Raise(State(doc).ActiveView, "Activated");
         Assert.Equal(2, activated);
         DocTests.Open("components.json").Get3DPointerMgr().Active = true;
         Assert.Equal(2, activated);

@@ -57,6 +57,46 @@ public unsafe class DocTests
     }
 
     [Fact]
+    public void StatusLinesAndTheMarkupFileReachTheirDocument()
+    {
+        IEdw_Doc doc = new Edw_App().CreateNewDoc(), other = Open("part.json");
+        string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        var events = new List<string>();
+        doc.OnDocStatus += status => events.Add(status);
+        doc.OnDocMarkupFileOpenDone += () => events.Add("markups");
+        other.OnDocStatus += status => events.Add("other " + status);
+        doc.LoadFromFile(Model("markup.json"), "");
+        doc.GetMarkupMgr().LoadMarkupFile(Model("markup-review.json"));
+        Assert.True(doc.SaveAs(copy));
+        Assert.Equal(new[] { "Opening " + Model("markup.json"), "markups", "Saving " + copy }, events);
+        File.Delete(copy);
+    }
+
+    [Fact]
+    public void EngineEventsReachOnlyTheDocumentTheyAreAbout()
+    {
+        IEdw_Doc[] docs = { Open("explode.json"), Open("explode.json"), Open("config.json"), Open("config.json") };
+        var heard = new List<string>();
+        for (int i = 0; i < docs.Length; i++)
+        {
+            string name = i % 2 == 0 ? "A " : "B ";
+            if (i < 2)
+            {
+                docs[i].GetExplodeMgr().OnExplodeChanged += (operation, index) => heard.Add(name + operation);
+                docs[i].GetViewingMgr().OnCameraChange += (id, type) => heard.Add(name + "camera");
+                docs[i].GetMagnifierMgr().OnHoopsMagnifierPosChanged += (x, y) => heard.Add(name + "magnifier");
+            }
+            else
+                docs[i].GetConfigMgr().Configs[0].GetDisplayStateMgr().OnActiveDisplayStateChanged += () => heard.Add(name + "display state");
+        }
+        docs[0].GetExplodeMgr().ExplodeOrCollapse("Exp1", true);
+        docs[0].GetViewingMgr().FrontView();
+        docs[0].GetMagnifierMgr().MagnifierWindowChanged(5, 6);
+        Configs.ActivateDisplayState((EModelViewOwn.EScnDisplayState*)docs[2].GetConfigMgr().Configs[0].GetDisplayStateMgr().DisplayStates[1].ID);
+        Assert.Equal(new[] { "A Explode", "A camera", "A magnifier", "A display state" }, heard);
+    }
+
+    [Fact]
     public void SaveAsWritesAFileThatOpensAgain()
     {
         IEdw_Doc doc = Open("assembly.json");

@@ -74,7 +74,8 @@ public unsafe class DrawingTests
     [Fact]
     public void EngineEventsReachTheirHandlers()
     {
-        IEdw_DrawingMgr mgr = Mgr(out _);
+        IEdw_DrawingMgr mgr = Mgr(out IEdw_Doc doc);
+        EModelViewOwn.EDocument* ptr = DocTests.Ptr(doc);
         var events = new List<string>();
         mgr.OnActiveSheetChanged += populate => events.Add("active " + populate);
         mgr.OnSelectionChanged += () => events.Add("selection");
@@ -85,14 +86,14 @@ public unsafe class DrawingTests
         mgr.OnViewRenamed += () => events.Add("view renamed");
         mgr.OnViewDeleted += () => events.Add("view deleted");
         mgr.DrawingViewCallBackMethod += op => events.Add("callback " + op);
-        Engine.Raise("ActiveSheetChanged", true);
-        Engine.Raise<Edw_DrawingMgr>("SelectionChanged");
+        Engine.Raise(ptr, "ActiveSheetChanged", true);
+        Engine.Raise<Edw_DrawingMgr>(ptr, "SelectionChanged");
         foreach (string name in new[] { "SheetCreated", "SheetRenamed", "SheetDeleted", "ViewCreated", "ViewRenamed", "ViewDeleted" })
-            Engine.Raise(name);
-        Engine.Raise("DrawingViewCallBackMethod", 4L);
+            Engine.Raise(ptr, name);
+        Engine.Raise(ptr, "DrawingViewCallBackMethod", 4L);
         Assert.Equal(new[] { "active True", "selection", "sheet created", "sheet renamed", "sheet deleted", "view created", "view renamed", "view deleted", "callback 4" }, events);
         ((Edw_Disconnect)mgr).Disconnect();
-        Engine.Raise("SheetCreated");
+        Engine.Raise(ptr, "SheetCreated");
         Assert.Equal(9, events.Count);
     }
 

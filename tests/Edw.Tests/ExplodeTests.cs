@@ -184,16 +184,17 @@ public unsafe class ExplodeTests
     [Fact]
     public void ThreeDViewEventsReachTheirHandlers()
     {
-        IEdw_3DViewsMgr views = DocTests.Open("explode.json").Get3DViewsMgr();
+        IEdw_Doc doc = DocTests.Open("explode.json");
+        IEdw_3DViewsMgr views = doc.Get3DViewsMgr();
         var events = new List<string>();
         views.OnDragEnd += () => events.Add("drag end");
         views.ExplodeSelection += name => events.Add("explode " + name);
         views.MBVSelection += name => events.Add("mbv " + name);
         views.SectionSelection += on => events.Add("section " + on);
-        Engine.Raise("DragEnd");
-        Engine.Raise("ExplodeSelection", "Exp1");
-        Engine.Raise("MBVSelection", "Mbv2");
-        Engine.Raise("SectionSelection", true);
+        Engine.Raise(DocTests.Ptr(doc), "DragEnd");
+        Engine.Raise(DocTests.Ptr(doc), "ExplodeSelection", "Exp1");
+        Engine.Raise(DocTests.Ptr(doc), "MBVSelection", "Mbv2");
+        Engine.Raise(DocTests.Ptr(doc), "SectionSelection", true);
         Assert.Equal(new[] { "drag end", "explode Exp1", "mbv Mbv2", "section True" }, events);
     }
 
@@ -215,12 +216,13 @@ public unsafe class ExplodeTests
     [Fact]
     public void AnnotationEventsReachTheirHandlers()
     {
-        IEdw_AnnotationMgr annotations = DocTests.Open("explode.json").GetAnnotationMgr();
+        IEdw_Doc doc = DocTests.Open("explode.json");
+        IEdw_AnnotationMgr annotations = doc.GetAnnotationMgr();
         var events = new List<string>();
         annotations.OnDragEnd += () => events.Add("drag end");
         annotations.OnToggle2DModel += () => events.Add("toggle 2D");
-        Engine.Raise("DragEnd");
-        Engine.Raise("Toggle2DModel");
+        Engine.Raise(DocTests.Ptr(doc), "DragEnd");
+        Engine.Raise(DocTests.Ptr(doc), "Toggle2DModel");
         Assert.Equal(new[] { "drag end", "toggle 2D" }, events);
     }
 }

@@ -107,10 +107,11 @@ public unsafe class LayerTests
     [Fact]
     public void TheTableCallBackReachesItsHandler()
     {
-        IEdw_TableMgr tables = DocTests.Open("layers.json").GetTableMgr();
+        IEdw_Doc doc = DocTests.Open("layers.json");
+        IEdw_TableMgr tables = doc.GetTableMgr();
         var operations = new List<int>();
         tables.OnTableMgrCallBackTriggred += operation => operations.Add(operation);
-        Engine.Raise<Edw_TableMgr>("TableMgrCallBackTriggred", 4);
+        Engine.Raise<Edw_TableMgr>(DocTests.Ptr(doc), "TableMgrCallBackTriggred", 4);
         Assert.Equal(new[] { 4 }, operations);
     }
 
@@ -140,7 +141,9 @@ public unsafe class LayerTests
     [Fact]
     public void WeldBeadEventsReachTheirHandlers()
     {
-        IEdw_WeldBeadMgr welds = DocTests.Open("layers.json").GetWeldBeadMgr();
+        IEdw_Doc doc = DocTests.Open("layers.json");
+        IEdw_WeldBeadMgr welds = doc.GetWeldBeadMgr();
+        EModelViewOwn.EDocument* ptr = DocTests.Ptr(doc);
         long id = welds.Welds[0].ID;
         var ids = new List<long> { id };
         var events = new List<string>();
@@ -156,18 +159,18 @@ public unsafe class LayerTests
         welds.OnWeldBeadStateRedoVisibility += (w, l) => events.Add("redo " + w + " " + l.Count);
         welds.OnWeldBeadIsolateStateChange += (w, l) => events.Add("isolate " + w + " " + l.Count);
         welds.OnWeldBeadNameChanged += () => events.Add("name");
-        Engine.Raise<Edw_WeldBeadMgr>("SelectionChanged");
-        Engine.Raise<Edw_WeldBeadMgr>("SelectionAdded", ids);
-        Engine.Raise<Edw_WeldBeadMgr>("SelectionRemoved", ids);
-        Engine.Raise<Edw_WeldBeadMgr>("SelectionHoverChanged");
-        Engine.Raise<Edw_WeldBeadMgr>("SelectionHoverAdded", ids);
-        Engine.Raise<Edw_WeldBeadMgr>("SelectionHoverRemoved", ids);
-        Engine.Raise<Edw_WeldBeadMgr>("WeldBeadsVisibilityChanged");
-        Engine.Raise<Edw_WeldBeadMgr>("WeldBeadCallBackTriggered", 2L);
-        Engine.Raise<Edw_WeldBeadMgr>("WeldBeadStateUndoVisibility", (id, ids));
-        Engine.Raise<Edw_WeldBeadMgr>("WeldBeadStateRedoVisibility", (id, ids));
-        Engine.Raise<Edw_WeldBeadMgr>("WeldBeadIsolateStateChange", (id, ids));
-        Engine.Raise<Edw_WeldBeadMgr>("WeldBeadNameChanged");
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "SelectionChanged");
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "SelectionAdded", ids);
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "SelectionRemoved", ids);
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "SelectionHoverChanged");
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "SelectionHoverAdded", ids);
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "SelectionHoverRemoved", ids);
+        welds.Welds[0].Visibility = false;
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "WeldBeadCallBackTriggered", 2L);
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "WeldBeadStateUndoVisibility", (id, ids));
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "WeldBeadStateRedoVisibility", (id, ids));
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "WeldBeadIsolateStateChange", (id, ids));
+        Engine.Raise<Edw_WeldBeadMgr>(ptr, "WeldBeadNameChanged");
         Assert.Equal(new[] { "selection", "added " + id, "removed " + id, "hover", "hover added " + id, "hover removed " + id,
             "visibility", "callback 2", "undo " + id + " 1", "redo " + id + " 1", "isolate " + id + " 1", "name" }, events);
     }

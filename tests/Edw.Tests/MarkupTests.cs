@@ -185,16 +185,18 @@ public unsafe class MarkupTests
     [Fact]
     public void EngineEventsReachTheManagerUntilItDisconnects()
     {
-        IEdw_MarkupMgr mgr = DocTests.Open("markup.json").GetMarkupMgr();
+        IEdw_Doc doc = DocTests.Open("markup.json");
+        IEdw_MarkupMgr mgr = doc.GetMarkupMgr();
+        EModelViewOwn.EDocument* ptr = DocTests.Ptr(doc);
         var seen = new List<string>();
         mgr.OnSelectionChanged += () => seen.Add("selection");
         mgr.OnAddDeleteComment += sheet => seen.Add("comment " + sheet);
         mgr.OnMarkUpChanged += () => seen.Add("changed");
-        Engine.Raise<Edw_MarkupMgr>("EDWSelectionChanged");
-        Engine.Raise("EDWDeleteComment");
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise<Edw_MarkupMgr>(ptr, "EDWSelectionChanged");
+        Engine.Raise(ptr, "EDWDeleteComment");
+        Engine.Raise(ptr, "EDWMarkUpRefreshUI");
         ((Edw_Disconnect)mgr).Disconnect();
-        Engine.Raise("EDWMarkUpRefreshUI");
+        Engine.Raise(ptr, "EDWMarkUpRefreshUI");
         Assert.Equal(new[] { "selection", "comment -1", "changed" }, seen);
     }
 

@@ -74,7 +74,7 @@ public unsafe class StudyTests
         Assert.False(studies.StudyNodeClicked(12345));
         Assert.Equal("Stress1", state.StudyResultShown.Name);
         // A selection made in the model tree by the engine.
-        Engine.Raise("EDWSelectionChanged");
+        Engine.Raise(DocTests.Ptr(doc), "EDWSelectionChanged");
         Assert.Equal(3, changes);
     }
 

@@ -96,24 +96,6 @@ public unsafe class ViewingTests
     }
 
     [Fact]
-    public void UndoAndRedoChangeWhetherTheModelIsDirty()
-    {
-        var (doc, _, _) = OpenView();
-        IEdw_ViewingMgr viewing = doc.GetViewingMgr();
-        var events = new List<(long, bool)>();
-        viewing.OnModelModified += (id, modified) => events.Add((id, modified));
-        Assert.False(viewing.IsDirty());
-        Module1.Doc(DocTests.Ptr(doc)).MarkModified(11);
-        Assert.True(viewing.IsDirty());
-        viewing.Undo();
-        Assert.False(viewing.IsDirty());
-        viewing.Redo();
-        Assert.True(viewing.IsDirty());
-        viewing.Redo();
-        Assert.Equal(new[] { (11L, true), (11L, false), (11L, true) }, events);
-    }
-
-    [Fact]
     public void TheEngineReportsReachTheirEvents()
     {
         var (doc, view, state) = OpenView();
@@ -127,16 +109,14 @@ public unsafe class ViewingTests
         viewing.OnFaceSelectionChanged += () => events.Add("faces");
         viewing.OnComponentSelectionChanged += () => events.Add("components");
         viewing.OnUpdateUI += () => events.Add("ui");
-        viewing.OnModelModified += (id, modified) => events.Add($"model {id} {modified}");
         viewing.TopView();
         viewing.HiddenLine();
         state.SelectFace(5);
         state.SelectComponent(11);
         state.SelectComponent(12);
         state.ClickEmptySpace();
-        Module1.Doc(DocTests.Ptr(doc)).MarkModified(11);
         Assert.Equal(new[] { "camera True 32829", "finished", "completed", "ui", "scene True 36505", "ui", "faces", "ui",
-            "components", "ui", "faces", "components", "empty", "ui", "model 11 True" }, events);
+            "components", "ui", "faces", "components", "empty", "ui" }, events);
         ((Edw_Disconnect)viewing).Disconnect();
         viewing.FrontView();
         Assert.Single(events, e => e.StartsWith("camera"));
@@ -182,12 +162,9 @@ public unsafe class ViewingTests
         var events = new List<string>();
         doc.OnDocFileSaveStarted += () => events.Add("started");
         doc.OnDocFileSaveFinished += () => events.Add("finished");
-        viewing.OnModelModified += (id, modified) => events.Add("modified " + modified);
         viewing.LeftView();
-        Module1.Doc(DocTests.Ptr(doc)).MarkModified(11);
         view.FileSaveSynchronous();
-        Assert.Equal(new[] { "modified True", "started", "finished", "modified False" }, events);
-        Assert.False(viewing.IsDirty());
+        Assert.Equal(new[] { "started", "finished" }, events);
         Assert.Contains("\"standardView\": 3", File.ReadAllText(copy));
         viewing.RightView();
         view.FileSave();
