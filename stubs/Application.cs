@@ -3,17 +3,19 @@
 // options store with its defaults and its registry.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Xml.Linq;
 
 /// <summary>The application's state. No edition is licensed here, and nothing sets one.</summary>
 internal class ApplicationState
 {
     public readonly bool Professional, Education, Sdk, StudentEdition;
-    public bool ReadOnly, ShutDown;
+    public bool ReadOnly;
     public bool FeedInitialized;
-    public readonly List<string> FeedLines = new List<string>();
+    public List<string> FeedLinks = new List<string>();
     public int NewsOpened;
-    public readonly List<int> LinksOpened = new List<int>();
+    public readonly List<string> LinksOpened = new List<string>();
 }
 
 internal class SegmentBrowserState
@@ -37,7 +39,13 @@ internal static unsafe partial class NativeMethods
 
     private static ApplicationState App(EApplication* app) => Engine.Of<ApplicationState>(app);
 
-    internal static void EmodelApplication_Shutdown(EApplication* app) => App(app).ShutDown = true;
+    /// <summary>Ends the application; the next GetInstance makes a new one.</summary>
+    internal static void EmodelApplication_Shutdown(EApplication* app)
+    {
+        if (app == sApplication)
+            sApplication = null;
+        Engine.Free(app);
+    }
 
     internal static bool EmodelApplication_IsProfessionalVersion(EApplication* app) => App(app).Professional;
 
@@ -49,24 +57,30 @@ internal static unsafe partial class NativeMethods
 
     internal static void* EmodelApplication_GetCOMHandleToApp(EApplication* app) => app;
 
-    internal static long EmodelApplication_GetRssFeedTotalLines(EApplication* app) => App(app).FeedInitialized ? App(app).FeedLines.Count : 0;
+    internal static long EmodelApplication_GetRssFeedTotalLines(EApplication* app) => App(app).FeedInitialized ? App(app).FeedLinks.Count : 0;
 
     internal static void EmodelApplication_OnRssNewsButtonClick(EApplication* app) => App(app).NewsOpened++;
 
-    /// <summary>Opens the link of one feed line; an index outside the feed opens nothing.</summary>
+    /// <summary>Opens the link of one feed item; an index outside the feed opens nothing.</summary>
     internal static void EmodelApplication_OnRssLinkClick(EApplication* app, int iWhichOne)
     {
         if (iWhichOne >= 0 && iWhichOne < EmodelApplication_GetRssFeedTotalLines(app))
-            App(app).LinksOpened.Add(iWhichOne);
+            App(app).LinksOpened.Add(App(app).FeedLinks[iWhichOne]);
     }
 
     internal static bool EmodelApplication_IsRssFeedInitialized(EApplication* app) => App(app).FeedInitialized;
 
     /// <summary>
-    /// Starts the feed. No feed server is reached from here, so the feed holds the lines that were
-    /// put in it (none at first).
+    /// Starts the feed. No news server is reached from here: the feed's lines are the items of the
+    /// local RSS file that EDW_RSS_FEED names (none when it names none).
     /// </summary>
-    internal static bool EmodelApplication_InitializeRssFeed(EApplication* app) => App(app).FeedInitialized = true;
+    internal static bool EmodelApplication_InitializeRssFeed(EApplication* app)
+    {
+        string feed = Environment.GetEnvironmentVariable("EDW_RSS_FEED");
+        if (!string.IsNullOrEmpty(feed))
+            App(app).FeedLinks = XDocument.Load(feed).Descendants("item").Select(item => (string)item.Element("link")).ToList();
+        return App(app).FeedInitialized = true;
+    }
 
     internal static void EmodelApplication_SetReadOnly(EApplication* app, bool bVal) => App(app).ReadOnly = bVal;
 

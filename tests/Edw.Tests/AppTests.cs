@@ -29,18 +29,33 @@ public unsafe class AppTests
     }
 
     [Fact]
-    public void NewsFeedCountsItsLinesAndOpensOnlyThoseLinks()
+    public void ShutdownEndsTheApplicationAndTheNextOneStartsAfresh()
     {
         var app = new Edw_App();
+        app.SetReadOnly(true);
+        app.InitializeRssFeed();
+        app.Shutdown();
+        var next = new Edw_App();
+        Assert.False(next.GetReadOnly());
+        Assert.False(next.IsRssFeedInitialized());
+    }
+
+    [Fact]
+    public void NewsFeedCountsTheItemsOfItsFileAndOpensOnlyTheirLinks()
+    {
+        string feed = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(feed, "<rss><channel><item><title>first</title><link>a:1</link></item><item><title>second</title><link>a:2</link></item></channel></rss>");
+        Environment.SetEnvironmentVariable("EDW_RSS_FEED", feed);
+        new Edw_App().Shutdown();
+        var app = new Edw_App();
         Assert.True(app.InitializeRssFeed());
+        Environment.SetEnvironmentVariable("EDW_RSS_FEED", null);
+        System.IO.File.Delete(feed);
         Assert.True(app.IsRssFeedInitialized());
-        Engine_App().FeedLines.Clear();
-        Engine_App().FeedLines.AddRange(new[] { "first", "second" });
         Assert.Equal(2, (long)app.GetRssFeedTotalLines());
-        Engine_App().LinksOpened.Clear();
         app.OnRssLinkClick(1);
         app.OnRssLinkClick(2);
-        Assert.Equal(new[] { 1 }, Engine_App().LinksOpened);
+        Assert.Equal(new[] { "a:2" }, Engine_App().LinksOpened);
         int opened = Engine_App().NewsOpened;
         app.OnRssNewsButtonClick();
         Assert.Equal(opened + 1, Engine_App().NewsOpened);
