@@ -145,7 +145,7 @@ using WTL;
             // applies to that cast pointer.
             EModelViewOwn.EView* view = (EModelViewOwn.EView*)mView;
             if (view != null)
-                view->SetExploded(false);
+                view->SetExploded(true);
 
     	    // Keeps the wrapper alive through the native call.
     	    GC.KeepAlive(this);

@@ -84,10 +84,10 @@ internal partial class Module1
         {
             state.Model = Model.Load(path);
         }
-        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is InvalidDataException)
+        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is InvalidDataException || e is ArgumentException)
         {
             state.LastError = e.Message;
-            return e is FileNotFoundException || e is DirectoryNotFoundException ? 1 : 2;
+            return e is FileNotFoundException || e is DirectoryNotFoundException || e is ArgumentException ? 1 : 2;
         }
         state.Path = path;
         state.DiscPath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path));

@@ -35,8 +35,8 @@ internal partial class Module1
             Engine.Raise("Activated", (IntPtr)pointerMgr);
     }
 
-    /// <summary>The view's graphics view.</summary>
-    internal static unsafe HoopsView* EHw_View_GetHoopsView(EView* view) => Engine.Of<ViewState>(view).Hoops;
+    /// <summary>The view's graphics view; null once the view is destroyed.</summary>
+    internal static unsafe HoopsView* EHw_View_GetHoopsView(EView* view) => Engine.Of<ViewState>(view) is ViewState state ? state.Hoops : null;
 
     internal static unsafe bool EHw_View_GetIs3DPointerAllowed(HoopsView* view) => DocOf(Engine.Of<ViewState>(view)).Model.Pointer3DAllowed;
 

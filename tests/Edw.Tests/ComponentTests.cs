@@ -187,10 +187,15 @@ public unsafe class ComponentTests
     }
 
     [Fact]
-    public void PointerIsAllowedWhenTheModelsViewsAllowIt()
+    public void PointerIsAllowedWhenTheModelsViewsAllowItAndNotOnceTheViewIsDestroyed()
     {
         Assert.False(DocTests.Open("components.json").Get3DPointerMgr().Allowed);
-        Assert.True(DocTests.Open("components-drawing.json").Get3DPointerMgr().Allowed);
+        IEdw_Doc doc = DocTests.Open("components-drawing.json");
+        var view = doc.CreateNewView();
+        IEdw_3DPointerMgr pointer = doc.Get3DPointerMgr();
+        Assert.True(pointer.Allowed);
+        doc.DestroyView(view);
+        Assert.False(pointer.Allowed);
     }
 
     [Fact]

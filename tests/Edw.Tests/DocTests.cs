@@ -54,6 +54,11 @@ public unsafe class DocTests
         Assert.False(finished);
         Assert.Equal(0, doc.LoadFromFile(Model("part.json"), ""));
         Assert.Equal("", doc.GetLastError());
+        foreach (string path in new[] { "", null })
+        {
+            Assert.Equal(1, doc.LoadFromFile(path, ""));
+            Assert.NotEqual("", doc.GetLastError());
+        }
     }
 
     [Fact]

@@ -157,16 +157,16 @@ public unsafe class DrawingTests
     }
 
     [Fact]
-    public void AViewIsNamedZoomedAndExplodedOff()
+    public void AViewIsNamedZoomedAndExploded()
     {
         IEdw_DrawingMgr mgr = Mgr(out _);
         IEdw_View section = mgr.WrapID(mgr.SheetIDs[1]).FindViewByID(mgr.WrapID(mgr.SheetIDs[1]).ViewIDs[0]);
         Assert.Equal("Section A-A", section.Name);
         section.Zoomed = true;
         Assert.True(View(section.ID).Zoomed);
-        Assert.True(View(section.ID).Exploded);
-        section.ExplodeModel();
         Assert.False(View(section.ID).Exploded);
+        section.ExplodeModel();
+        Assert.True(View(section.ID).Exploded);
     }
 
     [Fact]
