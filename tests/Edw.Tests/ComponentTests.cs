@@ -159,7 +159,7 @@ public unsafe class ComponentTests
         Engine.Raise<Edw_ComponentMgr>(ptr, "ComponentStateUndoVisibility", (7L, new List<long> { 8 }));
         Engine.Raise<Edw_ComponentMgr>(ptr, "EDWUpdateComponentTree");
         Engine.Raise<Edw_ComponentMgr>(ptr, "ComponentNamesChanged");
-        Engine.Raise<Edw_ComponentMgr>(ptr, "DocFileLoadFinished");
+        doc.LoadFromFile(DocTests.Model("components.json"), "");
         Assert.Equal(new[] { "added 5,6", "undo 7:8", "tree", "names", "loaded" }, events);
         ((Edw_Disconnect)mgr).Disconnect();
         Engine.Raise<Edw_ComponentMgr>(ptr, "EDWUpdateComponentTree");
