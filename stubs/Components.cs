@@ -1,7 +1,8 @@
 // Stand-in for the native viewer engine, which holds the state the wrapper reads and writes and
 // draws nothing: the components of an assembly (their tree, suppression, translucency and
-// expansion; a caller's change of them goes on the document's undo list), the document's component position manager and units, and the display refreshes
-// asked of the document. The component trees of drawing views are in ComponentTrees.cs.
+// expansion; a caller's change of them goes on the document's undo list), the document's
+// component position manager and units, and the display refreshes asked of the document. The
+// component trees of drawing views are in ComponentTrees.cs.
 using System;
 using System.Collections.Generic;
 
