@@ -28,22 +28,22 @@ internal class Edw_Component: IEdw.IEdw_Component
     }
 
     /// <summary>
-    /// The getter returns the suppression state and the setter writes it, so true here means
-    /// suppressed rather than shown.
+    /// The getter reads the suppression state and the setter writes it, so true here means shown
+    /// and false suppressed.
     /// </summary>
     public virtual unsafe bool Visibility
     {
         [return: MarshalAs(UnmanagedType.U1)]
         get
         {
-            bool result = EComponent_IsSuppressed(mComp);
+            bool result = !EComponent_IsSuppressed(mComp);
             GC.KeepAlive(this);
             return result;
         }
         [param: MarshalAs(UnmanagedType.U1)]
         set
         {
-            EComponent_SetSuppression(mComp, value);
+            EComponent_SetSuppression(mComp, !value);
             GC.KeepAlive(this);
         }
     }

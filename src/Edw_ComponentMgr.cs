@@ -79,10 +79,11 @@ System.GC.KeepAlive(this);
 /// </summary>
 unsafe void __Dispose__()
 {
-// Both deletes run even if the constructor stored null in a field. Calling this twice would free
-// the same blocks twice.
+// Both deletes run even if the constructor stored null in a field. The fields are cleared after,
+// so a second call frees nothing.
 Module1.delete(mTriadCenter, (ulong)sizeof(EGeoPoint));
 Module1.delete(mPositionEditBoxes, (ulong)sizeof(EGeoPoint));
+mTriadCenter = mPositionEditBoxes = null;
 System.GC.KeepAlive(this);
 }
 [return:MarshalAs(UnmanagedType.U1)]
@@ -151,16 +152,12 @@ posMgr = Module1.ids(mDoc);
 if (posMgr != null)
 {
 var __tmp__ = Module1.idr(posMgr);
-// If moving is already on, any write turns it off, whatever the value written. If moving is off,
-// the written value is applied. So writing true twice in a row gives on and then off.
+// If moving is already on, it is turned off first; then the written value is applied.
 if (__tmp__ == true)
 {
 Module1.idq(posMgr, false);
 }
-else
-{
 Module1.idq(posMgr, value);
-}
 }
 System.GC.KeepAlive(this);
 }
@@ -343,7 +340,7 @@ System.GC.KeepAlive(this);
 }
 unsafe public virtual void SetComponentShowTransitionMode([MarshalAs(UnmanagedType.U1)] bool isShowDone)
 {
-Module1.idm(Module1.huw(mView), true);
+Module1.idm(Module1.huw(mView), isShowDone);
 System.GC.KeepAlive(this);
 }
 /// <summary>
@@ -890,7 +887,7 @@ this.__Dispose__();
 }
 /// <summary>
 /// SuppressFinalize is called after the native points are freed. A later finaliser run does not
-/// repeat the work. A second call to Dispose would still free the same blocks again.
+/// repeat the work, and a second call to Dispose frees nothing.
 /// </summary>
 public void Dispose()
 {

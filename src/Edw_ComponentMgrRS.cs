@@ -98,13 +98,14 @@ partial class Edw_ComponentMgrRS : IEdw.IEdw_ComponentMgr, Edw_Subscriber, Edw_D
     }
 
     /// <summary>
-    /// Frees both points with the 12-byte size used to allocate them. Calling this a second time
-    /// would free them again, so it should run only once per instance.
+    /// Frees both points with the 12-byte size used to allocate them and clears the fields, so a
+    /// second call frees nothing.
     /// </summary>
     private unsafe void ReleaseNativePoints()
     {
         Module1.delete((void*)this.mTriadCenter, 12UL);
         Module1.delete((void*)this.mPositionEditBoxes, 12UL);
+        this.mTriadCenter = this.mPositionEditBoxes = null;
     }
 
     public virtual bool IsDisconnected()

@@ -87,6 +87,7 @@ using WTL;
                 // The size passed to delete must match the native allocation size of
                 // CustomProperties.
                 Module1.delete((void*)mCustomProperties, 120UL);
+                mCustomProperties = null;
             }
 		    // Same two-step release for the configuration-specific properties, whose native
 		    // allocation is 40 bytes.
@@ -95,6 +96,7 @@ using WTL;
 			    mConfigSpfcProperties->Reset();
                 // The size given must match the ConfigSpecificProperty allocation.
                 Module1.delete((void*)mConfigSpfcProperties, 40UL);
+                mConfigSpfcProperties = null;
 		    }
 
             // Keeps this object reachable until both native releases have finished.

@@ -190,7 +190,7 @@ using WTL;
         /// <param name="A_0"></param>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
         {
-            if (!A_0)
+            if (A_0)
                 Edw_MagnifierMgr__(); 
         }
 

@@ -76,7 +76,7 @@ using WTL;
         {
             // The teardown method here is empty, so this call releases nothing whichever way the
             // flag is set.
-            if (!A_0)
+            if (A_0)
                 Edw_MassProperties__(); 
         }
 

@@ -155,7 +155,7 @@ using WTL;
 
         public virtual unsafe void LoadFromRegistry()
         {
-            this.OptionsMgr->ResetToDefaults();
+            this.OptionsMgr->ReadFromRegistry();
 
             GC.KeepAlive(this);
         }

@@ -121,7 +121,7 @@ using WTL;
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean A_0)
         {
-            if (!A_0)
+            if (A_0)
                 Edw_OverviewMgr__(); 
         }
 

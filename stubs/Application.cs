@@ -217,6 +217,7 @@ public unsafe partial struct EOptionsMgr
             Store.Registry[option.Key] = option.Value;
     }
 
-    /// <summary>Drops the values set since, so each option reads its registry value or default.</summary>
-    internal void ResetToDefaults() => Store.Values.Clear();
+    /// <summary>Reads the values last written to the registry back: the values set since are dropped, so
+    /// each option reads its registry value or default.</summary>
+    internal void ReadFromRegistry() => Store.Values.Clear();
 }

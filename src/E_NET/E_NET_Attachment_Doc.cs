@@ -234,6 +234,7 @@ namespace E_NET
 				// kept.
 				Module1.gmq(ptr);
 				Module1.delete(ptr, 88UL);
+				mData = null;
 			}
 			GC.KeepAlive(this);
 		}

@@ -19,6 +19,7 @@ namespace E_NET
                 // still reads it.
                 Module1.QuickCleanUp((msclr.DocHandleSlot*)mData);
                 Module1.delete((void*)mData, 8uL);
+                mData = null;
             }
 
             GC.KeepAlive(this);

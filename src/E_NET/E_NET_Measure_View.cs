@@ -33,8 +33,8 @@ namespace E_NET
         public delegate void SelectorOptionsChanged();
 
         /// <summary>
-        /// Freed through DestroyMeasureViewData in DisposeInternal; it is not set to null
-        /// afterwards, so a second Dispose passes the same pointer again.
+        /// Freed through DestroyMeasureViewData in DisposeInternal and set to null afterwards, so a
+        /// second Dispose passes nothing again.
         /// </summary>
         private unsafe E_NET_Measure_View_Data *mData;
 
@@ -54,6 +54,7 @@ namespace E_NET
             {
                 // The second argument is passed as 1 to the native destroy routine.
                 Module1.DestroyMeasureViewData(mData, 1u);
+                mData = null;
             }
 
             GC.KeepAlive(this);

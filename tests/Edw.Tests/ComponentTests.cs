@@ -93,9 +93,8 @@ public unsafe class ComponentTests
         Assert.False(mgr.MoveComponent);
         mgr.MoveComponent = true;
         Assert.True(mgr.MoveComponent && pos.Moving);
-        // Any write while moving turns it off, so true written twice gives on, then off.
         mgr.MoveComponent = true;
-        Assert.False(mgr.MoveComponent || pos.Moving);
+        Assert.True(mgr.MoveComponent && pos.Moving);
         mgr.MoveComponent = true;
         mgr.MoveComponent = false;
         Assert.False(mgr.MoveComponent);
@@ -120,6 +119,8 @@ public unsafe class ComponentTests
         DocState state = State(doc);
         mgr.SetComponentShowTransitionMode(true);
         Assert.True(Engine.Of<ViewState>(state.ActiveView).ComponentShowTransition);
+        mgr.SetComponentShowTransitionMode(false);
+        Assert.False(Engine.Of<ViewState>(state.ActiveView).ComponentShowTransition);
         mgr.Update();
         mgr.Update();
         Assert.Equal(2, state.ComponentDisplayUpdates);
@@ -142,6 +143,8 @@ public unsafe class ComponentTests
         Assert.False(mgr.OnceSelectionAdded || mgr.OnceSelectionHoverChanged || mgr.OnceSelectionHoverRemoved);
         mgr.OnceSelectionChanged = false;
         Assert.False(mgr.OnceSelectionChanged);
+        ((IDisposable)mgr).Dispose();
+        ((IDisposable)mgr).Dispose();
     }
 
     [Fact]

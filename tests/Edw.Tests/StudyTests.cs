@@ -163,5 +163,7 @@ public unsafe class StudyTests
         props.GetFileProperties();
         Assert.False(props.HasFileProperties);
         Assert.Empty(props.GetAllCustomProperties());
+        ((System.IDisposable)props).Dispose();
+        ((System.IDisposable)props).Dispose();
     }
 }
