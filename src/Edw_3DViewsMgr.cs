@@ -35,10 +35,10 @@ internal partial class Edw_3DViewsMgr
 		if (m_3dViewsList == null)
 			m_3dViewsList = new List<string>();
 		m_3dViewsList.Clear();
-		int count = Module1.Get3DViewCount(Module1.hss(mDoc));
+		int count = Module1.Get3DViewCount(Module1.EDocument_GetScene(mDoc));
 		for (int i = 0; i < count; i++)
 		{
-			m_3dViewsList.Add(Module1.Get3DViewName(Module1.hss(mDoc), i));
+			m_3dViewsList.Add(Module1.Get3DViewName(Module1.EDocument_GetScene(mDoc), i));
 		}
 		GC.KeepAlive(this);
 	}

@@ -30,14 +30,14 @@ internal partial class Edw_AnnotationMgr
 		if (m_AnnotationList == null)
 			m_AnnotationList = new List<structInteropAnnotTreeViewData>();
 		m_AnnotationList.Clear();
-		int count = Module1.GetAnnotViewCount(Module1.hss(mDoc));
+		int count = Module1.GetAnnotViewCount(Module1.EDocument_GetScene(mDoc));
 		for (int i = 0; i < count; i++)
 		{
 			structInteropAnnotTreeViewData annotation = new structInteropAnnotTreeViewData();
-			annotation.m_CompPath = Module1.GetAnnotViewCompPath(Module1.hss(mDoc), i);
-			annotation.m_AnnotID = Module1.GetAnnotViewID(Module1.hss(mDoc), i);
-			annotation.m_IsChecked = Module1.IsAnnotViewChecked(Module1.hss(mDoc), i);
-			annotation.m_AnnotViewName = Module1.GetAnnotViewName(Module1.hss(mDoc), i);
+			annotation.m_CompPath = Module1.GetAnnotViewCompPath(Module1.EDocument_GetScene(mDoc), i);
+			annotation.m_AnnotID = Module1.GetAnnotViewID(Module1.EDocument_GetScene(mDoc), i);
+			annotation.m_IsChecked = Module1.IsAnnotViewChecked(Module1.EDocument_GetScene(mDoc), i);
+			annotation.m_AnnotViewName = Module1.GetAnnotViewName(Module1.EDocument_GetScene(mDoc), i);
 			m_AnnotationList.Add(annotation);
 		}
 		GC.KeepAlive(this);

@@ -20,25 +20,25 @@ mSubscriberManager = __tmpVar0__;
 // Registration with the native subscriber manager happens before the disconnected flag is cleared
 // and before the native points exist. Events that arrive this early must not depend on
 // mTriadCenter or mPositionEditBoxes.
-Module1.ezz(__tmpVar0__.SubscriberManager);
+Module1.SubscribeAll(__tmpVar0__.SubscriberManager);
 
 mIsDisconnected = false;
 
 {
 {
-// The point is placed in native memory through Module1.@new and then set up by Module1.hvs. If hvs
-// throws, the finally block returns the raw block so it does not leak. If hvs succeeds,
+// The point is placed in native memory through Module1.@new and then set up by Module1.EGeoPoint_Construct. If EGeoPoint_Construct
+// throws, the finally block returns the raw block so it does not leak. If EGeoPoint_Construct succeeds,
 // mTriadCenter owns the block until __Dispose__ frees it.
 EGeoPoint* point = (EGeoPoint*)Module1.@new((ulong)sizeof(EGeoPoint));
 bool constructed = false;
 try
 {
-mTriadCenter = (point != null) ? Module1.hvs(point) : null;
+mTriadCenter = (point != null) ? Module1.EGeoPoint_Construct(point) : null;
 constructed = true;
 }
 finally
 {
-// The flag is set only after the field holds the result of hvs. An exception between allocation
+// The flag is set only after the field holds the result of EGeoPoint_Construct. An exception between allocation
 // and assignment therefore still reaches this delete, and a successful path never does.
 if (!constructed)
 {
@@ -56,7 +56,7 @@ EGeoPoint* point = (EGeoPoint*)Module1.@new((ulong)sizeof(EGeoPoint));
 bool constructed = false;
 try
 {
-mPositionEditBoxes = (point != null) ? Module1.hvs(point) : null;
+mPositionEditBoxes = (point != null) ? Module1.EGeoPoint_Construct(point) : null;
 constructed = true;
 }
 finally
@@ -127,7 +127,7 @@ EScnComponentTree* fnRes = null;
 EScnView* fnOut = (EScnView*)view.ID;
 if (fnOut != null)
 {
-fnRes = Module1.hwo(fnOut);
+fnRes = Module1.EScnView_GetComponentTree(fnOut);
 }
 else
 {
@@ -148,16 +148,16 @@ unsafe public virtual bool MoveComponent
 set
 {
 EComp_ComponentPositionMgr* posMgr;
-posMgr = Module1.ids(mDoc);
+posMgr = Module1.EDocument_GetComponentPositionMgr(mDoc);
 if (posMgr != null)
 {
-var __tmp__ = Module1.idr(posMgr);
+var __tmp__ = Module1.EComp_ComponentPositionMgr_IsMoving(posMgr);
 // If moving is already on, it is turned off first; then the written value is applied.
 if (__tmp__ == true)
 {
-Module1.idq(posMgr, false);
+Module1.EComp_ComponentPositionMgr_SetMoving(posMgr, false);
 }
-Module1.idq(posMgr, value);
+Module1.EComp_ComponentPositionMgr_SetMoving(posMgr, value);
 }
 System.GC.KeepAlive(this);
 }
@@ -168,10 +168,10 @@ get
 // MarshalAs U1 returns.
 byte _result;
 EComp_ComponentPositionMgr* posMgr;
-posMgr = Module1.ids(mDoc);
+posMgr = Module1.EDocument_GetComponentPositionMgr(mDoc);
 // Both conditions must hold for the result to be true. A missing position manager counts as not
 // moving.
-if ((posMgr != null) && Module1.idr(posMgr))
+if ((posMgr != null) && Module1.EComp_ComponentPositionMgr_IsMoving(posMgr))
 {
 _result = 1;
 }
@@ -309,7 +309,7 @@ unsafe public virtual int Units
 get
 {
 int _result;
-_result = (int)Module1.idp(Module1.ido(mDoc));
+_result = (int)Module1.GetUnitCode(Module1.EDocument_GetUnits(mDoc));
 System.GC.KeepAlive(this);
 return _result;
 }
@@ -331,16 +331,16 @@ return null;
 unsafe public virtual void SetMoveMode(int mode)
 {
 EComp_ComponentPositionMgr* posMgr;
-posMgr = Module1.ids(mDoc);
+posMgr = Module1.EDocument_GetComponentPositionMgr(mDoc);
 if (posMgr != null)
 {
-Module1.idn(posMgr, mode);
+Module1.EComp_ComponentPositionMgr_SetMoveMode(posMgr, mode);
 }
 System.GC.KeepAlive(this);
 }
 unsafe public virtual void SetComponentShowTransitionMode([MarshalAs(UnmanagedType.U1)] bool isShowDone)
 {
-Module1.idm(Module1.huw(mView), isShowDone);
+Module1.EHw_View_SetComponentShowTransition(Module1.EHw_View_GetGraphicsView(mView), isShowDone);
 System.GC.KeepAlive(this);
 }
 /// <summary>
@@ -348,7 +348,7 @@ System.GC.KeepAlive(this);
 /// </summary>
 unsafe public virtual void Update()
 {
-Module1.hxi(Module1.hxr(mDoc), true);
+Module1.EDocument_RefreshDisplay(Module1.EDocument_GetModel(mDoc), true);
 System.GC.KeepAlive(this);
 }
 /// <summary>
@@ -862,7 +862,7 @@ unsafe System.Collections.Generic.List<System.Int64> GetRootComponentIDsFromComp
 System.Collections.Generic.List<System.Int64> _result = new System.Collections.Generic.List<System.Int64>();
 if (compTree != null)
 {
-StlInternals.SizedBlock24O roots = default;
+StlInternals.ComponentVector roots = default;
 Module1.EComponentTree_GetRootComponents(compTree, &roots);
 ulong count = (ulong)((((long*)&roots)[1] - ((long*)&roots)[0]) / 8L);
 for (ulong i = 0UL; i < count; i++)

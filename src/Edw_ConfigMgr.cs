@@ -26,7 +26,7 @@ partial class Edw_ConfigMgr
 		if (mConfigList == null)
 			mConfigList = new System.Collections.Generic.List<IEdw.IEdw_Config>();
 		mConfigList.Clear();
-		StlInternals.SizedBlock24P* configs = Module1.EDrw_Doc_GetConfigs(Module1.GetEDocument(mDoc));
+		StlInternals.ConfigVector* configs = Module1.EDrw_Doc_GetConfigs(Module1.GetEDocument(mDoc));
 		ulong count = (ulong)((((long*)configs)[1] - ((long*)configs)[0]) / 8L);
 		for (ulong i = 0UL; i < count; i++)
 		{
@@ -45,7 +45,7 @@ partial class Edw_ConfigMgr
 		if (mConfigImageList == null)
 			mConfigImageList = new System.Collections.Generic.List<System.Drawing.Image>();
 		mConfigImageList.Clear();
-		StlInternals.SizedBlock24P* configs = Module1.EDrw_Doc_GetConfigs(Module1.GetEDocument(mDoc));
+		StlInternals.ConfigVector* configs = Module1.EDrw_Doc_GetConfigs(Module1.GetEDocument(mDoc));
 		ulong count = (ulong)((((long*)configs)[1] - ((long*)configs)[0]) / 8L);
 		for (ulong i = 0UL; i < count; i++)
 		{

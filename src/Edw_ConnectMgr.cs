@@ -9,9 +9,9 @@ unsafe class Edw_ConnectMgr : IEdw.IEdw_ConnectMgr, Edw_Subscriber
     {
         mDoc = doc;
         // The subscriber manager is given this instance, so it must exist before being passed to
-        // Module1.day.
+        // Module1.RegisterSubscriber.
         mSubscriberManager = new Edw_EventSubscriberManager(this);
-        Module1.day(mSubscriberManager.SubscriberManager);
+        Module1.RegisterSubscriber(mSubscriberManager.SubscriberManager);
     }
 
     public virtual void Receive(Event * inEvent, int inAdministrateHandler)

@@ -19,7 +19,7 @@ internal class Edw_DialogMgr : IEdw.IEdw_DialogMgr, Edw_Subscriber, Edw_Disconne
 		mFile_read_only = false;
 		Edw_EventSubscriberManager edw_EventSubscriberManager;
 		mSubscriberManager = (edw_EventSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.ezz(edw_EventSubscriberManager.SubscriberManager);
+		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 

@@ -135,7 +135,7 @@ internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscribe
 		if (mDisplayStateList == null)
 			mDisplayStateList = new List<IEdw_DisplayState>();
 		mDisplayStateList.Clear();
-		StlInternals.SizedBlock24Q displayStates = default;
+		StlInternals.DisplayStateVector displayStates = default;
 		Module1.GetDisplayStates(mDoc, &displayStates);
 		ulong count = (ulong)((((long*)&displayStates)[1] - ((long*)&displayStates)[0]) / 8L);
 		for (ulong i = 0UL; i < count; i++)

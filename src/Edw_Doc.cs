@@ -112,7 +112,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     // The subscriber manager is registered with the native side before anything else is set.
     // Disconnect later passes the same SubscriberManager pointer to UnsubscribeAll, so the two
     // must stay paired.
-    Module1.ezz((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+    Module1.SubscribeAll((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
     mIsDisconnected = false;
     mIsUndoEnabled = false;
     mIsRedoEnabled = false;
@@ -373,7 +373,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     EDocument* expr_06 = mDoc;
     if (expr_06 != null)
     {
-      float result = Module1.ift(expr_06);
+      float result = Module1.EDocument_GetUnitConversionFactor(expr_06);
       GC.KeepAlive(this);
       return result;
     }
@@ -847,14 +847,14 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   }
 
   /// <summary>
-  /// The document-kind queries (isAssembly, isPart, isDrawing, AttachmentId) go through hxr. The
-  /// display-state queries go through hss.
+  /// The document-kind queries (isAssembly, isPart, isDrawing, AttachmentId) go through EDocument_GetModel. The
+  /// display-state queries go through EDocument_GetScene.
   /// </summary>
   public virtual unsafe bool isAssembly
   {
     get
     {
-      bool result = Module1.ifs(Module1.hxr(mDoc));
+      bool result = Module1.EDocument_IsAssembly(Module1.EDocument_GetModel(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -880,7 +880,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifr(Module1.hss(mDoc));
+      bool result = Module1.EDocument_Has3dViews(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -890,7 +890,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifq(Module1.hss(mDoc));
+      bool result = Module1.EDocument_HasAnnotations(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -902,7 +902,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     {
       // Legend, title and mesh visibility share one native query and differ only in the flag
       // passed: 16 for the legend, 32 for the title and 8 for the mesh.
-      bool result = Module1.ife(Module1.hss(mDoc), 16u);
+      bool result = Module1.EStudy_Doc_IsDisplayed(Module1.EDocument_GetScene(mDoc), 16u);
       GC.KeepAlive(this);
       return result;
     }
@@ -912,7 +912,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ife(Module1.hss(mDoc), 32u);
+      bool result = Module1.EStudy_Doc_IsDisplayed(Module1.EDocument_GetScene(mDoc), 32u);
       GC.KeepAlive(this);
       return result;
     }
@@ -922,7 +922,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ife(Module1.hss(mDoc), 8u);
+      bool result = Module1.EStudy_Doc_IsDisplayed(Module1.EDocument_GetScene(mDoc), 8u);
       GC.KeepAlive(this);
       return result;
     }
@@ -932,7 +932,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifp(Module1.hss(mDoc));
+      bool result = Module1.EDocument_HasNamedViews(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -942,7 +942,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifo(Module1.hss(mDoc));
+      bool result = Module1.EDocument_HasMBVs(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -952,7 +952,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifn(Module1.hxr(mDoc));
+      bool result = Module1.EDocument_IsPart(Module1.EDocument_GetModel(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -962,7 +962,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifm(Module1.hxr(mDoc));
+      bool result = Module1.EDocument_IsDrawing(Module1.EDocument_GetModel(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -972,7 +972,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.hzk(Module1.hss(mDoc));
+      bool result = Module1.EDocument_IsShading(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -982,7 +982,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifl(Module1.hss(mDoc));
+      bool result = Module1.EDocument_Is2DModelVisible(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -992,7 +992,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifk(Module1.hss(mDoc));
+      bool result = Module1.EDocument_HasSelectedNormal(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -1042,13 +1042,13 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      bool result = Module1.ifh(Module1.hss(mDoc));
+      bool result = Module1.EDocument_GetShowAll3dViews(Module1.EDocument_GetScene(mDoc));
       GC.KeepAlive(this);
       return result;
     }
     set
     {
-      Module1.ifg(Module1.hss(mDoc), value);
+      Module1.EDocument_SetShowAll3dViews(Module1.EDocument_GetScene(mDoc), value);
       GC.KeepAlive(this);
     }
   }
@@ -1081,7 +1081,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     set
     {
       mOnceNewUILoaded = value;
-      Module1.ifj(Module1.hss(mDoc), value);
+      Module1.EDocument_SetOnceNewUILoaded(Module1.EDocument_GetScene(mDoc), value);
       GC.KeepAlive(this);
     }
   }
@@ -1090,7 +1090,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     get
     {
-      int result = Module1.ifi(Module1.hxr(mDoc));
+      int result = Module1.EDocument_AttachmentId(Module1.EDocument_GetModel(mDoc));
       GC.KeepAlive(this);
       return result;
     }
@@ -1098,7 +1098,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     // argument.
     set
     {
-      Module1.ifi(Module1.hxr(mDoc), value);
+      Module1.EDocument_AttachmentId(Module1.EDocument_GetModel(mDoc), value);
       GC.KeepAlive(this);
     }
   }

@@ -52,7 +52,7 @@ partial class Edw_DrawingMgr
 		get
 		{
 			System.Collections.Generic.List<long> sheetIDs = new System.Collections.Generic.List<long>();
-			StlInternals.SizedBlock24S* sheets = Module1.EDrw_Doc_GetSheets(Module1.EDrw_Doc_GetSheetMgr(Module1.GetDrawingDocument(mDoc)));
+			StlInternals.SheetVector* sheets = Module1.EDrw_Doc_GetSheets(Module1.EDrw_Doc_GetSheetMgr(Module1.GetDrawingDocument(mDoc)));
 			ulong count = (ulong)((((long*)sheets)[1] - ((long*)sheets)[0]) / 8L);
 			for (ulong i = 0UL; i < count; i++)
 			{
@@ -90,7 +90,7 @@ partial class Edw_DrawingMgr
 		EScnSheet* activeSheetRef = Module1.EDrw_Doc_GetActiveSheetRef(Module1.EDrw_Doc_GetSheetMgr(Module1.GetDrawingDocument(mDoc)));
 		if (activeSheetRef != null)
 		{
-			StlInternals.SizedBlock24V* views = Module1.EDrw_Sheet_GetViews(activeSheetRef);
+			StlInternals.ViewVector* views = Module1.EDrw_Sheet_GetViews(activeSheetRef);
 			ulong count = (ulong)((((long*)views)[1] - ((long*)views)[0]) / 8L);
 			for (ulong i = 0UL; i < count; i++)
 			{

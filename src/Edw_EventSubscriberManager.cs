@@ -16,12 +16,12 @@ internal class Edw_EventSubscriberManager : IDisposable
 
         try
         {
-            manager = block != null ? Module1.hhg(block, edwSubscriber) : null;
+            manager = block != null ? Module1.EventSubscriberManager_Construct(block, edwSubscriber) : null;
             constructed = true;
         }
         finally
         {
-            // If hhg throws, the raw block is freed here so it does not leak; after a successful
+            // If EventSubscriberManager_Construct throws, the raw block is freed here so it does not leak; after a successful
             // build the manager owns the block.
             if (!constructed)
             {
@@ -38,9 +38,9 @@ internal class Edw_EventSubscriberManager : IDisposable
         EventSubscriberManager* manager = this.SubscriberManager;
         if (manager != null)
         {
-            // Flag 1 asks hhe to free the block as well; the pointer is nulled so a second Dispose
+            // Flag 1 asks EventSubscriberManager_Destroy to free the block as well; the pointer is nulled so a second Dispose
             // does nothing.
-            Module1.hhe(manager, 1u);
+            Module1.EventSubscriberManager_Destroy(manager, 1u);
             this.SubscriberManager = null;
         }
         GC.KeepAlive(this);

@@ -113,7 +113,7 @@ using WTL;
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool result = Module1.HasExplodes(Module1.hss(mDoc));
+                bool result = Module1.HasExplodes(Module1.EDocument_GetScene(mDoc));
                 GC.KeepAlive(this);
                 return result;
             }
@@ -127,10 +127,10 @@ using WTL;
             get
             {
                 List<String> explodes = new List<String>();
-                int count = Module1.GetExplodeCount(Module1.hss(mDoc));
+                int count = Module1.GetExplodeCount(Module1.EDocument_GetScene(mDoc));
                 for (int i = 0; i < count; i++)
                 {
-                    explodes.Add(Module1.GetExplodeName(Module1.hss(mDoc), i));
+                    explodes.Add(Module1.GetExplodeName(Module1.EDocument_GetScene(mDoc), i));
                 }
                 GC.KeepAlive(this);
                 return explodes;
@@ -139,44 +139,44 @@ using WTL;
 
         public virtual unsafe void ExplodeOrCollapse(String explname, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool explode)
         {
-            Module1.ExplodeOrCollapse(Module1.hss(mDoc), explname, explode);
+            Module1.ExplodeOrCollapse(Module1.EDocument_GetScene(mDoc), explname, explode);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void ResetExplode(String explname)
         {
-            Module1.ResetExplode(Module1.hss(mDoc), explname);
+            Module1.ResetExplode(Module1.EDocument_GetScene(mDoc), explname);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void SetExplodeTick(Single inPercent)
         {
-            Module1.SetExplodeTick(Module1.hss(mDoc), inPercent);
+            Module1.SetExplodeTick(Module1.EDocument_GetScene(mDoc), inPercent);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void StopBehaviorAnimations([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool alsoGoHome)
         {
-            Module1.StopBehaviorAnimations(Module1.hss(mDoc), alsoGoHome);
+            Module1.StopBehaviorAnimations(Module1.EDocument_GetScene(mDoc), alsoGoHome);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void PauseBehaviorAnimations()
         {
-            Module1.PauseBehaviorAnimations(Module1.hss(mDoc));
+            Module1.PauseBehaviorAnimations(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void ResumeBehaviorAnimations()
         {
-            Module1.ResumeBehaviorAnimations(Module1.hss(mDoc));
+            Module1.ResumeBehaviorAnimations(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
         }
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual unsafe bool GetExploded()
         {
-            bool result = Module1.GetExploded(Module1.hss(mDoc));
+            bool result = Module1.GetExploded(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
             return result;
         }
@@ -191,7 +191,7 @@ using WTL;
             bool result;
             fixed (bool* active = &anyOtherAnimationActive)
             {
-                result = Module1.HasValidBehaviors(Module1.hss(mDoc), active);
+                result = Module1.HasValidBehaviors(Module1.EDocument_GetScene(mDoc), active);
             }
             GC.KeepAlive(this);
             return result;
@@ -200,7 +200,7 @@ using WTL;
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual unsafe bool IsWorkingOnTicker()
         {
-            bool result = Module1.IsWorkingOnTicker(Module1.hss(mDoc));
+            bool result = Module1.IsWorkingOnTicker(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
             return result;
         }
@@ -208,33 +208,33 @@ using WTL;
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual unsafe bool GetAutoExplodeNotPossible()
         {
-            bool result = Module1.GetAutoExplodeNotPossible(Module1.hss(mDoc));
+            bool result = Module1.GetAutoExplodeNotPossible(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
             return result;
         }
 
         public virtual unsafe void SetHoopsSlideRatio(Single inRatio)
         {
-            Module1.SetHoopsSlideRatio(Module1.hss(mDoc), inRatio);
+            Module1.SetHoopsSlideRatio(Module1.EDocument_GetScene(mDoc), inRatio);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe Single GetHoopsSliderRatio()
         {
-            Single result = Module1.GetHoopsSliderRatio(Module1.hss(mDoc));
+            Single result = Module1.GetHoopsSliderRatio(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
             return result;
         }
 
         public virtual unsafe void DoAutoExplode([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool iIsUsingTicker)
         {
-            Module1.DoAutoExplode(Module1.hss(mDoc), iIsUsingTicker);
+            Module1.DoAutoExplode(Module1.EDocument_GetScene(mDoc), iIsUsingTicker);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void ResetDefaultExplode()
         {
-            Module1.ResetDefaultExplode(Module1.hss(mDoc));
+            Module1.ResetDefaultExplode(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
         }
 

@@ -178,8 +178,8 @@ using WTL;
         /// </summary>
         public virtual unsafe void GetFileProperties()
         {
-            mCustomProperties->ReadProperties(Module1.hxr(mDoc), mFileName);
-            mConfigSpfcProperties->ReadProperties(Module1.hxr(mDoc), mFileName);
+            mCustomProperties->ReadProperties(Module1.EDocument_GetModel(mDoc), mFileName);
+            mConfigSpfcProperties->ReadProperties(Module1.EDocument_GetModel(mDoc), mFileName);
             GC.KeepAlive(this);
         }
 

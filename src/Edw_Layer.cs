@@ -35,7 +35,7 @@ internal class Edw_Layer : IEdw_Layer
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool result = Module1.igj(mLayer);
+			bool result = Module1.EScnLayer_GetVisibility(mLayer);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -43,7 +43,7 @@ internal class Edw_Layer : IEdw_Layer
 		set
 		{
 			// Writes native visibility directly; no redraw is requested here.
-			Module1.igi(mLayer, value);
+			Module1.EScnLayer_SetVisibility(mLayer, value);
 			GC.KeepAlive(this);
 		}
 	}

@@ -25,7 +25,7 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	{
 		mDoc = doc;
 		Edw_EventSubscriberManager edw_EventSubscriberManager2 = (mSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.ezz((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
 		GC.KeepAlive(this);
 	}
 
@@ -62,13 +62,13 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	public virtual unsafe List<long> GetLayers()
 	{
 		List<long> list = new List<long>();
-		SizedBlock24R layers = default(SizedBlock24R);
-		Module1.GetLayers(Module1.igp(Module1.hxr(mDoc)), &layers);
+		LayerVector layers = default(LayerVector);
+		Module1.GetLayers(Module1.EDocument_GetLayerContainer(Module1.EDocument_GetModel(mDoc)), &layers);
 		try
 		{
-			anc cursor;
+			LayerVectorCursor cursor;
 			Module1.InitLayerCursor(&cursor, *(EScnLayer***)(&layers), (_Container_base0*)(&layers));
-			anc end;
+			LayerVectorCursor end;
 			Module1.InitLayerCursor(&end, *(EScnLayer***)((byte*)(&layers) + 8), (_Container_base0*)(&layers));
 			while (Module1.LayerCursorNotEqual(&cursor, &end))
 			{
@@ -87,14 +87,14 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	[return: MarshalAs(UnmanagedType.U1)]
 	public virtual unsafe bool HasLayers()
 	{
-		bool result = Module1.igo(Module1.igp(Module1.hxr(mDoc)));
+		bool result = Module1.HasLayers(Module1.EDocument_GetLayerContainer(Module1.EDocument_GetModel(mDoc)));
 		GC.KeepAlive(this);
 		return result;
 	}
 
 	public virtual unsafe void ReadLayers()
 	{
-		Module1.ign(Module1.igp(Module1.hxr(mDoc)));
+		Module1.ReadLayers(Module1.EDocument_GetLayerContainer(Module1.EDocument_GetModel(mDoc)));
 		GC.KeepAlive(this);
 	}
 
@@ -102,7 +102,7 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	{
 		// Calls the same layer container that HasLayers and ReadLayers use, with fixed arguments 0
 		// and 1.
-		Module1.igm(Module1.igp(Module1.hxr(mDoc)), 0, 1);
+		Module1.DisplayLayers(Module1.EDocument_GetLayerContainer(Module1.EDocument_GetModel(mDoc)), 0, 1);
 		GC.KeepAlive(this);
 	}
 

@@ -17,7 +17,7 @@ internal class Edw_Markup : IEdw_Markup
 	{
 		get
 		{
-			long result = Module1.ihc(mMarkup);
+			long result = Module1.EMrk_Markup_GetKey(mMarkup);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -88,7 +88,7 @@ internal class Edw_Markup : IEdw_Markup
 	{
 		get
 		{
-			long result = Module1.igt(mMarkup);
+			long result = Module1.EMrk_Markup_GetParentKey(mMarkup);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -98,7 +98,7 @@ internal class Edw_Markup : IEdw_Markup
 	{
 		get
 		{
-			long result = Module1.iha(mMarkup);
+			long result = Module1.EMrk_Markup_GetCommentNumber(mMarkup);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -109,7 +109,7 @@ internal class Edw_Markup : IEdw_Markup
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool result = Module1.igr(mMarkup);
+			bool result = Module1.EMrk_Markup_IsEmpty(mMarkup);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -123,7 +123,7 @@ internal class Edw_Markup : IEdw_Markup
 		get
 		{
 			List<long> list = new List<long>();
-			StlInternals.SizedBlock24M children = default;
+			StlInternals.MarkupVector children = default;
 			Module1.EMrk_Markup_GetChildren(mMarkup, &children);
 			ulong count = (ulong)((((long*)&children)[1] - *(long*)&children) / 8L);
 			for (ulong i = 0uL; i < count; i++)

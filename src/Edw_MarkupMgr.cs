@@ -118,7 +118,7 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	public virtual unsafe List<long> GetRootMarkups()
 	{
 		List<long> list = new List<long>();
-		StlInternals.SizedBlock24M markups = default;
+		StlInternals.MarkupVector markups = default;
 		Module1.MarkupMgr_GetRootMarkups(Module1.GetMarkupMgr(mDoc), &markups);
 		ulong count = (ulong)((((long*)&markups)[1] - *(long*)&markups) / 8L);
 		for (ulong i = 0uL; i < count; i++)
@@ -149,10 +149,10 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 		get
 		{
 			List<string> list = new List<string>();
-			StlInternals.SizedBlock24X names = default;
+			StlInternals.StringVector names = default;
 			Module1.MarkupMgr_GetReviewers(Module1.GetMarkupMgr(mDoc), &names);
-			StlInternals.anp cursor = default;
-			StlInternals.anp end = default;
+			StlInternals.StringVectorCursor cursor = default;
+			StlInternals.StringVectorCursor end = default;
 			Module1.InitStringCursor(&cursor, (EString*)(*(long*)&names), (StlInternals._Container_base0*)&names);
 			Module1.InitStringCursor(&end, (EString*)((long*)&names)[1], (StlInternals._Container_base0*)&names);
 			while (Module1.StringCursorNotEqual(&cursor, &end))

@@ -112,7 +112,7 @@ using WTL;
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool hasMassProperties = Module1.EMass_Doc_HasMassProperties(Module1.hxr(mDoc));
+                bool hasMassProperties = Module1.EMass_Doc_HasMassProperties(Module1.EDocument_GetModel(mDoc));
                 GC.KeepAlive(this);
                 return hasMassProperties;
             }
@@ -125,7 +125,7 @@ using WTL;
         {
             get
             {
-                int lengthUnit = Module1.EMass_Doc_GetLengthUnit(Module1.hxr(mDoc));
+                int lengthUnit = Module1.EMass_Doc_GetLengthUnit(Module1.EDocument_GetModel(mDoc));
                 GC.KeepAlive(this);
                 return lengthUnit;
             }
@@ -138,7 +138,7 @@ using WTL;
         {
             get
             {
-                int decimalPlaces = Module1.EMass_Doc_GetDecimalPlaces(Module1.hxr(mDoc));
+                int decimalPlaces = Module1.EMass_Doc_GetDecimalPlaces(Module1.EDocument_GetModel(mDoc));
                 GC.KeepAlive(this);
                 return decimalPlaces;
             }
@@ -149,7 +149,7 @@ using WTL;
         /// </summary>
         public virtual unsafe void MassProperties()
         {
-            Module1.EMass_Doc_Compute(Module1.hxr(mDoc));
+            Module1.EMass_Doc_Compute(Module1.EDocument_GetModel(mDoc));
             GC.KeepAlive(this);
         }
 
@@ -159,7 +159,7 @@ using WTL;
         public virtual unsafe String GetMassProperties(int massprop, int unit)
         {
             EString value = default(EString);
-            Module1.EMass_Doc_GetMassProperty(Module1.hxr(mDoc), &value, massprop, unit);
+            Module1.EMass_Doc_GetMassProperty(Module1.EDocument_GetModel(mDoc), &value, massprop, unit);
             String result = Module1.ConvertNativeString(&value);
             EString.ReleaseNative(&value);
             GC.KeepAlive(this);

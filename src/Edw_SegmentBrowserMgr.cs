@@ -25,7 +25,7 @@ internal class Edw_SegmentBrowserMgr : IEdw_SegmentBrowserMgr, Edw_Subscriber, E
 	{
 		mDoc = doc;
 		mSubscriberManager = new Edw_EventSubscriberManager(this);
-		Module1.ezz((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
 	}
 
 	private void DisposeInternal()

@@ -29,7 +29,7 @@ internal class Edw_Sheet : IEdw_Sheet
 	public virtual unsafe IEdw_View FindViewByID(long viewID)
 	{
 		// A view ID that is not on this sheet gives null rather than a wrapper of address 0.
-		EScnView* view = Module1.ijl(mSheet, viewID);
+		EScnView* view = Module1.EDrw_Sheet_FindViewByID(mSheet, viewID);
 		Edw_View result = view != null ? new Edw_View(view) : null;
 		GC.KeepAlive(this);
 		return result;
@@ -38,7 +38,7 @@ internal class Edw_Sheet : IEdw_Sheet
 	[return: MarshalAs(UnmanagedType.U1)]
 	public virtual unsafe bool IsLayout()
 	{
-		bool result = Module1.ijk(mSheet);
+		bool result = Module1.EDrw_Sheet_IsLayout(mSheet);
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -61,7 +61,7 @@ internal class Edw_Sheet : IEdw_Sheet
 		get
 		{
 			List<long> result = new List<long>();
-			StlInternals.SizedBlock24V* views = Module1.EDrw_Sheet_GetViews(mSheet);
+			StlInternals.ViewVector* views = Module1.EDrw_Sheet_GetViews(mSheet);
 			ulong count = (ulong)((((long*)views)[1] - ((long*)views)[0]) / 8L);
 			for (ulong i = 0UL; i < count; i++)
 			{

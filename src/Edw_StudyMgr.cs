@@ -148,7 +148,7 @@ using WTL;
             Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
             mSubscriberManager = edw_EventSubscriberManager;
             // Registered so the selection events reach Receive; Disconnect ends it.
-            Module1.ezz((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+            Module1.SubscribeAll((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
     	    GC.KeepAlive(this);
         }
 
@@ -165,7 +165,7 @@ using WTL;
                 ETModelViewOwn.ThirdPartyDataParser* tpdParser = (ETModelViewOwn.ThirdPartyDataParser*)Module1.@new(48UL);
                 mStudyParser = (tpdParser != null) ? Module1.ThirdPartyDataParser_Construct(tpdParser) : null;
             }
-            bool initialized = mStudyParser->Parse(Module1.hxr(mDoc)) == EStudyStatus.eStudyStatus_OK;
+            bool initialized = mStudyParser->Parse(Module1.EDocument_GetModel(mDoc)) == EStudyStatus.eStudyStatus_OK;
             if (initialized)
             {
                 mFixtureKeys = new System.Collections.Generic.List<Int64>();
@@ -228,7 +228,7 @@ using WTL;
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual unsafe bool OnLegendClicked()
         {
-            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.hss(mDoc), 16u);
+            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.EDocument_GetScene(mDoc), 16u);
     	    GC.KeepAlive(this);
             return toggled;
         }
@@ -239,7 +239,7 @@ using WTL;
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual unsafe bool OnMeshClicked()
         {
-            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.hss(mDoc), 8u);
+            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.EDocument_GetScene(mDoc), 8u);
     	    GC.KeepAlive(this);
             return toggled;
         }
@@ -250,7 +250,7 @@ using WTL;
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual unsafe bool OnTitleClicked()
         {
-            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.hss(mDoc), 32u);
+            bool toggled = Module1.EStudy_Doc_ToggleDisplay(Module1.EDocument_GetScene(mDoc), 32u);
     	    GC.KeepAlive(this);
             return toggled;
         }
@@ -261,7 +261,7 @@ using WTL;
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public virtual unsafe bool OnOptionClicked()
         {
-            bool shown = Module1.EStudy_Doc_ShowOptions(Module1.hss(mDoc), mView);
+            bool shown = Module1.EStudy_Doc_ShowOptions(Module1.EDocument_GetScene(mDoc), mView);
     	    GC.KeepAlive(this);
             return shown;
         }
@@ -280,7 +280,7 @@ using WTL;
                 int index = (names[i] != null) ? names[i].IndexOf(nodeName) : -1;
                 if (index >= 0)
                 {
-                    bool done = Module1.EStudy_Doc_SetSegmentVisibility(Module1.hss(mDoc), keys[i][index], !hide);
+                    bool done = Module1.EStudy_Doc_SetSegmentVisibility(Module1.EDocument_GetScene(mDoc), keys[i][index], !hide);
     	            GC.KeepAlive(this);
                     return done;
                 }

@@ -26,10 +26,10 @@ internal partial class Module1
     /// Builds the native subscriber manager in the given 56-byte block: its first 8 bytes hold the
     /// gcroot slot of the managed subscriber that Receive is called on.
     /// </summary>
-    internal static unsafe EventSubscriberManager* hhg(EventSubscriberManager* block, Edw_Subscriber edwSubscriber)
+    internal static unsafe EventSubscriberManager* EventSubscriberManager_Construct(EventSubscriberManager* block, Edw_Subscriber edwSubscriber)
     {
         new Span<byte>(block, 56).Clear();
-        Module1.WriteSubscriberHandle((any*)block, edwSubscriber);
+        Module1.WriteSubscriberHandle((SubscriberHandle*)block, edwSubscriber);
         return block;
     }
 
@@ -37,11 +37,11 @@ internal partial class Module1
     /// Tears the manager down: it leaves every subscription and releases the gcroot slot; bit 0 of
     /// flags frees the 56-byte block as well.
     /// </summary>
-    internal static unsafe void* hhe(EventSubscriberManager* manager, uint flags)
+    internal static unsafe void* EventSubscriberManager_Destroy(EventSubscriberManager* manager, uint flags)
     {
         Module1.UnsubscribeAll(manager);
         if (*(long*)manager != 0L)
-            Module1.FreeSubscriberHandle((any*)manager);
+            Module1.FreeSubscriberHandle((SubscriberHandle*)manager);
         if ((flags & 1u) != 0u)
             Module1.delete(manager, 56ul);
         return manager;

@@ -34,7 +34,7 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		// built handle; Disconnect later uses the same handle to unsubscribe.
 		Edw_EventSubscriberManager edw_EventSubscriberManager = new(this);
 		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.ezz(edw_EventSubscriberManager.SubscriberManager);
+		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 	}
 
@@ -188,7 +188,7 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		{
 			// A null result means the ID did not resolve to a table in this document, and null is
 			// returned.
-			EScnTable* ptr = Module1.hxt(Module1.hxs(Module1.hxr(mDoc)), ID, Module1.hxq(Module1.hxp(Module1.hxr(mDoc))));
+			EScnTable* ptr = Module1.FindTableByID(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), ID, Module1.GetDatabase(Module1.hxp(Module1.EDocument_GetModel(mDoc))));
 			if (ptr != null)
 			{
 				GC.KeepAlive(this);
@@ -226,10 +226,10 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 	private unsafe void PopulateTablesList()
 	{
 		mTableList = new List<IEdw.IEdw_Table>();
-		int count = Module1.GetTableCount(Module1.hxs(Module1.hxr(mDoc)));
+		int count = Module1.GetTableCount(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)));
 		for (int i = 0; i < count; i++)
 		{
-			mTableList.Add(new Edw_Table(Module1.GetTableAt(Module1.hxs(Module1.hxr(mDoc)), i)));
+			mTableList.Add(new Edw_Table(Module1.GetTableAt(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), i)));
 		}
 		GC.KeepAlive(this);
 	}
@@ -242,7 +242,7 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 	{
 		foreach (long ID in compIDs)
 		{
-			EScnTable* ptr = Module1.hxt(Module1.hxs(Module1.hxr(mDoc)), ID, Module1.hxq(Module1.hxp(Module1.hxr(mDoc))));
+			EScnTable* ptr = Module1.FindTableByID(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), ID, Module1.GetDatabase(Module1.hxp(Module1.EDocument_GetModel(mDoc))));
 			if (ptr != null)
 			{
 				ptr->SetVisibility(newVisibility);
@@ -257,10 +257,10 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 	/// </summary>
 	public unsafe virtual void SetVisibilityOfOtherByTableIDs(List<long> TableIDs)
 	{
-		int count = Module1.GetTableCount(Module1.hxs(Module1.hxr(mDoc)));
+		int count = Module1.GetTableCount(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)));
 		for (int i = 0; i < count; i++)
 		{
-			EScnTable* ptr = Module1.GetTableAt(Module1.hxs(Module1.hxr(mDoc)), i);
+			EScnTable* ptr = Module1.GetTableAt(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), i);
 			if (!TableIDs.Contains(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK()))
 			{
 				ptr->SetVisibility(false);
@@ -278,10 +278,10 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		get
 		{
 			List<long> list = new List<long>();
-			int count = Module1.GetSelectedTableCount(Module1.hxs(Module1.hxr(mDoc)));
+			int count = Module1.GetSelectedTableCount(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)));
 			for (int i = 0; i < count; i++)
 			{
-				EScnTable* ptr = Module1.GetSelectedTableAt(Module1.hxs(Module1.hxr(mDoc)), i);
+				EScnTable* ptr = Module1.GetSelectedTableAt(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), i);
 				list.Add(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK());
 			}
 			GC.KeepAlive(this);
@@ -293,13 +293,13 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 			int count = 0;
 			foreach (long ID in value)
 			{
-				EScnTable* ptr = Module1.hxt(Module1.hxs(Module1.hxr(mDoc)), ID, Module1.hxq(Module1.hxp(Module1.hxr(mDoc))));
+				EScnTable* ptr = Module1.FindTableByID(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), ID, Module1.GetDatabase(Module1.hxp(Module1.EDocument_GetModel(mDoc))));
 				if (ptr != null)
 				{
 					tables[count++] = ptr;
 				}
 			}
-			Module1.SetSelectedTables(Module1.hxs(Module1.hxr(mDoc)), tables, count);
+			Module1.SetSelectedTables(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), tables, count);
 			Module1.delete(tables, (ulong)(value.Count * 8));
 			GC.KeepAlive(this);
 		}

@@ -45,7 +45,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 		{
 			// GC.KeepAlive after each native call keeps this wrapper reachable until the call
 			// returns, so it cannot be collected mid-call while mView is still in use.
-			int result = Module1.iki(mView);
+			int result = Module1.EHw_View_GetCurrentView(mView);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -55,7 +55,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	{
 		get
 		{
-			int result = Module1.ikf(mView);
+			int result = Module1.EHw_View_GetRenderMode(mView);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -66,14 +66,14 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool result = Module1.ikb(mView);
+			bool result = Module1.EHw_View_GetPerspective(mView);
 			GC.KeepAlive(this);
 			return result;
 		}
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
 		{
-			Module1.ika(mView, value);
+			Module1.EHw_View_SetPerspective(mView, value);
 			GC.KeepAlive(this);
 		}
 	}
@@ -83,14 +83,14 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool result = Module1.ikd(mView);
+			bool result = Module1.EHw_View_GetAmbientOcclusion(mView);
 			GC.KeepAlive(this);
 			return result;
 		}
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
 		{
-			Module1.ikc(mView, value);
+			Module1.EHw_View_SetAmbientOcclusion(mView, value);
 			GC.KeepAlive(this);
 		}
 	}
@@ -100,7 +100,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 		[return: MarshalAs(UnmanagedType.U1)]
 		get
 		{
-			bool result = Module1.ike(mView);
+			bool result = Module1.EHw_View_IsAmbientOcclusionAllowed(mView);
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -114,7 +114,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	{
 		mView = view;
 		Edw_EventSubscriberManager edw_EventSubscriberManager2 = (mSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.ezz((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
 		// Set last, so the wrapper counts as connected only after registration has been made.
 		mIsDisconnected = false;
 	}
@@ -458,7 +458,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	/// </summary>
 	public virtual unsafe void MouseWheel(ulong wParam, long lParam)
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 522u, wParam, lParam);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 522u, wParam, lParam);
 		GC.KeepAlive(this);
 	}
 
@@ -471,164 +471,164 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 		// All command methods below post asynchronously. The view state has not changed yet when
 		// they return, and a later synchronous read such as CurrentView may still see the old
 		// value.
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32774uL, 0L);
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32790uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32774uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32790uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ZoomWindow()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32775uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32775uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ZoomInOut()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32776uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32776uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Magnify()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 36503uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 36503uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Home()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32819uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32819uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void PointerReset()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32790uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32790uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Rotate()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32777uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32777uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Pan()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32778uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32778uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ShowHideAllAnnotations()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32880uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32880uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Shaded()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 36506uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 36506uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ShadedEdges()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32787uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32787uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void HiddenLine()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 36505uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 36505uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void HiddenLinesRemoved()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 62143uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 62143uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void HiddenLinesVisible()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 36504uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 36504uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void FrontView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32825uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32825uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void LeftView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32827uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32827uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void RightView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32828uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32828uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void TopView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32829uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32829uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void BottomView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32830uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32830uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void BackView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32826uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32826uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void IsoView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32831uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32831uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void NormalToView()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32832uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32832uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ViewsPlay()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32782uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32782uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ViewsStop()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32783uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32783uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ViewsNext()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32784uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32784uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void ViewsPrevious()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32785uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32785uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Properties()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 32770uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 32770uL, 0L);
 		GC.KeepAlive(this);
 	}
 
@@ -637,14 +637,14 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	/// </summary>
 	public virtual unsafe void ExplodeModel([MarshalAs(UnmanagedType.U1)] bool iIsUsingTicker)
 	{
-		Module1.ijt(mView, iIsUsingTicker);
+		Module1.EHw_View_ExplodeModel(mView, iIsUsingTicker);
 		GC.KeepAlive(this);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	public virtual unsafe bool IsDirty()
 	{
-		bool result = Module1.ijz(mView);
+		bool result = Module1.EHw_View_IsDirty(mView);
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -655,13 +655,13 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	/// </summary>
 	public virtual unsafe void Undo()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 57643uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 57643uL, 0L);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void Redo()
 	{
-		Module1.PostMessageW(Module1.hvi(mView), 273u, 57644uL, 0L);
+		Module1.PostMessageW(Module1.EHw_View_GetWindow(mView), 273u, 57644uL, 0L);
 		GC.KeepAlive(this);
 	}
 

@@ -22,13 +22,13 @@ internal class Edw_WeldBead : IEdw.IEdw_WeldBead
 	{
 		get
 		{
-			bool result = Module1.hxz(mWeldBead);
+			bool result = Module1.EScnWeldBead_GetVisibility(mWeldBead);
 			GC.KeepAlive(this);
 			return result;
 		}
 		set
 		{
-			Module1.hxy(mWeldBead, value);
+			Module1.EScnWeldBead_SetVisibility(mWeldBead, value);
 			GC.KeepAlive(this);
 		}
 	}

@@ -70,7 +70,7 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		// callbacks to this object.
 		Edw_EventSubscriberManager edw_EventSubscriberManager = new(this);
 		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.ezz(edw_EventSubscriberManager.SubscriberManager);
+		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 	}
 
@@ -547,10 +547,10 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		get
 		{
 			List<IEdw.IEdw_WeldBead> list = new List<IEdw.IEdw_WeldBead>();
-			int count = Module1.GetWeldBeadCount(Module1.hxr(mDoc));
+			int count = Module1.GetWeldBeadCount(Module1.EDocument_GetModel(mDoc));
 			for (int i = 0; i < count; i++)
 			{
-				list.Add(new Edw_WeldBead(Module1.GetWeldBeadAt(Module1.hxr(mDoc), i)));
+				list.Add(new Edw_WeldBead(Module1.GetWeldBeadAt(Module1.EDocument_GetModel(mDoc), i)));
 			}
 			GC.KeepAlive(this);
 			return list;

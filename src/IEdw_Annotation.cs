@@ -42,7 +42,7 @@ internal partial class Edw_AnnotationMgr : IEdw.IEdw_AnnotationMgr, Edw_Subscrib
 		mDoc = doc;
 		Edw_EventSubscriberManager edw_EventSubscriberManager;
 		mSubscriberManager = (edw_EventSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.ezz(edw_EventSubscriberManager.SubscriberManager);
+		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 		// The list is filled once at construction, so Views and CompAnnotViews return a snapshot
 		// rather than live data.
@@ -94,7 +94,7 @@ internal partial class Edw_AnnotationMgr : IEdw.IEdw_AnnotationMgr, Edw_Subscrib
 
 	public virtual unsafe int GetCurrentAnnotID()
 	{
-		int result = Module1.hsz(Module1.hss(mDoc));
+		int result = Module1.GetCurrentAnnotViewID(Module1.EDocument_GetScene(mDoc));
 		GC.KeepAlive(this);
 		return result;
 	}

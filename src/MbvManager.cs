@@ -101,7 +101,7 @@ using WTL;
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool result = Module1.ifo(Module1.hss(mDoc));
+                bool result = Module1.EDocument_HasMBVs(Module1.EDocument_GetScene(mDoc));
                 GC.KeepAlive(this);
                 return result;
             }
@@ -115,10 +115,10 @@ using WTL;
             get
             {
                 List<String> mbvs = new List<String>();
-                int count = Module1.GetMBVCount(Module1.hss(mDoc));
+                int count = Module1.GetMBVCount(Module1.EDocument_GetScene(mDoc));
                 for (int i = 0; i < count; i++)
                 {
-                    mbvs.Add(Module1.GetMBVName(Module1.hss(mDoc), i));
+                    mbvs.Add(Module1.GetMBVName(Module1.EDocument_GetScene(mDoc), i));
                 }
                 GC.KeepAlive(this);
                 return mbvs;
@@ -127,19 +127,19 @@ using WTL;
 
         public virtual unsafe void ModelBreakOrUnbreak(String mbvname, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool f_break)
         {
-            Module1.ModelBreakOrUnbreak(Module1.hss(mDoc), mbvname, f_break);
+            Module1.ModelBreakOrUnbreak(Module1.EDocument_GetScene(mDoc), mbvname, f_break);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void ResetMBV(String mbvname)
         {
-            Module1.ResetMBV(Module1.hss(mDoc), mbvname);
+            Module1.ResetMBV(Module1.EDocument_GetScene(mDoc), mbvname);
             GC.KeepAlive(this);
         }
 
         public virtual unsafe void CollapseAllMBVViews()
         {
-            Module1.CollapseAllMBVViews(Module1.hss(mDoc));
+            Module1.CollapseAllMBVViews(Module1.EDocument_GetScene(mDoc));
             GC.KeepAlive(this);
         }
 

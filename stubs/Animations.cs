@@ -23,10 +23,10 @@ internal partial class DocState
 internal partial class Module1
 {
     /// <summary>The animation manager of the view's document.</summary>
-    internal static unsafe EModelAnimationMgr* huf(HoopsView* view) => Engine.Get<EModelAnimationMgr>(DocOf(Engine.Of<ViewState>(view)));
+    internal static unsafe EModelAnimationMgr* EHw_View_GetAnimationMgr(HoopsView* view) => Engine.Get<EModelAnimationMgr>(DocOf(Engine.Of<ViewState>(view)));
 
     /// <summary>The animation the view plays (entry 0 of its list), or null.</summary>
-    internal static unsafe EModelAnimation* huz(HoopsView* view, int index)
+    internal static unsafe EModelAnimation* EHw_View_GetAnimationEntry(HoopsView* view, int index)
     {
         DocState doc = DocOf(Engine.Of<ViewState>(view));
         AnimationState animation = index == 0 ? doc.Model.Animations.Find(a => a.Name == doc.ActiveAnimation) : null;
@@ -34,9 +34,9 @@ internal partial class Module1
     }
 
     /// <summary>The manager's animation for the entry: the entry, when the manager holds it.</summary>
-    internal static unsafe EModelAnimation* hva(EModelAnimationMgr* mgr, EModelAnimation* entry) => entry != null && Engine.Of<DocState>(mgr).Model.Animations.Contains(Engine.Of<AnimationState>(entry)) ? entry : null;
+    internal static unsafe EModelAnimation* EModelAnimationMgr_GetAnimation(EModelAnimationMgr* mgr, EModelAnimation* entry) => entry != null && Engine.Of<DocState>(mgr).Model.Animations.Contains(Engine.Of<AnimationState>(entry)) ? entry : null;
 
-    internal static unsafe EModelAnimation* iag(EModelAnimation* animation) => animation;
+    internal static unsafe EModelAnimation* EModelAnimation_GetPointer(EModelAnimation* animation) => animation;
 
-    internal static unsafe void iaf(EModelAnimation* animation, bool played) => Engine.Of<AnimationState>(animation).Played = played;
+    internal static unsafe void EModelAnimation_SetPlayed(EModelAnimation* animation, bool played) => Engine.Of<AnimationState>(animation).Played = played;
 }

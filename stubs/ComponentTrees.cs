@@ -32,7 +32,7 @@ internal static class ComponentTrees
 internal partial class Module1
 {
     /// <summary>The component tree of the drawing view, or null when the view is no drawing view.</summary>
-    internal static unsafe EScnComponentTree* hwo(EScnView* view)
+    internal static unsafe EScnComponentTree* EScnView_GetComponentTree(EScnView* view)
     {
         DrawingViewState state = Drawings.View(view);
         return state == null ? null : Engine.Get<EScnComponentTree>(ComponentTrees.Of(state));
@@ -42,7 +42,7 @@ internal partial class Module1
     /// Copies the tree's root components into the vector, in the order the model lists them for the
     /// view; IDs that are no component of the view's document are left out.
     /// </summary>
-    internal static unsafe void EComponentTree_GetRootComponents(EScnComponentTree* tree, SizedBlock24O* roots)
+    internal static unsafe void EComponentTree_GetRootComponents(EScnComponentTree* tree, ComponentVector* roots)
     {
         List<IntPtr> found = new List<IntPtr>();
         DrawingViewState view = Engine.Of<ComponentTreeState>(tree).View;

@@ -163,38 +163,38 @@ internal static unsafe partial class NativeMethods
 internal partial class Module1
 {
     /// <summary>The component's ID in the model.</summary>
-    internal static unsafe long ick(EScnComponent* component) => Engine.Of<ComponentState>(component).Id;
+    internal static unsafe long EComponent_GetId(EScnComponent* component) => Engine.Of<ComponentState>(component).Id;
 
     /// <summary>Constructs a point at the origin in the given block.</summary>
-    internal static unsafe EGeoPoint* hvs(EGeoPoint* point)
+    internal static unsafe EGeoPoint* EGeoPoint_Construct(EGeoPoint* point)
     {
         point->x = point->y = point->z = 0f;
         return point;
     }
 
     /// <summary>The document's component position manager, or null when it has none.</summary>
-    internal static unsafe EComp_ComponentPositionMgr* ids(EDocument* doc)
+    internal static unsafe EComp_ComponentPositionMgr* EDocument_GetComponentPositionMgr(EDocument* doc)
     {
         ComponentPositionState posMgr = Doc(doc).Model.ComponentPositionMgr;
         return posMgr == null ? null : Engine.Get<EComp_ComponentPositionMgr>(posMgr);
     }
 
     /// <summary>Whether components are being moved.</summary>
-    internal static unsafe bool idr(EComp_ComponentPositionMgr* posMgr) => Engine.Of<ComponentPositionState>(posMgr).Moving;
+    internal static unsafe bool EComp_ComponentPositionMgr_IsMoving(EComp_ComponentPositionMgr* posMgr) => Engine.Of<ComponentPositionState>(posMgr).Moving;
 
-    internal static unsafe void idq(EComp_ComponentPositionMgr* posMgr, bool moving) => Engine.Of<ComponentPositionState>(posMgr).Moving = moving;
+    internal static unsafe void EComp_ComponentPositionMgr_SetMoving(EComp_ComponentPositionMgr* posMgr, bool moving) => Engine.Of<ComponentPositionState>(posMgr).Moving = moving;
 
-    internal static unsafe void idn(EComp_ComponentPositionMgr* posMgr, int mode) => Engine.Of<ComponentPositionState>(posMgr).MoveMode = mode;
+    internal static unsafe void EComp_ComponentPositionMgr_SetMoveMode(EComp_ComponentPositionMgr* posMgr, int mode) => Engine.Of<ComponentPositionState>(posMgr).MoveMode = mode;
 
     // The document's units are a part of the document that the wrapper names no type for; the
     // engine answers for them through the document itself.
-    internal static unsafe EDocument* ido(EDocument* doc) => doc;
+    internal static unsafe EDocument* EDocument_GetUnits(EDocument* doc) => doc;
 
     /// <summary>The document's unit code.</summary>
-    internal static unsafe int idp(EDocument* units) => Doc(units).Model.ModelUnits;
+    internal static unsafe int GetUnitCode(EDocument* units) => Doc(units).Model.ModelUnits;
 
-    internal static unsafe void idm(HoopsView* view, bool showTransition) => Engine.Of<ViewState>(view).ComponentShowTransition = showTransition;
+    internal static unsafe void EHw_View_SetComponentShowTransition(HoopsView* view, bool showTransition) => Engine.Of<ViewState>(view).ComponentShowTransition = showTransition;
 
     /// <summary>Refreshes the document's display; the engine draws nothing, so it only counts it.</summary>
-    internal static unsafe void hxi(EDocument* doc, bool inRedraw) => Doc(doc).ComponentDisplayUpdates++;
+    internal static unsafe void EDocument_RefreshDisplay(EDocument* doc, bool inRedraw) => Doc(doc).ComponentDisplayUpdates++;
 }

@@ -146,11 +146,11 @@ internal partial class Module1
     internal static unsafe bool EDrw_Doc_IsConfigAllowed(EDocument* doc) => Doc(doc).Model.ConfigurationsAllowed;
 
     /// <summary>The model's configurations, in order: a vector the engine keeps.</summary>
-    internal static unsafe SizedBlock24P* EDrw_Doc_GetConfigs(EDocument* doc)
+    internal static unsafe ConfigVector* EDrw_Doc_GetConfigs(EDocument* doc)
     {
         DocState state = Doc(doc);
         List<IntPtr> configs = Configs.All(state).ConvertAll(c => (IntPtr)Engine.Get<EScnConfig>(c));
-        return (SizedBlock24P*)Drawings.Vector(ref state.ConfigVector, configs);
+        return (ConfigVector*)Drawings.Vector(ref state.ConfigVector, configs);
     }
 
     /// <summary>The file of the configuration's preview image, or null when it has none.</summary>
@@ -171,7 +171,7 @@ internal partial class Module1
     internal static unsafe bool IsLinkedToConfiguration(EModelViewOwn.EScnDisplayStateUI* link) => Configs.OfUi(link)?.DisplayStatesLinked ?? false;
 
     /// <summary>Copies the display states of the UI's configuration, in order, into the vector.</summary>
-    internal static unsafe void GetDisplayStates(EModelViewOwn.EScnDisplayStateUI* ui, SizedBlock24Q* displayStates)
+    internal static unsafe void GetDisplayStates(EModelViewOwn.EScnDisplayStateUI* ui, DisplayStateVector* displayStates)
     {
         ConfigurationState config = Configs.OfUi(ui);
         List<IntPtr> items = new List<IntPtr>();

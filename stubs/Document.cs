@@ -68,9 +68,9 @@ internal partial class Module1
 
     // The document's model and its scene are parts of the document that the wrapper names no type
     // for; the engine answers for them through the document itself.
-    internal static unsafe EDocument* hxr(EDocument* doc) => doc;
+    internal static unsafe EDocument* EDocument_GetModel(EDocument* doc) => doc;
 
-    internal static unsafe EDocument* hss(EDocument* doc) => doc;
+    internal static unsafe EDocument* EDocument_GetScene(EDocument* doc) => doc;
 
     /// <summary>
     /// Opens a model file: 0 on success, 1 when the file is missing, 2 when it is no model file;
@@ -159,7 +159,7 @@ internal partial class Module1
     internal static unsafe void EDocument_SetMarkupMode(EDocument* doc, bool markup) => Doc(doc).MarkupMode = markup;
 
     /// <summary>A part or an assembly can be exported as STL; a drawing cannot.</summary>
-    internal static unsafe bool EDocument_IsExportSTLOkay(EDocument* doc) => ifn(doc) || ifs(doc);
+    internal static unsafe bool EDocument_IsExportSTLOkay(EDocument* doc) => EDocument_IsPart(doc) || EDocument_IsAssembly(doc);
 
     internal static unsafe int EDocument_GetThirdPartyDataType(EDocument* doc) => Doc(doc).Model.ThirdPartyDataType;
 
@@ -184,39 +184,39 @@ internal partial class Module1
     }
 
     // The kind of the model.
-    internal static unsafe bool ifs(EDocument* doc) => Doc(doc).Model.Kind == "assembly";
+    internal static unsafe bool EDocument_IsAssembly(EDocument* doc) => Doc(doc).Model.Kind == "assembly";
 
-    internal static unsafe bool ifn(EDocument* doc) => Doc(doc).Model.Kind == "part";
+    internal static unsafe bool EDocument_IsPart(EDocument* doc) => Doc(doc).Model.Kind == "part";
 
-    internal static unsafe bool ifm(EDocument* doc) => Doc(doc).Model.Kind == "drawing";
+    internal static unsafe bool EDocument_IsDrawing(EDocument* doc) => Doc(doc).Model.Kind == "drawing";
 
-    internal static unsafe int ifi(EDocument* doc) => Doc(doc).Model.AttachmentId;
+    internal static unsafe int EDocument_AttachmentId(EDocument* doc) => Doc(doc).Model.AttachmentId;
 
-    internal static unsafe void ifi(EDocument* doc, int value) => Doc(doc).Model.AttachmentId = value;
+    internal static unsafe void EDocument_AttachmentId(EDocument* doc, int value) => Doc(doc).Model.AttachmentId = value;
 
-    internal static unsafe float ift(EDocument* doc) => Doc(doc).Model.UnitConversionFactor;
+    internal static unsafe float EDocument_GetUnitConversionFactor(EDocument* doc) => Doc(doc).Model.UnitConversionFactor;
 
     // The scene.
-    internal static unsafe bool ifr(EDocument* doc) => Doc(doc).Model.Views3D.Count > 0;
+    internal static unsafe bool EDocument_Has3dViews(EDocument* doc) => Doc(doc).Model.Views3D.Count > 0;
 
-    internal static unsafe bool ifp(EDocument* doc) => Doc(doc).Model.NamedViews.Count > 0;
+    internal static unsafe bool EDocument_HasNamedViews(EDocument* doc) => Doc(doc).Model.NamedViews.Count > 0;
 
-    internal static unsafe bool ifh(EDocument* doc) => Doc(doc).ShowAll3dViews;
+    internal static unsafe bool EDocument_GetShowAll3dViews(EDocument* doc) => Doc(doc).ShowAll3dViews;
 
-    internal static unsafe void ifg(EDocument* doc, bool value) => Doc(doc).ShowAll3dViews = value;
+    internal static unsafe void EDocument_SetShowAll3dViews(EDocument* doc, bool value) => Doc(doc).ShowAll3dViews = value;
 
-    internal static unsafe void ifj(EDocument* doc, bool value) => Doc(doc).NewUILoaded = value;
+    internal static unsafe void EDocument_SetOnceNewUILoaded(EDocument* doc, bool value) => Doc(doc).NewUILoaded = value;
 
-    internal static unsafe bool ifq(EDocument* doc) => Doc(doc).Model.AnnotationViews.Count > 0;
+    internal static unsafe bool EDocument_HasAnnotations(EDocument* doc) => Doc(doc).Model.AnnotationViews.Count > 0;
 
     /// <summary>Shaded, with or without edges (display styles 1 and 2).</summary>
-    internal static unsafe bool hzk(EDocument* doc) => Doc(doc).Model.RenderMode <= 2;
+    internal static unsafe bool EDocument_IsShading(EDocument* doc) => Doc(doc).Model.RenderMode <= 2;
 
-    internal static unsafe bool ifl(EDocument* doc) => Doc(doc).Model.Model2DVisible;
+    internal static unsafe bool EDocument_Is2DModelVisible(EDocument* doc) => Doc(doc).Model.Model2DVisible;
 
     /// <summary>A face is selected in the document's view, so its normal is known.</summary>
-    internal static unsafe bool ifk(EDocument* doc) => Doc(doc).ActiveView != null && Engine.Of<ViewState>(Doc(doc).ActiveView).SelectedFaces.Count > 0;
+    internal static unsafe bool EDocument_HasSelectedNormal(EDocument* doc) => Doc(doc).ActiveView != null && Engine.Of<ViewState>(Doc(doc).ActiveView).SelectedFaces.Count > 0;
 
     /// <summary>Components can be moved in an assembly that has a position manager.</summary>
-    internal static unsafe bool EDocument_IsMoveComponentAvailable(EDocument* doc) => ifs(doc) && ids(doc) != null;
+    internal static unsafe bool EDocument_IsMoveComponentAvailable(EDocument* doc) => EDocument_IsAssembly(doc) && EDocument_GetComponentPositionMgr(doc) != null;
 }

@@ -168,11 +168,11 @@ internal partial class Module1
     }
 
     /// <summary>The drawing's sheets, in order: a vector the engine keeps.</summary>
-    internal static unsafe SizedBlock24S* EDrw_Doc_GetSheets(EDocument* sheetMgr)
+    internal static unsafe SheetVector* EDrw_Doc_GetSheets(EDocument* sheetMgr)
     {
         DocState doc = Doc(sheetMgr);
         List<IntPtr> sheets = Drawings.Sheets(doc).ConvertAll(s => (IntPtr)Engine.Get<EScnSheet>(s));
-        return (SizedBlock24S*)Drawings.Vector(ref doc.DrawingSheetVector, sheets);
+        return (SheetVector*)Drawings.Vector(ref doc.DrawingSheetVector, sheets);
     }
 
     /// <summary>
@@ -238,10 +238,10 @@ internal partial class Module1
     }
 
     /// <summary>The sheet's views, in order: a vector the engine keeps.</summary>
-    internal static unsafe SizedBlock24V* EDrw_Sheet_GetViews(EScnSheet* sheet)
+    internal static unsafe ViewVector* EDrw_Sheet_GetViews(EScnSheet* sheet)
     {
         DrawingSheetState state = Drawings.Sheet(sheet);
-        return (SizedBlock24V*)Drawings.Vector(ref state.ViewVector, state.Views.ConvertAll(v => (IntPtr)Engine.Get<EScnView>(v)));
+        return (ViewVector*)Drawings.Vector(ref state.ViewVector, state.Views.ConvertAll(v => (IntPtr)Engine.Get<EScnView>(v)));
     }
 
     internal static unsafe bool EDrw_Sheet_IsMirrored(EScnSheet* sheet) => Drawings.Sheet(sheet).Mirrored;
@@ -285,10 +285,10 @@ internal partial class Module1
     }
 
     /// <summary>The view of that ID if it is on the sheet, else null.</summary>
-    internal static unsafe EScnView* ijl(EScnSheet* sheet, long viewID) => Drawings.FindView(Drawings.Sheet(sheet), viewID) == null ? null : (EScnView*)viewID;
+    internal static unsafe EScnView* EDrw_Sheet_FindViewByID(EScnSheet* sheet, long viewID) => Drawings.FindView(Drawings.Sheet(sheet), viewID) == null ? null : (EScnView*)viewID;
 
     /// <summary>Whether the sheet is a layout sheet.</summary>
-    internal static unsafe bool ijk(EScnSheet* sheet) => Drawings.Sheet(sheet).Layout;
+    internal static unsafe bool EDrw_Sheet_IsLayout(EScnSheet* sheet) => Drawings.Sheet(sheet).Layout;
 }
 
 namespace EModelViewOwn

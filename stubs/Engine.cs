@@ -97,7 +97,7 @@ internal static unsafe class Engine
         try
         {
             foreach (IntPtr subscriber in subscribers)
-                if (*(long*)subscriber != 0L && Module1.ReadSubscriberHandle((any*)subscriber) is T taker)
+                if (*(long*)subscriber != 0L && Module1.ReadSubscriberHandle((SubscriberHandle*)subscriber) is T taker)
                     taker.Receive(inEvent, 0);
         }
         finally
@@ -195,7 +195,7 @@ public partial struct EventSubscriberManager
 
 internal partial class Module1
 {
-    internal static unsafe void ezz(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
+    internal static unsafe void SubscribeAll(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
 
     internal static unsafe void UnsubscribeAll(EventSubscriberManager* subscriber) => Engine.Unsubscribe(subscriber);
 
@@ -203,16 +203,16 @@ internal partial class Module1
 
     internal static unsafe void InitSubscriberManager(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
 
-    internal static unsafe void day(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
+    internal static unsafe void RegisterSubscriber(EventSubscriberManager* subscriber) => Engine.Subscribe(subscriber);
 
-    /// <summary>Reads an EString: narrow (UTF-8) when iim says so, else wide.</summary>
+    /// <summary>Reads an EString: narrow (UTF-8) when EString_IsNarrow says so, else wide.</summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iim(EString* str) => false;
+    internal static unsafe bool EString_IsNarrow(EString* str) => false;
 
-    internal static unsafe sbyte* hzv(EString* str) => (sbyte*)((long*)str)[1];
+    internal static unsafe sbyte* EString_GetNarrowChars(EString* str) => (sbyte*)((long*)str)[1];
 
-    internal static unsafe char* iil(EString* str) => (char*)((long*)str)[0];
+    internal static unsafe char* EString_GetWideChars(EString* str) => (char*)((long*)str)[0];
 
     /// <summary>Releases an EString's text.</summary>
-    internal static unsafe void hsv(EString* str) => Engine.ReleaseString(str);
+    internal static unsafe void EString_Release(EString* str) => Engine.ReleaseString(str);
 }

@@ -209,7 +209,7 @@ internal partial class Module1
 
     /// <summary>Whether the model has multibody views.</summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ifo(EDocument* doc) => Doc(doc).Model.ModelBreakViews.Count > 0;
+    internal static unsafe bool EDocument_HasMBVs(EDocument* doc) => Doc(doc).Model.ModelBreakViews.Count > 0;
 
     internal static unsafe int GetMBVCount(EDocument* doc) => Doc(doc).Model.ModelBreakViews.Count;
 
@@ -258,5 +258,5 @@ internal partial class Module1
     internal static unsafe bool IsAnnotViewChecked(EDocument* doc, int index) => Doc(doc).Model.AnnotationViews[index].Checked;
 
     /// <summary>The ID of the current annotation view.</summary>
-    internal static unsafe int hsz(EDocument* doc) => Doc(doc).Model.CurrentAnnotationView;
+    internal static unsafe int GetCurrentAnnotViewID(EDocument* doc) => Doc(doc).Model.CurrentAnnotationView;
 }

@@ -76,27 +76,27 @@ public partial struct EDbEntity
 internal partial class Module1
 {
     // Layers. The layer container is a part of the document the wrapper names no type for.
-    internal static unsafe EDocument* igp(EDocument* doc) => doc;
+    internal static unsafe EDocument* EDocument_GetLayerContainer(EDocument* doc) => doc;
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool igo(EDocument* layers) => Doc(layers).Model.Layers.Count > 0;
+    internal static unsafe bool HasLayers(EDocument* layers) => Doc(layers).Model.Layers.Count > 0;
 
     /// <summary>Reads the model's layers.</summary>
-    internal static unsafe void ign(EDocument* layers) => Doc(layers).LayerReads++;
+    internal static unsafe void ReadLayers(EDocument* layers) => Doc(layers).LayerReads++;
 
     /// <summary>Shows the layers read; the engine keeps the two arguments it was given.</summary>
-    internal static unsafe void igm(EDocument* layers, int first, int second) => Doc(layers).LayerDisplays.Add((first, second));
+    internal static unsafe void DisplayLayers(EDocument* layers, int first, int second) => Doc(layers).LayerDisplays.Add((first, second));
 
     /// <summary>Fills the vector with the layers of the document, in the model's order.</summary>
-    internal static unsafe SizedBlock24R* GetLayers(EDocument* layers, SizedBlock24R* result)
+    internal static unsafe LayerVector* GetLayers(EDocument* layers, LayerVector* result)
     {
         Engine.FillVector(result, Doc(layers).Model.Layers.Select(layer => (IntPtr)Engine.Get<EScnLayer>(layer)).ToList());
         return result;
     }
 
-    internal static unsafe bool igj(EScnLayer* layer) => Engine.Of<LayerState>(layer).Visible;
+    internal static unsafe bool EScnLayer_GetVisibility(EScnLayer* layer) => Engine.Of<LayerState>(layer).Visible;
 
-    internal static unsafe void igi(EScnLayer* layer, bool visible) => Engine.Of<LayerState>(layer).Visible = visible;
+    internal static unsafe void EScnLayer_SetVisibility(EScnLayer* layer, bool visible) => Engine.Of<LayerState>(layer).Visible = visible;
 
     /// <summary>The layer's name, as a native string the layer keeps.</summary>
     internal static unsafe EString* EScnLayer_GetName(EScnLayer* layer)
@@ -110,14 +110,14 @@ internal partial class Module1
 
     // Tables. The table container and the database the lookup uses are parts of the document the
     // wrapper names no type for.
-    internal static unsafe EDocument* hxs(EDocument* doc) => doc;
+    internal static unsafe EDocument* EDocument_GetTableContainer(EDocument* doc) => doc;
 
     internal static unsafe EDocument* hxp(EDocument* doc) => doc;
 
-    internal static unsafe EDocument* hxq(EDocument* doc) => doc;
+    internal static unsafe EDocument* GetDatabase(EDocument* doc) => doc;
 
     /// <summary>The table whose primary key is the ID, or null when the document has none.</summary>
-    internal static unsafe EScnTable* hxt(EDocument* tables, long ID, EDocument* database)
+    internal static unsafe EScnTable* FindTableByID(EDocument* tables, long ID, EDocument* database)
     {
         TableState table = Doc(tables).Model.Tables.FirstOrDefault(t => t.PrimaryKey == ID);
         return table == null ? null : Engine.Get<EScnTable>(table);

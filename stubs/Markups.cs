@@ -215,14 +215,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool MarkupMgr_HasMarkups(EDocument* mgr) => Doc(mgr).Model.Markups.Count > 0;
 
-    internal static unsafe void MarkupMgr_GetRootMarkups(EDocument* mgr, StlInternals.SizedBlock24M* markups)
+    internal static unsafe void MarkupMgr_GetRootMarkups(EDocument* mgr, StlInternals.MarkupVector* markups)
     {
         DocState doc = Doc(mgr);
         Markups.Fill(markups, doc, doc.Model.Markups.Where(m => Markups.Find(doc, m.ParentKey) == null));
     }
 
     /// <summary>Fills a vector of EStrings with the owners of the markups, each once, in order.</summary>
-    internal static unsafe void MarkupMgr_GetReviewers(EDocument* mgr, StlInternals.SizedBlock24X* names)
+    internal static unsafe void MarkupMgr_GetReviewers(EDocument* mgr, StlInternals.StringVector* names)
     {
         List<string> reviewers = Doc(mgr).Model.Markups.Select(m => m.Owner ?? "").Where(o => o.Length > 0).Distinct().ToList();
         long* v = (long*)names;
@@ -234,7 +234,7 @@ internal partial class Module1
     }
 
     /// <summary>Destroys a vector of EStrings: each string's text, then the buffer.</summary>
-    internal static unsafe void ClearStringNodes(StlInternals.SizedBlock24X* names)
+    internal static unsafe void ClearStringNodes(StlInternals.StringVector* names)
     {
         long* v = (long*)names;
         for (long p = v[0]; p != v[1]; p += 88L)
@@ -365,15 +365,15 @@ internal partial class Module1
     internal static unsafe void MarkupMgr_SetFilters(EDocument* mgr, bool point, bool edge, bool face, bool hole) => Doc(mgr).MarkupFilters = new[] { point, edge, face, hole };
 
     // A markup.
-    internal static unsafe long ihc(EMrk_Markup* markup) => Markups.Of(markup).Key;
+    internal static unsafe long EMrk_Markup_GetKey(EMrk_Markup* markup) => Markups.Of(markup).Key;
 
-    internal static unsafe long igt(EMrk_Markup* markup) => Markups.Of(markup).ParentKey;
+    internal static unsafe long EMrk_Markup_GetParentKey(EMrk_Markup* markup) => Markups.Of(markup).ParentKey;
 
-    internal static unsafe long iha(EMrk_Markup* markup) => Markups.Of(markup).CommentNumber;
+    internal static unsafe long EMrk_Markup_GetCommentNumber(EMrk_Markup* markup) => Markups.Of(markup).CommentNumber;
 
     /// <summary>A markup is empty when it holds neither a title nor a description.</summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool igr(EMrk_Markup* markup) => string.IsNullOrEmpty(Markups.Of(markup).Title) && string.IsNullOrEmpty(Markups.Of(markup).Description);
+    internal static unsafe bool EMrk_Markup_IsEmpty(EMrk_Markup* markup) => string.IsNullOrEmpty(Markups.Of(markup).Title) && string.IsNullOrEmpty(Markups.Of(markup).Description);
 
     internal static unsafe string EMrk_Markup_GetOwner(EMrk_Markup* markup) => Markups.Of(markup).Owner;
 
@@ -405,7 +405,7 @@ internal partial class Module1
     }
 
     /// <summary>Fills a vector with the replies to the markup, in the document's order.</summary>
-    internal static unsafe void EMrk_Markup_GetChildren(EMrk_Markup* markup, StlInternals.SizedBlock24M* children)
+    internal static unsafe void EMrk_Markup_GetChildren(EMrk_Markup* markup, StlInternals.MarkupVector* children)
     {
         MarkupState state = Markups.Of(markup);
         DocState doc = state.Doc;

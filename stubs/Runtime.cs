@@ -17,24 +17,24 @@ internal partial class Module1
 {
     internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-    internal static bool evx, evz, ewc, ewf;
-    internal static int ewa;
-    internal static unsafe delegate*<void>* eyf;
-    internal static unsafe delegate*<void>* eyj;
-    internal static ulong eyg;
+    internal static bool nativeExitPending, evz, ewc, ewf;
+    internal static int moduleLoadCount;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
+    internal static unsafe delegate*<void>* __onexitend_m;
+    internal static ulong __exit_list_size_m;
     private static object sTlsValue;
 
     /// <summary>operator new: a block of the given size.</summary>
     internal static unsafe void* @new(ulong size) => NativeMemory.Alloc((nuint)Math.Max(size, 1UL));
 
     /// <summary>Thrown when a container would grow past its largest size.</summary>
-    internal static void ffr() => throw new OutOfMemoryException("array too long");
+    internal static void ThrowArrayTooLong() => throw new OutOfMemoryException("array too long");
 
     /// <summary>A large block (4096 bytes or more); delete frees it like any other.</summary>
-    internal static unsafe void* ffs(ulong size) => NativeMemory.Alloc((nuint)size);
+    internal static unsafe void* AllocateLargeBlock(ulong size) => NativeMemory.Alloc((nuint)size);
 
     /// <summary>Copies the pointers of [first, last) to dest and returns the end of the copy.</summary>
-    internal static unsafe EScnComponent** gxm(EScnComponent** first, EScnComponent** last, EScnComponent** dest)
+    internal static unsafe EScnComponent** CopyComponentPointers(EScnComponent** first, EScnComponent** last, EScnComponent** dest)
     {
         long count = last - first;
         Buffer.MemoryCopy(first, dest, count * 8, count * 8);
@@ -49,16 +49,16 @@ internal partial class Module1
         v[0] = v[1] = v[2] = 0L;
     }
 
-    internal static unsafe void gyw(SizedBlock24O* self) => FreeVector(self);
+    internal static unsafe void FreeComponentVector(ComponentVector* self) => FreeVector(self);
 
-    internal static unsafe void haj(SizedBlock24Q* self) => FreeVector(self);
+    internal static unsafe void FreeDisplayStateVector(DisplayStateVector* self) => FreeVector(self);
 
-    internal static unsafe void hcm(SizedBlock24R* self) => FreeVector(self);
+    internal static unsafe void FreeLayerVector(LayerVector* self) => FreeVector(self);
 
-    internal static unsafe void heu(SizedBlock24M* self) => FreeVector(self);
+    internal static unsafe void FreeMarkupVector(MarkupVector* self) => FreeVector(self);
 
     /// <summary>vector&lt;int&gt;::push_back.</summary>
-    internal static unsafe void hjo(SizedBlock24AC* self, int* value)
+    internal static unsafe void IntVectorPushBack(IntVector* self, int* value)
     {
         long* v = (long*)self;
         long count = (v[1] - v[0]) / 4;
@@ -79,9 +79,9 @@ internal partial class Module1
     }
 
     // A vector of EStrings (88 bytes each) keeps its container proxy first, then {first, last, end}.
-    internal static unsafe EString* hfm(ant* self, ulong pos) => (EString*)(((long*)self)[1] + (long)pos * 88L);
+    internal static unsafe EString* ProxiedStringAt(ProxiedStringVector* self, ulong pos) => (EString*)(((long*)self)[1] + (long)pos * 88L);
 
-    internal static unsafe void hfq(ant* self)
+    internal static unsafe void FreeProxiedStringVector(ProxiedStringVector* self)
     {
         long* v = (long*)self + 1;
         for (long p = v[0]; p != v[1]; p += 88L)
@@ -90,7 +90,7 @@ internal partial class Module1
     }
 
     /// <summary>An iterator owns nothing, so releasing one frees nothing.</summary>
-    internal static unsafe void gyy(alk* self)
+    internal static unsafe void ReleaseComponentSetIterator(ComponentSetIteratorBase* self)
     {
     }
 
@@ -134,7 +134,7 @@ internal partial class Module1
     }
 
     /// <summary>Finds the node whose 16-byte key equals the given one, or the head if none.</summary>
-    private static unsafe long* FindNode(void* tree, SizedBlock16G* key)
+    private static unsafe long* FindNode(void* tree, MapKey* key)
     {
         long* head = *(long**)tree;
         long* node = (long*)head[1];
@@ -150,28 +150,28 @@ internal partial class Module1
         return head;
     }
 
-    internal static unsafe void gze(gv* list, gw* allocator) => EraseTree(list, 40UL);
+    internal static unsafe void EraseComponentSetNodes(ComponentSetHead* list, ComponentSetNodeAllocator* allocator) => EraseTree(list, 40UL);
 
-    internal static unsafe void hbn(ams* list, amu* allocator) => EraseTree(list, 40UL);
+    internal static unsafe void EraseViewSetNodes(ViewSetHead* list, ViewSetNodeAllocator* allocator) => EraseTree(list, 40UL);
 
-    internal static unsafe long hjr(NodeAllocatorView* self, SizedBlock16G* key) => (long)FindNode(self, key);
+    internal static unsafe long FindOptionsNode(NodeAllocatorView* self, MapKey* key) => (long)FindNode(self, key);
 
-    internal static unsafe void hjs(NodeIterator* list, NodeAllocator* allocator) => EraseTree(list, 56UL);
+    internal static unsafe void EraseOptionsTree(NodeIterator* list, NodeAllocator* allocator) => EraseTree(list, 56UL);
 
-    internal static unsafe long hjv(NodeAllocator* allocator) => (long)BuyHeadNode(56UL);
+    internal static unsafe long BuyOptionsTreeHead(NodeAllocator* allocator) => (long)BuyHeadNode(56UL);
 
-    internal static unsafe void hke(NodeBlock* self) => FreeTree(self, 56UL);
+    internal static unsafe void DestroyOptionsTree(NodeBlock* self) => FreeTree(self, 56UL);
 
-    internal static unsafe TreeNode* hok(TreeHeadBase* head, SizedBlock16G* key) => (TreeNode*)FindNode(head, key);
+    internal static unsafe TreeNode* FindTreeMapNode(TreeHeadBase* head, MapKey* key) => (TreeNode*)FindNode(head, key);
 
-    internal static unsafe void hol(TreeNodeList* list, TreeAllocator* allocator) => EraseTree(list, 56UL);
+    internal static unsafe void EraseTreeMap(TreeNodeList* list, TreeAllocator* allocator) => EraseTree(list, 56UL);
 
-    internal static unsafe TreeNode* hoo(TreeAllocator* allocator) => (TreeNode*)BuyHeadNode(56UL);
+    internal static unsafe TreeNode* BuyTreeMapHead(TreeAllocator* allocator) => (TreeNode*)BuyHeadNode(56UL);
 
-    internal static unsafe void hov(TreeLinkBlock* self) => FreeTree(self, 56UL);
+    internal static unsafe void DestroyTreeMap(TreeLinkBlock* self) => FreeTree(self, 56UL);
 
     // Opaque blocks: assigning copies the whole block, destroying clears it.
-    internal static unsafe void kta(NativeBlock* target, NativeBlock* source) => Buffer.MemoryCopy(source, target, 32, 32);
+    internal static unsafe void AssignNativeBlock(NativeBlock* target, NativeBlock* source) => Buffer.MemoryCopy(source, target, 32, 32);
 
     internal static unsafe void AssignNativeBlock24(NativeBlock24* target, NativeBlock24* source) => Buffer.MemoryCopy(source, target, 24, 24);
 
@@ -202,7 +202,7 @@ internal partial class Module1
     }
 
     /// <summary>Initialises the module's static tables; this runtime has none to fill.</summary>
-    internal static void fad()
+    internal static void FillStaticTables()
     {
     }
 
@@ -211,22 +211,22 @@ internal partial class Module1
 
     internal static bool hqq() => evz;
 
-    internal static void hqt() => __scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
+    internal static void SetNativeStartupInitialized() => __scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
 
-    internal static unsafe void hrh(d.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeLanguageSupport(d.LanguageSupport* languageSupport)
     {
         InitializeDefaultAppDomain(languageSupport);
         RegisterUnloadEvents(languageSupport);
         Interlocked.Exchange(ref unloadRegistrationState, 1);
     }
 
-    internal static void hrk() => __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
+    internal static void ResetNativeStartupState() => __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
 
-    internal static void hrw(object value) => sTlsValue = value;
+    internal static void StoreTlsValue(object value) => sTlsValue = value;
 
-    internal static object hrx() => sTlsValue;
+    internal static object ReadTlsValue() => sTlsValue;
 
-    internal static void hry() => sTlsValue = null;
+    internal static void ClearTlsValue() => sTlsValue = null;
 
     // No native exit callbacks are registered on this runtime, so running them does nothing.
     internal static void _app_exit_callback()

@@ -255,7 +255,7 @@ internal partial class Module1
     }
 
     /// <summary>Whether the part of the result plot that the flag names is shown.</summary>
-    internal static unsafe bool ife(EDocument* doc, uint flag) => (StudyFlags(Doc(doc)) & flag) != 0u;
+    internal static unsafe bool EStudy_Doc_IsDisplayed(EDocument* doc, uint flag) => (StudyFlags(Doc(doc)) & flag) != 0u;
 
     /// <summary>
     /// Shows or hides the part of the result plot that the flag names (8 mesh, 16 legend, 32

@@ -75,7 +75,7 @@ public partial struct EGeoPoint
 
 /// <summary>
 /// The engine's subscriber: 56 bytes whose first 8 hold the gcroot slot of the managed subscriber
-/// (Module1.hhg).
+/// (Module1.EventSubscriberManager_Construct).
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 56)]
 public partial struct EventSubscriberManager

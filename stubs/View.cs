@@ -332,14 +332,14 @@ internal partial class Module1
     internal static unsafe DocState DocOf(ViewState view) => Engine.Of<DocState>((void*)view.Document);
 
     /// <summary>The view is told that its tab is shown again.</summary>
-    internal static unsafe void ikl(HoopsView* view) => Engine.Of<ViewState>(view).TabSwitches++;
+    internal static unsafe void EHw_View_NotifyTabSwitch(HoopsView* view) => Engine.Of<ViewState>(view).TabSwitches++;
 
-    internal static unsafe bool ikn(HoopsView* view) => DocOf(Engine.Of<ViewState>(view)).Model.RotationsAllowed;
+    internal static unsafe bool EHw_View_GetRotationsAllowed(HoopsView* view) => DocOf(Engine.Of<ViewState>(view)).Model.RotationsAllowed;
 
-    internal static unsafe bool ikm(HoopsView* view) => DocOf(Engine.Of<ViewState>(view)).Model.DisplayStyleControlAllowed;
+    internal static unsafe bool EHw_View_GetDisplayStyleControlAllowed(HoopsView* view) => DocOf(Engine.Of<ViewState>(view)).Model.DisplayStyleControlAllowed;
 
     /// <summary>The view's window.</summary>
-    internal static unsafe HWND__* hvi(EView* view)
+    internal static unsafe HWND__* EHw_View_GetWindow(EView* view)
     {
         // A destroyed view has no window: messages to it reach nothing.
         ViewState state = Engine.Of<ViewState>(view);
@@ -347,7 +347,7 @@ internal partial class Module1
     }
 
     /// <summary>The view's graphics view.</summary>
-    internal static unsafe HoopsView* huw(EView* view) => Engine.Of<ViewState>(view).Hoops;
+    internal static unsafe HoopsView* EHw_View_GetGraphicsView(EView* view) => Engine.Of<ViewState>(view).Hoops;
 
     /// <summary>Queues a message to a window; false when the handle is no window.</summary>
     internal static unsafe int PostMessageW(HWND__* hWnd, uint Msg, ulong wParam, long lParam) => Views.Deliver(hWnd, Msg, wParam, lParam) ? 1 : 0;

@@ -105,28 +105,28 @@ internal partial class Module1
     private static unsafe ViewState ViewOf(EView* view) => Engine.Of<ViewState>(view);
 
     /// <summary>The standard view the view shows (1 to 8), or 0 for none of them.</summary>
-    internal static unsafe int iki(EView* view) => DocOf(ViewOf(view)).Model.StandardView;
+    internal static unsafe int EHw_View_GetCurrentView(EView* view) => DocOf(ViewOf(view)).Model.StandardView;
 
     /// <summary>The display style the view shows (1 to 5).</summary>
-    internal static unsafe int ikf(EView* view) => DocOf(ViewOf(view)).Model.RenderMode;
+    internal static unsafe int EHw_View_GetRenderMode(EView* view) => DocOf(ViewOf(view)).Model.RenderMode;
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ikb(EView* view) => DocOf(ViewOf(view)).Model.Perspective;
+    internal static unsafe bool EHw_View_GetPerspective(EView* view) => DocOf(ViewOf(view)).Model.Perspective;
 
-    internal static unsafe void ika(EView* view, bool perspective) => DocOf(ViewOf(view)).Model.Perspective = perspective;
+    internal static unsafe void EHw_View_SetPerspective(EView* view, bool perspective) => DocOf(ViewOf(view)).Model.Perspective = perspective;
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ikd(EView* view) => DocOf(ViewOf(view)).Model.AmbientOcclusion;
+    internal static unsafe bool EHw_View_GetAmbientOcclusion(EView* view) => DocOf(ViewOf(view)).Model.AmbientOcclusion;
 
     /// <summary>Turns ambient occlusion on where it is allowed, or off.</summary>
-    internal static unsafe void ikc(EView* view, bool on) => DocOf(ViewOf(view)).Model.AmbientOcclusion = on && ike(view);
+    internal static unsafe void EHw_View_SetAmbientOcclusion(EView* view, bool on) => DocOf(ViewOf(view)).Model.AmbientOcclusion = on && EHw_View_IsAmbientOcclusionAllowed(view);
 
     /// <summary>
     /// Ambient occlusion shades a model in 3D: it is allowed for a part or an assembly shown shaded
     /// (with or without edges).
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ike(EView* view)
+    internal static unsafe bool EHw_View_IsAmbientOcclusionAllowed(EView* view)
     {
         Model model = DocOf(ViewOf(view)).Model;
         return model.Kind != "drawing" && (model.RenderMode == 1 || model.RenderMode == 2);
@@ -136,11 +136,11 @@ internal partial class Module1
     /// Explodes the model in the view: the document's automatic explode (Explodes.cs), at once or
     /// from its start to be driven by the slider.
     /// </summary>
-    internal static unsafe void ijt(EView* view, bool usingTicker) => DoAutoExplode((EDocument*)ViewOf(view).Document, usingTicker);
+    internal static unsafe void EHw_View_ExplodeModel(EView* view, bool usingTicker) => DoAutoExplode((EDocument*)ViewOf(view).Document, usingTicker);
 
     /// <summary>Whether the model of the view's document differs from its file.</summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ijz(EView* view) => DocOf(ViewOf(view)).Dirty;
+    internal static unsafe bool EHw_View_IsDirty(EView* view) => DocOf(ViewOf(view)).Dirty;
 
     // The magnifier is the document's view's: these reach it through the document's view.
 

@@ -21,5 +21,5 @@ internal partial class Module1
     internal static unsafe string Get3DViewName(EDocument* doc, int index) => Doc(doc).Model.Views3D[index];
 
     /// <summary>Shows the 3D view of that index; -1 (or any index that is no view) shows none.</summary>
-    internal static unsafe void hsr(EDocument* doc, int index) => Doc(doc).Current3DView = index >= 0 && index < Get3DViewCount(doc) ? index : -1;
+    internal static unsafe void Set3DView(EDocument* doc, int index) => Doc(doc).Current3DView = index >= 0 && index < Get3DViewCount(doc) ? index : -1;
 }

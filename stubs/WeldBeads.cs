@@ -29,13 +29,13 @@ internal partial class Module1
         return Engine.Get<EScnWeldBead>(weldBead);
     }
 
-    internal static unsafe bool hxz(EScnWeldBead* weldBead) => Engine.Of<WeldBeadState>(weldBead).Visible;
+    internal static unsafe bool EScnWeldBead_GetVisibility(EScnWeldBead* weldBead) => Engine.Of<WeldBeadState>(weldBead).Visible;
 
     /// <summary>
     /// Shows or hides the weld bead; a change is reported with the EDWWeldBeadsVisibilityChanged
     /// event, whose argument is the weld bead's ID.
     /// </summary>
-    internal static unsafe void hxy(EScnWeldBead* weldBead, bool visible)
+    internal static unsafe void EScnWeldBead_SetVisibility(EScnWeldBead* weldBead, bool visible)
     {
         WeldBeadState state = Engine.Of<WeldBeadState>(weldBead);
         if (state.Visible == visible)

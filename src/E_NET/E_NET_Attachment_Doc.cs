@@ -230,9 +230,9 @@ namespace E_NET
 			E_NET_Attachment_Doc_Data* ptr = mData;
 			if (ptr != null)
 			{
-				// gmq is called on the block before delete frees its 88 bytes. This order must be
+				// ReleaseAttachmentDocData is called on the block before delete frees its 88 bytes. This order must be
 				// kept.
-				Module1.gmq(ptr);
+				Module1.ReleaseAttachmentDocData(ptr);
 				Module1.delete(ptr, 88UL);
 				mData = null;
 			}

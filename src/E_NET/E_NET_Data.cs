@@ -11,7 +11,7 @@ namespace E_NET
     /// <summary>The document's gcroot slot (msclr.DocHandleSlot).</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct E_NET_XSection_Doc_Data { private long mDoc; }
 
-    /// <summary>The message subscriber, then the view's gcroot slot (msclr.aoc) and the filters.</summary>
+    /// <summary>The message subscriber, then the view's gcroot slot (msclr.MeasureViewHandleSlot) and the filters.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 88)] [NativeCppClass]
     internal struct E_NET_Measure_View_Data
     {
@@ -39,7 +39,7 @@ namespace E_NET
 }
 
 /// <summary>A measure view's message subscriber, as its teardown reads it.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 56)] [NativeCppClass] internal struct LayoutRecordB { private long mFirstWord; }
+[StructLayout(LayoutKind.Sequential, Size = 56)] [NativeCppClass] internal struct MeasureViewSubscriber { private long mFirstWord; }
 
 /// <summary>A cross-section view's message subscriber, as its teardown reads it.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 56)] [NativeCppClass] internal struct LayoutRecordC { private long mFirstWord; }
+[StructLayout(LayoutKind.Sequential, Size = 56)] [NativeCppClass] internal struct XSectionViewSubscriber { private long mFirstWord; }

@@ -21,7 +21,7 @@ namespace E_NET
         {
             if (mData != null)
             {
-                Module1.gna((msclr.DocHandleSlot*)mData);
+                Module1.FreeDocHandleSlot((msclr.DocHandleSlot*)mData);
                 Module1.delete(mData, 32UL);
                 mData = null;
             }

@@ -10,7 +10,7 @@ namespace E_NET
 {
 	/// <summary>
 	/// Wraps a native viewer. Each command is sent to the viewer's window handle, and each query
-	/// goes to the native object that huw returns.
+	/// goes to the native object that EHw_View_GetGraphicsView returns.
 	/// </summary>
 	public class E_NET_View : E_NET_View_Base
 	{
@@ -37,7 +37,7 @@ namespace E_NET
 		{
 			// PostMessageW queues the message and returns at once, so the caller cannot tell when
 			// or whether the viewer acted on it.
-			Module1.PostMessageW(Module1.hvi((EView*)mView), 273U, 32771UL, 0L);
+			Module1.PostMessageW(Module1.EHw_View_GetWindow((EView*)mView), 273U, 32771UL, 0L);
 			// Keeps this wrapper reachable until the native call returns, so finalization cannot
 			// release mView in the middle of the call.
 			GC.KeepAlive(this);
@@ -45,37 +45,37 @@ namespace E_NET
 
 		public unsafe void PrintFile()
 		{
-			Module1.PostMessageW(Module1.hvi((EView*)mView), 273U, 57607UL, 0L);
+			Module1.PostMessageW(Module1.EHw_View_GetWindow((EView*)mView), 273U, 57607UL, 0L);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void ShowPageSetup()
 		{
-			Module1.PostMessageW(Module1.hvi((EView*)mView), 273U, 57606UL, 0L);
+			Module1.PostMessageW(Module1.EHw_View_GetWindow((EView*)mView), 273U, 57606UL, 0L);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void FileSave()
 		{
-			Module1.PostMessageW(Module1.hvi((EView*)mView), 273U, 57603UL, 0L);
+			Module1.PostMessageW(Module1.EHw_View_GetWindow((EView*)mView), 273U, 57603UL, 0L);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void FileSaveAs()
 		{
-			Module1.PostMessageW(Module1.hvi((EView*)mView), 273U, 57604UL, 0L);
+			Module1.PostMessageW(Module1.EHw_View_GetWindow((EView*)mView), 273U, 57604UL, 0L);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void FilePassword()
 		{
-			Module1.PostMessageW(Module1.hvi((EView*)mView), 273U, 32803UL, 0L);
+			Module1.PostMessageW(Module1.EHw_View_GetWindow((EView*)mView), 273U, 32803UL, 0L);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void OnSize()
 		{
-			Module1.PostMessageW(Module1.hvi((EView*)mView), 5U, 0UL, 0L);
+			Module1.PostMessageW(Module1.EHw_View_GetWindow((EView*)mView), 5U, 0UL, 0L);
 			GC.KeepAlive(this);
 		}
 
@@ -83,20 +83,20 @@ namespace E_NET
 		{
 			// SendMessageW blocks until the viewer window has handled the message, unlike the
 			// posted FileSave. Callers can rely on it having finished.
-			Module1.SendMessageW(Module1.hvi((EView*)mView), 273U, 57603UL, 0L);
+			Module1.SendMessageW(Module1.EHw_View_GetWindow((EView*)mView), 273U, 57603UL, 0L);
 			GC.KeepAlive(this);
 		}
 
 		public unsafe void NotifyTabSwitchToHoopsView()
 		{
-			Module1.ikl(Module1.huw((EView*)mView));
+			Module1.EHw_View_NotifyTabSwitch(Module1.EHw_View_GetGraphicsView((EView*)mView));
 			GC.KeepAlive(this);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool RotationsAllowed()
 		{
-			bool result = Module1.ikn(Module1.huw((EView*)mView));
+			bool result = Module1.EHw_View_GetRotationsAllowed(Module1.EHw_View_GetGraphicsView((EView*)mView));
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -104,7 +104,7 @@ namespace E_NET
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool DisplayStyleControlAllowed()
 		{
-			bool result = Module1.ikm(Module1.huw((EView*)mView));
+			bool result = Module1.EHw_View_GetDisplayStyleControlAllowed(Module1.EHw_View_GetGraphicsView((EView*)mView));
 			GC.KeepAlive(this);
 			return result;
 		}

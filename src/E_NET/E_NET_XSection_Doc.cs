@@ -17,7 +17,7 @@ public class E_NET_XSection_Doc : IDisposable
 		if (ptr != null)
 		{
 			// Releases the held handle before deleting the 8-byte block that contains it.
-			Module1.gna((msclr.DocHandleSlot*)ptr);
+			Module1.FreeDocHandleSlot((msclr.DocHandleSlot*)ptr);
 			Module1.delete((void*)ptr, 8uL);
 			mData = null;
 		}

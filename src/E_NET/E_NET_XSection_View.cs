@@ -103,7 +103,7 @@ public class E_NET_XSection_View : IDisposable
 		{
 			// Destroys the native data through one call with flag 1. Nulling the pointer afterward
 			// makes a second Dispose a no-op.
-			Module1.hnb(ptr, 1u);
+			Module1.DestroyXSectionViewData(ptr, 1u);
 			mData = null;
 		}
 		GC.KeepAlive(this);

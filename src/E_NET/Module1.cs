@@ -117,7 +117,7 @@ internal partial class Module1
     public static extern unsafe void* EncodePointer(void* _Ptr);
 
     /// <summary>
-    /// Sized operator delete: frees a block that @new or ffs gave.
+    /// Sized operator delete: frees a block that @new or AllocateLargeBlock gave.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe void delete(void* p0, ulong p1) => NativeMemory.Free(p0);
@@ -131,10 +131,10 @@ internal partial class Module1
     internal static unsafe NodeHandle* AllocateNodes(NodeAllocator* allocator, ulong _Count)
     {
         // The limit is the largest count whose size at 56 bytes per node still fits in a 64-bit
-        // size; above it ffr is called before the multiply can overflow.
+        // size; above it ThrowArrayTooLong is called before the multiply can overflow.
         if (_Count > 329406144173384850ul)
         {
-            ffr();
+            ThrowArrayTooLong();
         }
 
         // Each node is 56 bytes, so 3 nodes take 168 bytes.
@@ -145,14 +145,14 @@ internal partial class Module1
             return null;
         }
 
-        // Requests of 4096 bytes or more go through ffs, smaller ones through @new; the
+        // Requests of 4096 bytes or more go through AllocateLargeBlock, smaller ones through @new; the
         // deallocation path has to match this split.
-        return (NodeHandle*)(byteCount >= 4096ul ? ffs(byteCount) : @new(byteCount));
+        return (NodeHandle*)(byteCount >= 4096ul ? AllocateLargeBlock(byteCount) : @new(byteCount));
     }
 
     internal static unsafe void FreeNodeBlock(NodeAllocatorHolder* holder)
     {
-        hke((NodeBlock*)holder);
+        DestroyOptionsTree((NodeBlock*)holder);
     }
 
     /// <summary>
@@ -198,12 +198,12 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe SizedBlock24B* ForwardValuePointer(SizedBlock24B* _Val)
+    internal static unsafe OptionsMapEntry* ForwardValuePointer(OptionsMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void DestroyValuePointer(NodeAllocator* allocator, SizedBlock24B* _Ptr)
+    internal static unsafe void DestroyValuePointer(NodeAllocator* allocator, OptionsMapEntry* _Ptr)
     {
     }
 
@@ -222,14 +222,14 @@ internal partial class Module1
         return _Val;
     }
 
-    internal static unsafe void ConstructRange(SizedBlock24AC* storage, int* first, int* last)
+    internal static unsafe void ConstructRange(IntVector* storage, int* first, int* last)
     {
     }
 
     /// <summary>
     /// Largest count of 4-byte ints whose byte size still fits in 64 bits.
     /// </summary>
-    internal static unsafe ulong MaxVectorCount(SizedBlock24AC* storage)
+    internal static unsafe ulong MaxVectorCount(IntVector* storage)
     {
         return 4611686018427387903ul;
     }
@@ -244,7 +244,7 @@ internal partial class Module1
         return allocator;
     }
 
-    internal static unsafe IntVectorStorage* AsIntegerStorage(SizedBlock24AC* storage)
+    internal static unsafe IntVectorStorage* AsIntegerStorage(IntVector* storage)
     {
         return (IntVectorStorage*)storage;
     }
@@ -289,9 +289,9 @@ internal partial class Module1
         return *_It;
     }
 
-    internal static unsafe SizedBlock16G* AsTypeStorage(SizedBlock24B* _Val)
+    internal static unsafe MapKey* AsTypeStorage(OptionsMapEntry* _Val)
     {
-        return (SizedBlock16G*)_Val;
+        return (MapKey*)_Val;
     }
 
     internal static unsafe NodeHandle** ForwardNodePointer(NodeHandle** _Arg)
@@ -336,7 +336,7 @@ internal partial class Module1
         // go through @new.
         if (_Count > 4611686018427387903ul)
         {
-            ffr();
+            ThrowArrayTooLong();
         }
 
         ulong byteCount = _Count * 4ul;
@@ -345,8 +345,8 @@ internal partial class Module1
             return null;
         }
 
-        // 4096 bytes, that is 1024 ints, is the first size routed to ffs.
-        return (int*)(byteCount >= 4096ul ? ffs(byteCount) : @new(byteCount));
+        // 4096 bytes, that is 1024 ints, is the first size routed to AllocateLargeBlock.
+        return (int*)(byteCount >= 4096ul ? AllocateLargeBlock(byteCount) : @new(byteCount));
     }
 
     internal static unsafe int* ForwardIntAddress(int* _Val)
@@ -371,7 +371,7 @@ internal partial class Module1
     {
         if (_Count > 4611686018427387903ul)
         {
-            ffr();
+            ThrowArrayTooLong();
         }
         return _Count * 4ul;
     }
@@ -391,7 +391,7 @@ internal partial class Module1
 
     /// <summary>
     /// Pins the document object with a normal GCHandle and writes the handle into the first
-    /// pointer-sized slot of data; that handle stays live until gna frees it.
+    /// pointer-sized slot of data; that handle stays live until FreeDocHandleSlot frees it.
     /// </summary>
     internal static unsafe E_NET.E_NET_XSection_Doc_Data* AllocateDocHandle(E_NET.E_NET_XSection_Doc_Data* data, IEdw.IEdw_Doc* inDoc)
     {
@@ -405,7 +405,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* ReleaseDocData(E_NET.E_NET_XSection_Doc_Data* data, uint flags)
     {
-        gna((msclr.DocHandleSlot*)data);
+        FreeDocHandleSlot((msclr.DocHandleSlot*)data);
         if ((flags & 1u) != 0u)
         {
             delete(data, 8ul);
@@ -415,12 +415,12 @@ internal partial class Module1
 
     internal static unsafe void FinalizeDocData(E_NET.E_NET_XSection_Doc_Data* data)
     {
-        gna((msclr.DocHandleSlot*)data);
+        FreeDocHandleSlot((msclr.DocHandleSlot*)data);
     }
 
     internal static unsafe void ReleaseMessageSubscriber(E_NET.E_NET_XSection_View_Data.ESubscriber_mMsgSubscriber* subscriber)
     {
-        hnf((LayoutRecordC*)subscriber);
+        UnsubscribeXSectionViewSubscriber((XSectionViewSubscriber*)subscriber);
     }
 
     internal static unsafe E_NET.E_NET_XSection_View GetViewFromHandle(msclr.ViewHandleRef* handleRef)
@@ -446,9 +446,9 @@ internal partial class Module1
     /// <summary>
     /// The node's value begins 32 bytes past the node address held in the iterator.
     /// </summary>
-    internal static unsafe SizedBlock24C* GetIteratorValueAddress(TreeIterator* iterator)
+    internal static unsafe TreeMapEntry* GetIteratorValueAddress(TreeIterator* iterator)
     {
-        return (SizedBlock24C*)(*(byte**)iterator + 32);
+        return (TreeMapEntry*)(*(byte**)iterator + 32);
     }
 
     /// <summary>
@@ -459,9 +459,9 @@ internal partial class Module1
         return *(long*)left != *(long*)_Right;
     }
 
-    internal static unsafe TreeIterator* InsertNodeByKey(TreeHeadBase* head, TreeIterator* result, SizedBlock16G* _Keyval)
+    internal static unsafe TreeIterator* InsertNodeByKey(TreeHeadBase* head, TreeIterator* result, MapKey* _Keyval)
     {
-        *(TreeNode**)result = hok(head, _Keyval);
+        *(TreeNode**)result = FindTreeMapNode(head, _Keyval);
         return result;
     }
 
@@ -476,7 +476,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseTreeHead(TreeHeadBase* head)
     {
-        hol((TreeNodeList*)head, (TreeAllocator*)head);
+        EraseTreeMap((TreeNodeList*)head, (TreeAllocator*)head);
     }
 
     [SecuritySafeCritical]
@@ -525,9 +525,9 @@ internal partial class Module1
         return *(long*)left == *(long*)_Right;
     }
 
-    internal static unsafe SizedBlock24C* GetIteratorHeadAddress(TreeIteratorBase* iterator)
+    internal static unsafe TreeMapEntry* GetIteratorHeadAddress(TreeIteratorBase* iterator)
     {
-        return (SizedBlock24C*)(*(byte**)iterator + 32);
+        return (TreeMapEntry*)(*(byte**)iterator + 32);
     }
 
     internal static unsafe TreeNodeIterator* InitializeNodeIterator(TreeNodeIterator* iterator, TreeNode* _Pnode, TreeNodeList* _Plist)
@@ -553,7 +553,7 @@ internal partial class Module1
 
     internal static unsafe void AssignTreeHeadNode(TreeHeadBase* head)
     {
-        *(TreeNode**)head = hoo((TreeAllocator*)head);
+        *(TreeNode**)head = BuyTreeMapHead((TreeAllocator*)head);
     }
 
     internal static unsafe TreeNodeList* ForwardTreeList(TreeNodeList* _Val)
@@ -563,7 +563,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseTreeLinks(TreeLinks* links)
     {
-        hov((TreeLinkBlock*)links);
+        DestroyTreeMap((TreeLinkBlock*)links);
     }
 
     internal static unsafe TreeNodeList* AsTreeListRef(TreeHeadBase* head)
@@ -579,7 +579,7 @@ internal partial class Module1
     {
         if (_Count > 329406144173384850ul)
         {
-            ffr();
+            ThrowArrayTooLong();
         }
 
         ulong byteCount = _Count * 56ul;
@@ -588,12 +588,12 @@ internal partial class Module1
             return null;
         }
 
-        return (TreeNode*)(byteCount >= 4096ul ? ffs(byteCount) : @new(byteCount));
+        return (TreeNode*)(byteCount >= 4096ul ? AllocateLargeBlock(byteCount) : @new(byteCount));
     }
 
     internal static unsafe void ReleaseTreeNodeBlock(TreeNodeBlock* block)
     {
-        hov((TreeLinkBlock*)block);
+        DestroyTreeMap((TreeLinkBlock*)block);
     }
 
     internal static unsafe ulong MaxTreeNodeCount(TreeHeadBase* head)
@@ -630,12 +630,12 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe SizedBlock24C* ForwardTreeValue(SizedBlock24C* _Val)
+    internal static unsafe TreeMapEntry* ForwardTreeValue(TreeMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void DestroyTreeValue(TreeAllocator* allocator, SizedBlock24C* _Ptr)
+    internal static unsafe void DestroyTreeValue(TreeAllocator* allocator, TreeMapEntry* _Ptr)
     {
     }
 
@@ -666,9 +666,9 @@ internal partial class Module1
         return (StorageBase*)storage;
     }
 
-    internal static unsafe SizedBlock16G* AsTreeTypeStorage(SizedBlock24C* _Val)
+    internal static unsafe MapKey* AsTreeTypeStorage(TreeMapEntry* _Val)
     {
-        return (SizedBlock16G*)_Val;
+        return (MapKey*)_Val;
     }
 
     internal static unsafe TreeNode** ForwardTreeNodePointer(TreeNode** _Arg)
@@ -759,7 +759,7 @@ internal partial class Module1
 
     internal static bool IsNativeExitPending()
     {
-        return evx;
+        return nativeExitPending;
     }
 
     internal static void ResetUnloadRegistration()
@@ -801,7 +801,7 @@ internal partial class Module1
     internal static unsafe void InitializeDefaultAppDomain(d.LanguageSupport* languageSupport)
     {
         SetLoadErrorMessage((LoadStateHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        hqt();
+        SetNativeStartupInitialized();
     }
 
     [SecurityCritical]
@@ -847,14 +847,14 @@ internal partial class Module1
         // later ones return without doing anything.
         if (unloadRegistrationState != 0 && Interlocked.Exchange(ref exitFlag, 1) == 0)
         {
-            // Only the last module instance, when ewa reaches zero, runs hrk.
-            bool l_finalCleanup = Interlocked.Decrement(ref ewa) == 0;
+            // Only the last module instance, when moduleLoadCount reaches zero, runs ResetNativeStartupState.
+            bool l_finalCleanup = Interlocked.Decrement(ref moduleLoadCount) == 0;
 
             InvokeAppExitCallback();
 
             if (l_finalCleanup)
             {
-                hrk();
+                ResetNativeStartupState();
             }
         }
     }
@@ -867,13 +867,13 @@ internal partial class Module1
         // the first one instead of hiding it.
         try
         {
-            bool l_finalCleanup = Interlocked.Decrement(ref ewa) == 0;
+            bool l_finalCleanup = Interlocked.Decrement(ref moduleLoadCount) == 0;
 
             InvokeAppExitCallback();
 
             if (l_finalCleanup)
             {
-                hrk();
+                ResetNativeStartupState();
             }
         }
         catch (Exception __exception)
@@ -914,16 +914,16 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref ewa);
+                Interlocked.Increment(ref moduleLoadCount);
 
                 l_incremented = true;
             }
 
-            hrh(languageSupport);
+            InitializeLanguageSupport(languageSupport);
         }
         catch (Exception __exception)
         {
-            // The count is undone only if it was raised, which keeps ewa balanced.
+            // The count is undone only if it was raised, which keeps moduleLoadCount balanced.
             if (l_incremented)
             {
                 ReleaseFailedLoad(languageSupport, __exception);
@@ -981,15 +981,15 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void SetTlsValueObject(object value)
     {
-        // Clears the cached handle before hrw stores the new value.
+        // Clears the cached handle before StoreTlsValue stores the new value.
         tlsValueHandle = null;
-        hrw(value);
+        StoreTlsValue(value);
     }
 
     [SecurityCritical]
     internal static bool HasTlsValue()
     {
-        return hrx() != null;
+        return ReadTlsValue() != null;
     }
 
     [SecurityCritical]
@@ -1010,24 +1010,24 @@ internal partial class Module1
     {
         tlsRefCount = tlsRefCount - 1;
 
-        // When the count returns to zero hry is called; calls have to come in pairs with
+        // When the count returns to zero ClearTlsValue is called; calls have to come in pairs with
         // IncrementTlsRefCount.
         if (tlsRefCount == 0)
         {
-            hry();
+            ClearTlsValue();
         }
     }
 
     [SecurityCritical]
     internal static void EnterTlsLock()
     {
-        Monitor.Enter(hrx());
+        Monitor.Enter(ReadTlsValue());
     }
 
     [SecurityCritical]
     internal static void ExitTlsLock()
     {
-        Monitor.Exit(hrx());
+        Monitor.Exit(ReadTlsValue());
     }
 
     /// <summary>
@@ -1086,9 +1086,9 @@ internal partial class Module1
             // 256 bytes hold 32 function pointers of 8 bytes each, which gives the size of 32; the
             // start pointer is stored encoded.
             IntPtr block = Marshal.AllocHGlobal(256);
-            eyf = (delegate*<void>*)EncodePointer(block.ToPointer());
-            eyj = eyf;
-            eyg = 32ul;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(block.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size_m = 32ul;
             result = 1;
         }
 

@@ -38,7 +38,7 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 		mDoc = doc;
 		Edw_EventSubscriberManager edw_EventSubscriberManager;
 		mSubscriberManager = (edw_EventSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.ezz(edw_EventSubscriberManager.SubscriberManager);
+		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
 		// Keeps this object reachable until the native registration call has returned.
 		GC.KeepAlive(this);
 	}
@@ -79,13 +79,13 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 	/// </summary>
 	public virtual unsafe void Set3dView(int index)
 	{
-		Module1.hsr(Module1.hss(mDoc), index);
+		Module1.Set3DView(Module1.EDocument_GetScene(mDoc), index);
 		GC.KeepAlive(this);
 	}
 
 	public virtual unsafe void UnSet3dView()
 	{
-		Module1.hsr(Module1.hss(mDoc), -1);
+		Module1.Set3DView(Module1.EDocument_GetScene(mDoc), -1);
 		GC.KeepAlive(this);
 	}
 
@@ -216,7 +216,7 @@ internal struct EString
 	[SpecialName]
 	public static unsafe void ReleaseNative(EString* str)
 	{
-		Module1.hsv(str);
+		Module1.EString_Release(str);
 	}
 }
 
@@ -238,7 +238,7 @@ namespace StlInternals
 			// A null target makes the copy do nothing; the source is passed on without a check.
 			if (target != null)
 			{
-				Module1.kta(target, source);
+				Module1.AssignNativeBlock(target, source);
 			}
 		}
 	}

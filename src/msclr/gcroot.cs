@@ -6,13 +6,13 @@ using System.Runtime.InteropServices;
 namespace msclr
 {
     /// <summary>Slot of a subscriber (Edw_Subscriber).</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct anx { private long mHandle; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct SubscriberHandleSlot { private long mHandle; }
 
     /// <summary>Slot of a measure view (E_NET_Measure_View).</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct aoc { private long mHandle; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct MeasureViewHandleSlot { private long mHandle; }
 
     /// <summary>Slot of a view (E_NET_View).</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ts { private long mHandle; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct NetViewHandleSlot { private long mHandle; }
 
     /// <summary>Slot of a document (IEdw_Doc).</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct DocHandleSlot { private long mHandle; }
@@ -22,16 +22,16 @@ namespace msclr
 }
 
 /// <summary>Slot of a subscriber (Edw_Subscriber).</summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct any { private long mHandle; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct SubscriberHandle { private long mHandle; }
 
 /// <summary>Slot of a measure view (E_NET_Measure_View).</summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct aoi { private long mHandle; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct MeasureViewHandle { private long mHandle; }
 
 /// <summary>Slot of a view (E_NET_View).</summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ub { private long mHandle; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct NetViewHandle { private long mHandle; }
 
 /// <summary>Slot of a document (IEdw_Doc).</summary>
-[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct uc { private long mHandle; }
+[StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct DocHandle { private long mHandle; }
 
 /// <summary>Slot of a cross-section view (E_NET_XSection_View).</summary>
 [StructLayout(LayoutKind.Sequential, Size = 8)] [NativeCppClass] internal struct ViewHandle { private long mHandle; }

@@ -191,7 +191,7 @@ public unsafe class AppTests
     {
         var subscriber = new Recorder();
         using var manager = new Edw_EventSubscriberManager(subscriber);
-        Module1.ezz(manager.SubscriberManager);
+        Module1.SubscribeAll(manager.SubscriberManager);
         Engine.Raise(null, "EDWSomething", 7);
         Module1.UnsubscribeAll(manager.SubscriberManager);
         Engine.Raise(null, "EDWSomething", 8);
