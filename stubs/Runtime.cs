@@ -213,7 +213,7 @@ internal partial class Module1
 
     internal static void SetNativeStartupInitialized() => __scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
 
-    internal static unsafe void InitializeLanguageSupport(d.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         InitializeDefaultAppDomain(languageSupport);
         RegisterUnloadEvents(languageSupport);

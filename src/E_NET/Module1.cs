@@ -88,17 +88,17 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static int exitFlag;
     [FixedAddressValueType]
-    internal static d.Progress progressBeforeExit;
+    internal static CrtImplementationDetails.Progress progressBeforeExit;
     [FixedAddressValueType]
-    internal static d.Progress progressAfterExit;
+    internal static CrtImplementationDetails.Progress progressAfterExit;
     [FixedAddressValueType]
     internal static int unloadRegistrationState;
     [FixedAddressValueType]
     internal static bool exitHandlerArmed;
     [FixedAddressValueType]
-    internal static d.Progress progressOnLoad;
+    internal static CrtImplementationDetails.Progress progressOnLoad;
     [FixedAddressValueType]
-    internal static d.Progress progressOnUnload;
+    internal static CrtImplementationDetails.Progress progressOnUnload;
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitend_app_domain;
     [FixedAddressValueType]
@@ -715,22 +715,22 @@ internal partial class Module1
 
     internal static void ThrowNestedLoadFailure(Exception innerException, Exception nestedException)
     {
-        throw new d.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void ThrowModuleLoadError(string errorMessage)
     {
-        throw new d.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
 
     internal static void ThrowModuleLoadErrorWithInner(string errorMessage, Exception innerException)
     {
-        throw new d.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void RegisterUnloadHandler(EventHandler handler)
     {
-        d.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     internal static bool __scrt_is_safe_for_managed_code()
@@ -779,33 +779,33 @@ internal partial class Module1
 
     internal static void ResetProgressOnLoad()
     {
-        progressOnLoad = d.Progress.NotStarted;
+        progressOnLoad = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetProgressBeforeExit()
     {
-        progressBeforeExit = d.Progress.NotStarted;
+        progressBeforeExit = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetProgressOnUnload()
     {
-        progressOnUnload = d.Progress.NotStarted;
+        progressOnUnload = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetProgressAfterExit()
     {
-        progressAfterExit = d.Progress.NotStarted;
+        progressAfterExit = CrtImplementationDetails.Progress.NotStarted;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe void InitializeDefaultAppDomain(d.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         SetLoadErrorMessage((LoadStateHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         SetNativeStartupInitialized();
     }
 
     [SecurityCritical]
-    internal static unsafe void RegisterUnloadEvents(d.LanguageSupport* languageSupport)
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         SetLoadErrorMessage((LoadStateHandle*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
         RegisterUnloadHandler(new EventHandler(OnUnloadEvent));
@@ -861,7 +861,7 @@ internal partial class Module1
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
-    internal static unsafe void ReleaseFailedLoad(d.LanguageSupport* languageSupport, Exception innerException)
+    internal static unsafe void ReleaseFailedLoad(CrtImplementationDetails.LanguageSupport* languageSupport, Exception innerException)
     {
         // Undoes the load count after a failure; any error raised here is wrapped together with
         // the first one instead of hiding it.
@@ -883,21 +883,21 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe d.LanguageSupport* CreateLoadStateHandle(d.LanguageSupport* languageSupport)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* CreateLoadStateHandle(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         CreateEmptyLoadStateHandle((LoadStateHandle*)languageSupport);
         return languageSupport;
     }
 
     [SecurityCritical]
-    internal static unsafe void ReleaseLoadState(d.LanguageSupport* languageSupport)
+    internal static unsafe void ReleaseLoadState(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         FreeLoadStateHandle((LoadStateHandle*)languageSupport);
     }
 
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal static unsafe void LoadModuleSafely(d.LanguageSupport* languageSupport)
+    internal static unsafe void LoadModuleSafely(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         bool l_incremented = false;
 
@@ -1119,7 +1119,7 @@ internal partial class Module1
 
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(d.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [SecurityCritical]

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-namespace d
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Stages of the module's load and exit sequence.

@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 
 #nullable enable
 
-namespace d
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Serializable exception type, with a protected constructor for deserialization.
