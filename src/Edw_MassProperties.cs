@@ -71,12 +71,12 @@ using WTL;
         /// <summary>
         /// Dispose
         /// </summary>
-        /// <param name="A_0"></param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        /// <param name="disposing"></param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
             // The teardown method here is empty, so this call releases nothing whichever way the
             // flag is set.
-            if (A_0)
+            if (disposing)
                 Edw_MassProperties__(); 
         }
 

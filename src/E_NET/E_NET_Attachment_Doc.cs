@@ -239,10 +239,10 @@ namespace E_NET
 			GC.KeepAlive(this);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Native data is released only on the disposing path. The false path frees nothing.
-			if (A_0)
+			if (disposing)
 			{
 				ReleaseData();
 			}

@@ -110,9 +110,9 @@ namespace E_NET
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The finally block runs base.Dispose(true) even if ReleaseManaged throws, and
 				// also after the early return.
