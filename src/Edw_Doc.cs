@@ -1191,10 +1191,10 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     expr_05?.Invoke();
   }
 
-  protected virtual void raise_OnDocFileLoading(float value0)
+  protected virtual void raise_OnDocFileLoading(float percentDone)
   {
     IEdw_Doc.DocFileLoadingDelegate expr_05 = OnDocFileLoading;
-    expr_05?.Invoke(value0);
+    expr_05?.Invoke(percentDone);
   }
 
   protected virtual void raise_OnDocFileLoadFinished()
@@ -1215,16 +1215,16 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     expr_05?.Invoke();
   }
 
-  protected virtual void raise_OnDocFileNameChanged(string value0)
+  protected virtual void raise_OnDocFileNameChanged(string filenameAndPath)
   {
     IEdw_Doc.DocFileNameChangedDelegate expr_05 = OnDocFileNameChanged;
-    expr_05?.Invoke(value0);
+    expr_05?.Invoke(filenameAndPath);
   }
 
-  protected virtual void raise_OnDocStatus(string value0)
+  protected virtual void raise_OnDocStatus(string statusMessage)
   {
     IEdw_Doc.DocStatusDelegate expr_05 = OnDocStatus;
-    expr_05?.Invoke(value0);
+    expr_05?.Invoke(statusMessage);
   }
 
   protected virtual void raise_OnDocMarkupFileOpenDone()
@@ -1233,22 +1233,22 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     expr_05?.Invoke();
   }
 
-  protected virtual void raise_OnDropFileDone(string value0)
+  protected virtual void raise_OnDropFileDone(string filename)
   {
     IEdw_Doc.DropFileDone expr_05 = OnDropFileDone;
-    expr_05?.Invoke(value0);
+    expr_05?.Invoke(filename);
   }
 
-  protected virtual void raise_OnUndoMenuChange(bool value0)
+  protected virtual void raise_OnUndoMenuChange(bool enable)
   {
     IEdw_Doc.UndoMenuChange expr_05 = OnUndoMenuChange;
-    expr_05?.Invoke(value0);
+    expr_05?.Invoke(enable);
   }
 
-  protected virtual void raise_OnRedoMenuChange(bool value0)
+  protected virtual void raise_OnRedoMenuChange(bool enable)
   {
     IEdw_Doc.RedoMenuChange expr_05 = OnRedoMenuChange;
-    expr_05?.Invoke(value0);
+    expr_05?.Invoke(enable);
   }
 
   protected virtual void raise_OnWin32ModalDialog(bool value0)

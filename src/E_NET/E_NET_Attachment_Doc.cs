@@ -54,7 +54,7 @@ namespace E_NET
 		}
 
 		[SpecialName]
-		protected void raise_OnMarkedForDelete(uint value0)
+		protected void raise_OnMarkedForDelete(uint attachmentIndex)
 		{
 			// The delegate is read once into a local. A handler removed on another thread after
 			// the null check is still called from this snapshot, instead of causing a null
@@ -62,7 +62,7 @@ namespace E_NET
 			E_NET_Attachment_Doc.MarkedForDelete markedForDelete = mMarkedForDelete;
 			if (markedForDelete != null)
 			{
-				markedForDelete(value0);
+				markedForDelete(attachmentIndex);
 			}
 		}
 
@@ -97,12 +97,12 @@ namespace E_NET
 		}
 
 		[SpecialName]
-		protected void raise_OnUnMarkedForDelete(uint value0)
+		protected void raise_OnUnMarkedForDelete(uint attachmentIndex)
 		{
 			E_NET_Attachment_Doc.AttachmentUnMarkedForDelete attachmentUnMarkedForDelete = mUnMarkedForDelete;
 			if (attachmentUnMarkedForDelete != null)
 			{
-				attachmentUnMarkedForDelete(value0);
+				attachmentUnMarkedForDelete(attachmentIndex);
 			}
 		}
 
@@ -167,12 +167,12 @@ namespace E_NET
 		}
 
 		[SpecialName]
-		protected void raise_OnExtractionStarted(uint value0)
+		protected void raise_OnExtractionStarted(uint attachmentIndex)
 		{
 			E_NET_Attachment_Doc.ExtractionStarted extractionStarted = mExtractionStarted;
 			if (extractionStarted != null)
 			{
-				extractionStarted(value0);
+				extractionStarted(attachmentIndex);
 			}
 		}
 
@@ -202,12 +202,12 @@ namespace E_NET
 		}
 
 		[SpecialName]
-		protected void raise_OnExtractionCompleted(uint value0, int value1)
+		protected void raise_OnExtractionCompleted(uint attachmentIndex, int returnCode)
 		{
 			E_NET_Attachment_Doc.ExtractionCompleted extractionCompleted = mExtractionCompleted;
 			if (extractionCompleted != null)
 			{
-				extractionCompleted(value0, value1);
+				extractionCompleted(attachmentIndex, returnCode);
 			}
 		}
 
