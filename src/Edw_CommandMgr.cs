@@ -18,9 +18,8 @@ internal class Edw_CommandMgr: IEdw.IEdw_CommandMgr, Edw_Subscriber, Edw_Disconn
         mDoc = doc;
         // The subscriber manager receives this instance, so it must exist before the native
         // construct call uses its handle.
-        Edw_EventSubscriberManager result_ = new Edw_EventSubscriberManager(this);
-        mSubscriberManager = result_;
-        emodelsubscriber_construct(result_.SubscriberManager);
+        mSubscriberManager = new Edw_EventSubscriberManager(this);
+        emodelsubscriber_construct(mSubscriberManager.SubscriberManager);
         GC.KeepAlive(this);
     }
 

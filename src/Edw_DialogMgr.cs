@@ -17,9 +17,8 @@ internal class Edw_DialogMgr : IEdw.IEdw_DialogMgr, Edw_Subscriber, Edw_Disconne
 	public unsafe Edw_DialogMgr()
 	{
 		mFile_read_only = false;
-		Edw_EventSubscriberManager edw_EventSubscriberManager;
-		mSubscriberManager = (edw_EventSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 

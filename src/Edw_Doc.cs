@@ -107,12 +107,11 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   public unsafe Edw_Doc(EDocument* doc)
   {
     mDoc = doc;
-    Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
-    mSubscriberManager = edw_EventSubscriberManager;
+    mSubscriberManager = new Edw_EventSubscriberManager(this);
     // The subscriber manager is registered with the native side before anything else is set.
     // Disconnect later passes the same SubscriberManager pointer to UnsubscribeAll, so the two
     // must stay paired.
-    Module1.SubscribeAll((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+    Module1.SubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
     mIsDisconnected = false;
     mIsUndoEnabled = false;
     mIsRedoEnabled = false;
@@ -253,95 +252,77 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
       // This is a hard cast, so a parent that does not implement Edw_Disconnect throws
       // InvalidCastException rather than yielding null. The same holds for each manager cast
       // below.
-      Edw_Disconnect edw_Disconnect = (Edw_Disconnect)mParentDoc;
-      edw_Disconnect?.Disconnect();
+      ((Edw_Disconnect)mParentDoc).Disconnect();
     }
     // Every manager handed out that can be disconnected is; mass and file properties hold no
     // subscription.
     if (mAnimationMgr != null)
     {
-      Edw_Disconnect edw_Disconnect2 = (Edw_Disconnect)mAnimationMgr;
-      edw_Disconnect2?.Disconnect();
+      ((Edw_Disconnect)mAnimationMgr).Disconnect();
     }
     if (mAnnotationMgr != null)
     {
-      Edw_Disconnect edw_Disconnect3 = (Edw_Disconnect)mAnnotationMgr;
-      edw_Disconnect3?.Disconnect();
+      ((Edw_Disconnect)mAnnotationMgr).Disconnect();
     }
     if (mComponentMgr != null)
     {
-      Edw_Disconnect edw_Disconnect4 = (Edw_Disconnect)mComponentMgr;
-      edw_Disconnect4?.Disconnect();
+      ((Edw_Disconnect)mComponentMgr).Disconnect();
     }
     if (mConfigMgr != null)
     {
-      Edw_Disconnect edw_Disconnect5 = (Edw_Disconnect)mConfigMgr;
-      edw_Disconnect5?.Disconnect();
+      ((Edw_Disconnect)mConfigMgr).Disconnect();
     }
     if (mDrawingMgr != null)
     {
-      Edw_Disconnect edw_Disconnect6 = (Edw_Disconnect)mDrawingMgr;
-      edw_Disconnect6?.Disconnect();
+      ((Edw_Disconnect)mDrawingMgr).Disconnect();
     }
     if (mLayoutMgr != null)
     {
-      Edw_Disconnect edw_Disconnect7 = (Edw_Disconnect)mLayoutMgr;
-      edw_Disconnect7?.Disconnect();
+      ((Edw_Disconnect)mLayoutMgr).Disconnect();
     }
     if (mMarkupMgr != null)
     {
-      Edw_Disconnect edw_Disconnect8 = (Edw_Disconnect)mMarkupMgr;
-      edw_Disconnect8?.Disconnect();
+      ((Edw_Disconnect)mMarkupMgr).Disconnect();
     }
     if (mStudyMgr != null)
     {
-      Edw_Disconnect edw_Disconnect9 = (Edw_Disconnect)mStudyMgr;
-      edw_Disconnect9?.Disconnect();
+      ((Edw_Disconnect)mStudyMgr).Disconnect();
     }
     if (mViewingMgr != null)
     {
-      Edw_Disconnect edw_Disconnect10 = (Edw_Disconnect)mViewingMgr;
-      edw_Disconnect10?.Disconnect();
+      ((Edw_Disconnect)mViewingMgr).Disconnect();
     }
     if (mCommandMgr != null)
     {
-      Edw_Disconnect edw_Disconnect11 = (Edw_Disconnect)mCommandMgr;
-      edw_Disconnect11?.Disconnect();
+      ((Edw_Disconnect)mCommandMgr).Disconnect();
     }
     if (mExplodeMgr != null)
     {
-      Edw_Disconnect edw_Disconnect12 = (Edw_Disconnect)mExplodeMgr;
-      edw_Disconnect12?.Disconnect();
+      ((Edw_Disconnect)mExplodeMgr).Disconnect();
     }
     if (m3DPointerMgr != null)
     {
-      Edw_Disconnect edw_Disconnect13 = (Edw_Disconnect)m3DPointerMgr;
-      edw_Disconnect13?.Disconnect();
+      ((Edw_Disconnect)m3DPointerMgr).Disconnect();
     }
     if (m3DViewsMgr != null)
     {
-      Edw_Disconnect edw_Disconnect14 = (Edw_Disconnect)m3DViewsMgr;
-      edw_Disconnect14?.Disconnect();
+      ((Edw_Disconnect)m3DViewsMgr).Disconnect();
     }
     if (mLayerMgr != null)
     {
-      Edw_Disconnect edw_Disconnect15 = (Edw_Disconnect)mLayerMgr;
-      edw_Disconnect15?.Disconnect();
+      ((Edw_Disconnect)mLayerMgr).Disconnect();
     }
     if (mOverviewMgr != null)
     {
-      Edw_Disconnect edw_Disconnect16 = (Edw_Disconnect)mOverviewMgr;
-      edw_Disconnect16?.Disconnect();
+      ((Edw_Disconnect)mOverviewMgr).Disconnect();
     }
     if (mSegmentBrowserMgr != null)
     {
-      Edw_Disconnect edw_Disconnect17 = (Edw_Disconnect)mSegmentBrowserMgr;
-      edw_Disconnect17?.Disconnect();
+      ((Edw_Disconnect)mSegmentBrowserMgr).Disconnect();
     }
     if (mStampMgr != null)
     {
-      Edw_Disconnect edw_Disconnect18 = (Edw_Disconnect)mStampMgr;
-      edw_Disconnect18?.Disconnect();
+      ((Edw_Disconnect)mStampMgr).Disconnect();
     }
     if (mMBVMgr != null)
     {
@@ -359,8 +340,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     {
       ((Edw_Disconnect)mWeldBeadMgr).Disconnect();
     }
-    Edw_Disconnect edw_Disconnect19 = this;
-    edw_Disconnect19?.Disconnect();
+    Disconnect();
     GC.KeepAlive(this);
   }
 
@@ -370,10 +350,9 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   /// </summary>
   public virtual unsafe float GetUnitConversionFactorForHEFiles()
   {
-    EDocument* expr_06 = mDoc;
-    if (expr_06 != null)
+    if (mDoc != null)
     {
-      float result = Module1.EDocument_GetUnitConversionFactor(expr_06);
+      float result = Module1.EDocument_GetUnitConversionFactor(mDoc);
       GC.KeepAlive(this);
       return result;
     }
@@ -1187,74 +1166,62 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
 
   protected virtual void raise_OnDocFileLoadStarted()
   {
-    IEdw_Doc.DocFileLoadStartedDelegate expr_05 = OnDocFileLoadStarted;
-    expr_05?.Invoke();
+    OnDocFileLoadStarted?.Invoke();
   }
 
   protected virtual void raise_OnDocFileLoading(float percentDone)
   {
-    IEdw_Doc.DocFileLoadingDelegate expr_05 = OnDocFileLoading;
-    expr_05?.Invoke(percentDone);
+    OnDocFileLoading?.Invoke(percentDone);
   }
 
   protected virtual void raise_OnDocFileLoadFinished()
   {
-    IEdw_Doc.DocFileLoadFinishedDelegate expr_05 = OnDocFileLoadFinished;
-    expr_05?.Invoke();
+    OnDocFileLoadFinished?.Invoke();
   }
 
   protected virtual void raise_OnDocFileSaveStarted()
   {
-    IEdw_Doc.DocFileSaveStartedDelegate expr_05 = OnDocFileSaveStarted;
-    expr_05?.Invoke();
+    OnDocFileSaveStarted?.Invoke();
   }
 
   protected virtual void raise_OnDocFileSaveFinished()
   {
-    IEdw_Doc.DocFileSaveFinishedDelegate expr_05 = OnDocFileSaveFinished;
-    expr_05?.Invoke();
+    OnDocFileSaveFinished?.Invoke();
   }
 
   protected virtual void raise_OnDocFileNameChanged(string filenameAndPath)
   {
-    IEdw_Doc.DocFileNameChangedDelegate expr_05 = OnDocFileNameChanged;
-    expr_05?.Invoke(filenameAndPath);
+    OnDocFileNameChanged?.Invoke(filenameAndPath);
   }
 
   protected virtual void raise_OnDocStatus(string statusMessage)
   {
-    IEdw_Doc.DocStatusDelegate expr_05 = OnDocStatus;
-    expr_05?.Invoke(statusMessage);
+    OnDocStatus?.Invoke(statusMessage);
   }
 
   protected virtual void raise_OnDocMarkupFileOpenDone()
   {
-    IEdw_Doc.DocMarkupFileOpenDone expr_05 = OnDocMarkupFileOpenDone;
-    expr_05?.Invoke();
+    OnDocMarkupFileOpenDone?.Invoke();
   }
 
   protected virtual void raise_OnDropFileDone(string filename)
   {
-    IEdw_Doc.DropFileDone expr_05 = OnDropFileDone;
-    expr_05?.Invoke(filename);
+    OnDropFileDone?.Invoke(filename);
   }
 
   protected virtual void raise_OnUndoMenuChange(bool enable)
   {
-    IEdw_Doc.UndoMenuChange expr_05 = OnUndoMenuChange;
-    expr_05?.Invoke(enable);
+    OnUndoMenuChange?.Invoke(enable);
   }
 
   protected virtual void raise_OnRedoMenuChange(bool enable)
   {
-    IEdw_Doc.RedoMenuChange expr_05 = OnRedoMenuChange;
-    expr_05?.Invoke(enable);
+    OnRedoMenuChange?.Invoke(enable);
   }
 
   protected virtual void raise_OnWin32ModalDialog(bool value0)
   {
-    IEdw_Doc.Win32ModalDialog expr_05 = OnWin32ModalDialog;
-    expr_05?.Invoke(value0);
+    OnWin32ModalDialog?.Invoke(value0);
   }
 
   private unsafe void OnEDWDocFileSaveStarted(Event* inEvent)

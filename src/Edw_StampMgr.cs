@@ -16,9 +16,8 @@ internal class Edw_StampMgr : IEdw_StampMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	public unsafe Edw_StampMgr(EDocument* doc)
 	{
 		mDoc = doc;
-		Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
-		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.InitSubscriberManager((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.InitSubscriberManager((SubscriberImpl*)mSubscriberManager.SubscriberManager);
 		// The constructor never assigns mIsDisconnected, so it keeps the default false until
 		// Disconnect.
 		GC.KeepAlive(this);

@@ -227,13 +227,12 @@ namespace E_NET
 		{
 			// A null mData is skipped, so disposing an instance that has no native data is
 			// harmless.
-			E_NET_Attachment_Doc_Data* ptr = mData;
-			if (ptr != null)
+			if (mData != null)
 			{
 				// ReleaseAttachmentDocData is called on the block before delete frees its 88 bytes. This order must be
 				// kept.
-				Module1.ReleaseAttachmentDocData(ptr);
-				Module1.delete(ptr, 88UL);
+				Module1.ReleaseAttachmentDocData(mData);
+				Module1.delete(mData, 88UL);
 				mData = null;
 			}
 			GC.KeepAlive(this);

@@ -13,12 +13,11 @@ public class E_NET_XSection_Doc : IDisposable
 
 	private unsafe void ReleaseData()
 	{
-		E_NET_XSection_Doc_Data* ptr = mData;
-		if (ptr != null)
+		if (mData != null)
 		{
 			// Releases the held handle before deleting the 8-byte block that contains it.
-			Module1.FreeDocHandleSlot((msclr.DocHandleSlot*)ptr);
-			Module1.delete((void*)ptr, 8uL);
+			Module1.FreeDocHandleSlot((msclr.DocHandleSlot*)mData);
+			Module1.delete((void*)mData, 8uL);
 			mData = null;
 		}
 		GC.KeepAlive(this);

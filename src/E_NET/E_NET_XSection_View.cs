@@ -98,12 +98,11 @@ public class E_NET_XSection_View : IDisposable
 
 	private unsafe void ReleaseData()
 	{
-		E_NET_XSection_View_Data* ptr = mData;
-		if (ptr != null)
+		if (mData != null)
 		{
 			// Destroys the native data through one call with flag 1. Nulling the pointer afterward
 			// makes a second Dispose a no-op.
-			Module1.DestroyXSectionViewData(ptr, 1u);
+			Module1.DestroyXSectionViewData(mData, 1u);
 			mData = null;
 		}
 		GC.KeepAlive(this);
