@@ -111,7 +111,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
     // The subscriber manager is registered with the native side before anything else is set.
     // Disconnect later passes the same SubscriberManager pointer to UnsubscribeAll, so the two
     // must stay paired.
-    Module1.SubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+    Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
     mIsDisconnected = false;
     mIsUndoEnabled = false;
     mIsRedoEnabled = false;
@@ -132,7 +132,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   public virtual unsafe void Disconnect()
   {
     mIsDisconnected = true;
-    Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+    Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     // Keeps this wrapper reachable until the native unsubscribe call has returned. The same
     // pattern follows every native call in this class.
     GC.KeepAlive(this);
@@ -369,7 +369,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mCommandMgr == null)
     {
-      mCommandMgr = new Edw_CommandMgr((EDocument*)mDoc);
+      mCommandMgr = new Edw_CommandMgr(mDoc);
     }
     return mCommandMgr;
   }
@@ -378,7 +378,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mConfigMgr == null)
     {
-      mConfigMgr = new Edw_ConfigMgr((EDocument*)mDoc);
+      mConfigMgr = new Edw_ConfigMgr(mDoc);
     }
     return mConfigMgr;
   }
@@ -387,7 +387,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mDrawingMgr == null)
     {
-      mDrawingMgr = new Edw_DrawingMgr((EDocument*)mDoc);
+      mDrawingMgr = new Edw_DrawingMgr(mDoc);
     }
     return mDrawingMgr;
   }
@@ -396,7 +396,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mAnimationMgr == null)
     {
-      mAnimationMgr = new Edw_AnimationMgr((EDocument*)mDoc);
+      mAnimationMgr = new Edw_AnimationMgr(mDoc);
     }
     return mAnimationMgr;
   }
@@ -405,7 +405,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mExplodeMgr == null)
     {
-      mExplodeMgr = new Edw_ExplodeMgr((EDocument*)mDoc);
+      mExplodeMgr = new Edw_ExplodeMgr(mDoc);
     }
     return mExplodeMgr;
   }
@@ -414,7 +414,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mMBVMgr == null)
     {
-      mMBVMgr = new MbvManager((EDocument*)mDoc);
+      mMBVMgr = new MbvManager(mDoc);
     }
     return mMBVMgr;
   }
@@ -423,7 +423,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (m3DViewsMgr == null)
     {
-      m3DViewsMgr = new Edw_3DViewsMgr((EDocument*)mDoc);
+      m3DViewsMgr = new Edw_3DViewsMgr(mDoc);
     }
     return m3DViewsMgr;
   }
@@ -432,7 +432,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mAnnotationMgr == null)
     {
-      mAnnotationMgr = new Edw_AnnotationMgr((EDocument*)mDoc);
+      mAnnotationMgr = new Edw_AnnotationMgr(mDoc);
     }
     return mAnnotationMgr;
   }
@@ -441,7 +441,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mLayerMgr == null)
     {
-      mLayerMgr = new Edw_LayerMgr((EDocument*)mDoc);
+      mLayerMgr = new Edw_LayerMgr(mDoc);
     }
     return mLayerMgr;
   }
@@ -450,7 +450,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mMassProperties == null)
     {
-      mMassProperties = new Edw_MassProperties((EDocument*)mDoc);
+      mMassProperties = new Edw_MassProperties(mDoc);
     }
     return mMassProperties;
   }
@@ -459,7 +459,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mOverviewMgr == null)
     {
-      mOverviewMgr = new Edw_OverviewMgr((EDocument*)mDoc);
+      mOverviewMgr = new Edw_OverviewMgr(mDoc);
     }
     return mOverviewMgr;
   }
@@ -468,7 +468,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mLayoutMgr == null)
     {
-      mLayoutMgr = new Edw_LayoutMgr((EDocument*)mDoc);
+      mLayoutMgr = new Edw_LayoutMgr(mDoc);
     }
     return mLayoutMgr;
   }
@@ -477,7 +477,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mTableMgr == null)
     {
-      mTableMgr = new Edw_TableMgr((EDocument*)mDoc);
+      mTableMgr = new Edw_TableMgr(mDoc);
     }
     return mTableMgr;
   }
@@ -486,7 +486,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mMarkupMgr == null)
     {
-      mMarkupMgr = new Edw_MarkupMgr((EDocument*)mDoc);
+      mMarkupMgr = new Edw_MarkupMgr(mDoc);
     }
     return mMarkupMgr;
   }
@@ -495,7 +495,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mStampMgr == null)
     {
-      mStampMgr = new Edw_StampMgr((EDocument*)mDoc);
+      mStampMgr = new Edw_StampMgr(mDoc);
     }
     return mStampMgr;
   }
@@ -504,7 +504,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mSegmentBrowserMgr == null)
     {
-      mSegmentBrowserMgr = new Edw_SegmentBrowserMgr((EDocument*)mDoc);
+      mSegmentBrowserMgr = new Edw_SegmentBrowserMgr(mDoc);
     }
     return mSegmentBrowserMgr;
   }
@@ -513,7 +513,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mMagnifierMgr == null)
     {
-      mMagnifierMgr = new Edw_MagnifierMgr((EDocument*)mDoc);
+      mMagnifierMgr = new Edw_MagnifierMgr(mDoc);
     }
     return mMagnifierMgr;
   }
@@ -525,7 +525,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mComponentMgr == null)
     {
-      mComponentMgr = new Edw_ComponentMgr((EDocument*)mDoc, Module1.EDocument_GetActiveView(mDoc));
+      mComponentMgr = new Edw_ComponentMgr(mDoc, Module1.EDocument_GetActiveView(mDoc));
     }
     return mComponentMgr;
   }
@@ -543,7 +543,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mWeldBeadMgr == null)
     {
-      mWeldBeadMgr = new Edw_WeldBeadMgr((EDocument*)mDoc, Module1.EDocument_GetActiveView(mDoc));
+      mWeldBeadMgr = new Edw_WeldBeadMgr(mDoc, Module1.EDocument_GetActiveView(mDoc));
     }
     return mWeldBeadMgr;
   }
@@ -561,7 +561,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mStudyMgr == null)
     {
-      mStudyMgr = new Edw_StudyMgr((EDocument*)mDoc, Module1.EDocument_GetActiveView(mDoc));
+      mStudyMgr = new Edw_StudyMgr(mDoc, Module1.EDocument_GetActiveView(mDoc));
     }
     return mStudyMgr;
   }
@@ -570,7 +570,7 @@ internal class Edw_Doc : IEdw_Doc, Edw_Subscriber, Edw_Disconnect
   {
     if (mFileProperties == null)
     {
-      mFileProperties = new Edw_FileProperties((EDocument*)mDoc);
+      mFileProperties = new Edw_FileProperties(mDoc);
     }
     return mFileProperties;
   }

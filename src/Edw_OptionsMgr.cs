@@ -88,7 +88,7 @@ using WTL;
             // Raised before unsubscribing so the flag already reads true during the native call.
             mIsDisconnected = true;
             // Ends all native subscriptions of this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object alive through the native call.
     	    GC.KeepAlive(this);
         }

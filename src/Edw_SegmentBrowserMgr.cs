@@ -25,7 +25,7 @@ internal class Edw_SegmentBrowserMgr : IEdw_SegmentBrowserMgr, Edw_Subscriber, E
 	{
 		mDoc = doc;
 		mSubscriberManager = new Edw_EventSubscriberManager(this);
-		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 	}
 
 	private void DisposeInternal()
@@ -45,7 +45,7 @@ internal class Edw_SegmentBrowserMgr : IEdw_SegmentBrowserMgr, Edw_Subscriber, E
 	public virtual unsafe void Disconnect()
 	{
 		mIsDisconnected = true;
-		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 

@@ -17,7 +17,7 @@ internal class Edw_StampMgr : IEdw_StampMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	{
 		mDoc = doc;
 		mSubscriberManager = new Edw_EventSubscriberManager(this);
-		Module1.InitSubscriberManager((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.InitSubscriberManager(mSubscriberManager.SubscriberManager);
 		// The constructor never assigns mIsDisconnected, so it keeps the default false until
 		// Disconnect.
 		GC.KeepAlive(this);
@@ -52,7 +52,7 @@ internal class Edw_StampMgr : IEdw_StampMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	public virtual unsafe void Disconnect()
 	{
 		mIsDisconnected = true;
-		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 
