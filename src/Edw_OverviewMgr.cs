@@ -119,9 +119,9 @@ using WTL;
 
 
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
                 Edw_OverviewMgr__(); 
         }
 
