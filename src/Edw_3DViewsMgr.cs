@@ -136,12 +136,12 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 	}
 
 	[SpecialName]
-	protected virtual void raise_ExplodeSelection(string value0)
+	protected virtual void raise_ExplodeSelection(string explodeName)
 	{
 		IEdw.IEdw_3DViewsMgr.ExplodeSelectionDelegate explodeSelectionDelegate = mExplodeSelection;
 		if (explodeSelectionDelegate != null)
 		{
-			explodeSelectionDelegate(value0);
+			explodeSelectionDelegate(explodeName);
 		}
 	}
 
@@ -162,12 +162,12 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 	}
 
 	[SpecialName]
-	protected virtual void raise_MBVSelection(string value0)
+	protected virtual void raise_MBVSelection(string mbvName)
 	{
 		IEdw.IEdw_3DViewsMgr.MBVSelectionDelegate mBVSelectionDelegate = mMBVSelection;
 		if (mBVSelectionDelegate != null)
 		{
-			mBVSelectionDelegate(value0);
+			mBVSelectionDelegate(mbvName);
 		}
 	}
 

@@ -408,12 +408,12 @@ System.GC.KeepAlive(this);
 /// the handlers after it.
 /// </summary>
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnSelectionAdded(System.Collections.Generic.List<long> value0)
+protected virtual void raise_OnSelectionAdded(System.Collections.Generic.List<long> newIDs)
 {
 IEdw.IEdw_ComponentMgr.SelectionAddedDelegate __temp = mSelectionAddedHandler;
 if (__temp != null)
 {
-__temp(value0);
+__temp(newIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.SelectionRemovedDelegate OnSelectionRemoved { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -427,12 +427,12 @@ mSelectionRemovedHandler = (IEdw.IEdw_ComponentMgr.SelectionRemovedDelegate)Syst
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnSelectionRemoved(System.Collections.Generic.List<long> value0)
+protected virtual void raise_OnSelectionRemoved(System.Collections.Generic.List<long> removedIDs)
 {
 IEdw.IEdw_ComponentMgr.SelectionRemovedDelegate __temp = mSelectionRemovedHandler;
 if (__temp != null)
 {
-__temp(value0);
+__temp(removedIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentsVisibilityChangedDelegate OnComponentsVisibilityChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -503,12 +503,12 @@ mCreateNewDocCompletedHandler = (IEdw.IEdw_ComponentMgr.CreateNewDocCompleteDele
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnCreateNewDocCompleted(string value0)
+protected virtual void raise_OnCreateNewDocCompleted(string fileName)
 {
 IEdw.IEdw_ComponentMgr.CreateNewDocCompleteDelegate __temp = mCreateNewDocCompletedHandler;
 if (__temp != null)
 {
-__temp(value0);
+__temp(fileName);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.DocFileLoadFinishedDelegate OnDocFileLoadFinished { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -541,12 +541,12 @@ mComponentCallBackTriggeredHandler = (IEdw.IEdw_ComponentMgr.ComponentCallBackDe
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_ComponentCallBackTriggered(long value0)
+protected virtual void raise_ComponentCallBackTriggered(long component_operation)
 {
 IEdw.IEdw_ComponentMgr.ComponentCallBackDelegate __temp = mComponentCallBackTriggeredHandler;
 if (__temp != null)
 {
-__temp(value0);
+__temp(component_operation);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateUndoVisibilityDelegate OnComponentStateUndoVisibility { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -564,12 +564,12 @@ System.GC.KeepAlive(this);
 /// to subscribers unchanged.
 /// </summary>
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnComponentStateUndoVisibility(long value0, System.Collections.Generic.List<long> value1)
+protected virtual void raise_OnComponentStateUndoVisibility(long compID, System.Collections.Generic.List<long> compIDs)
 {
 IEdw.IEdw_ComponentMgr.ComponentStateUndoVisibilityDelegate __temp = mComponentStateUndoVisibilityHandler;
 if (__temp != null)
 {
-__temp(value0, value1);
+__temp(compID, compIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateRedoVisibilityDelegate OnComponentStateRedoVisibility { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -583,12 +583,12 @@ mComponentStateRedoVisibilityHandler = (IEdw.IEdw_ComponentMgr.ComponentStateRed
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnComponentStateRedoVisibility(long value0, System.Collections.Generic.List<long> value1)
+protected virtual void raise_OnComponentStateRedoVisibility(long compID, System.Collections.Generic.List<long> compIDs)
 {
 IEdw.IEdw_ComponentMgr.ComponentStateRedoVisibilityDelegate __temp = mComponentStateRedoVisibilityHandler;
 if (__temp != null)
 {
-__temp(value0, value1);
+__temp(compID, compIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateUndoTranslucencyDelegate OnComponentStateUndoTranslucency { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -602,12 +602,12 @@ mComponentStateUndoTranslucencyHandler = (IEdw.IEdw_ComponentMgr.ComponentStateU
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnComponentStateUndoTranslucency(long value0, System.Collections.Generic.List<long> value1)
+protected virtual void raise_OnComponentStateUndoTranslucency(long compID, System.Collections.Generic.List<long> compIDs)
 {
 IEdw.IEdw_ComponentMgr.ComponentStateUndoTranslucencyDelegate __temp = mComponentStateUndoTranslucencyHandler;
 if (__temp != null)
 {
-__temp(value0, value1);
+__temp(compID, compIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateRedoTranslucencyDelegate OnComponentStateRedoTranslucency { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -621,12 +621,12 @@ mComponentStateRedoTranslucencyHandler = (IEdw.IEdw_ComponentMgr.ComponentStateR
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnComponentStateRedoTranslucency(long value0, System.Collections.Generic.List<long> value1)
+protected virtual void raise_OnComponentStateRedoTranslucency(long compID, System.Collections.Generic.List<long> compIDs)
 {
 IEdw.IEdw_ComponentMgr.ComponentStateRedoTranslucencyDelegate __temp = mComponentStateRedoTranslucencyHandler;
 if (__temp != null)
 {
-__temp(value0, value1);
+__temp(compID, compIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentIsolateStateChangeDelegate OnComponentIsolateStateChange { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -640,12 +640,12 @@ mComponentIsolateStateChangeHandler = (IEdw.IEdw_ComponentMgr.ComponentIsolateSt
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnComponentIsolateStateChange(long value0, System.Collections.Generic.List<long> value1)
+protected virtual void raise_OnComponentIsolateStateChange(long compID, System.Collections.Generic.List<long> compIDs)
 {
 IEdw.IEdw_ComponentMgr.ComponentIsolateStateChangeDelegate __temp = mComponentIsolateStateChangeHandler;
 if (__temp != null)
 {
-__temp(value0, value1);
+__temp(compID, compIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.UpdateComponentTreeDelegate OnUpdateComponentTree { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -697,12 +697,12 @@ mSelectionHoverAddedHandler = (IEdw.IEdw_ComponentMgr.SelectionHoverAddedDelegat
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnSelectionHoverAdded(System.Collections.Generic.List<long> value0)
+protected virtual void raise_OnSelectionHoverAdded(System.Collections.Generic.List<long> newIDs)
 {
 IEdw.IEdw_ComponentMgr.SelectionHoverAddedDelegate __temp = mSelectionHoverAddedHandler;
 if (__temp != null)
 {
-__temp(value0);
+__temp(newIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.SelectionHoverRemovedDelegate OnSelectionHoverRemoved { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
@@ -716,12 +716,12 @@ mSelectionHoverRemovedHandler = (IEdw.IEdw_ComponentMgr.SelectionHoverRemovedDel
 System.GC.KeepAlive(this);
 }}
 [System.Runtime.CompilerServices.SpecialName]
-protected virtual void raise_OnSelectionHoverRemoved(System.Collections.Generic.List<long> value0)
+protected virtual void raise_OnSelectionHoverRemoved(System.Collections.Generic.List<long> removedIDs)
 {
 IEdw.IEdw_ComponentMgr.SelectionHoverRemovedDelegate __temp = mSelectionHoverRemovedHandler;
 if (__temp != null)
 {
-__temp(value0);
+__temp(removedIDs);
 }
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentNameChangedDelegate OnComponentNameChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add

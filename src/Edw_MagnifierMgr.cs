@@ -105,9 +105,9 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        /// <param name="value1"></param>
-        protected virtual void raise_OnHoopsMagnifierPosChanged(Int64 value0, Int64 value1)
+        /// <param name="pos_x"></param>
+        /// <param name="pos_y"></param>
+        protected virtual void raise_OnHoopsMagnifierPosChanged(Int64 pos_x, Int64 pos_y)
         {
             // Local snapshot avoids a null call if the last handler is removed concurrently.
             IEdw_MagnifierMgr.HoopsMagnifierWindowPositionChangedDelegate evnt = HoopsMagnifierWindowPositionChangedDelegate_;
@@ -116,7 +116,7 @@ using WTL;
             {
                 // Both 64-bit values are forwarded unchanged to every handler, in subscription
                 // order.
-                evnt(((Int64)(value0)), ((Int64)(value1)));
+                evnt(((Int64)(pos_x)), ((Int64)(pos_y)));
             }
         }
 

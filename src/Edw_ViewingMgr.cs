@@ -155,14 +155,14 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	}
 
 	[SpecialName]
-	protected virtual void raise_OnCameraChange(long value0, int value1)
+	protected virtual void raise_OnCameraChange(long id, int type)
 	{
 		// Copies the field first, so a handler removed on another thread between the null check
 		// and the call cannot cause a null invocation.
 		IEdw_ViewingMgr.CameraChangeDelegate cameraChangeDelegate = mOnCameraChange;
 		if (cameraChangeDelegate != null)
 		{
-			cameraChangeDelegate(value0, value1);
+			cameraChangeDelegate(id, type);
 		}
 	}
 
@@ -339,12 +339,12 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	}
 
 	[SpecialName]
-	protected virtual void raise_OnModelModified(long value0, [MarshalAs(UnmanagedType.U1)] bool value1)
+	protected virtual void raise_OnModelModified(long id, [MarshalAs(UnmanagedType.U1)] bool modified)
 	{
 		IEdw_ViewingMgr.ModelModifiedDelegate modelModifiedDelegate = mOnModelModified;
 		if (modelModifiedDelegate != null)
 		{
-			modelModifiedDelegate(value0, value1);
+			modelModifiedDelegate(id, modified);
 		}
 	}
 
@@ -365,12 +365,12 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	}
 
 	[SpecialName]
-	protected virtual void raise_OnSceneModified(long value0, int value1)
+	protected virtual void raise_OnSceneModified(long id, int type)
 	{
 		IEdw_ViewingMgr.SceneModifiedDelegate sceneModifiedDelegate = mOnSceneModified;
 		if (sceneModifiedDelegate != null)
 		{
-			sceneModifiedDelegate(value0, value1);
+			sceneModifiedDelegate(id, type);
 		}
 	}
 
