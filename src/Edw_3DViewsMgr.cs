@@ -36,9 +36,8 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 	public unsafe Edw_3DViewsMgr(EDocument* doc)
 	{
 		mDoc = doc;
-		Edw_EventSubscriberManager edw_EventSubscriberManager;
-		mSubscriberManager = (edw_EventSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		// Keeps this object reachable until the native registration call has returned.
 		GC.KeepAlive(this);
 	}

@@ -40,9 +40,8 @@ internal partial class Edw_AnnotationMgr : IEdw.IEdw_AnnotationMgr, Edw_Subscrib
 	public unsafe Edw_AnnotationMgr(EDocument* doc)
 	{
 		mDoc = doc;
-		Edw_EventSubscriberManager edw_EventSubscriberManager;
-		mSubscriberManager = (edw_EventSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 		// The list is filled once at construction, so Views and CompAnnotViews return a snapshot
 		// rather than live data.

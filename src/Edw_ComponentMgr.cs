@@ -15,12 +15,11 @@ mUndoTransitObject	= null;
 // The subscriber manager is built from this instance and kept in a field. Disconnect later reaches
 // the same native SubscriberManager through that field to unsubscribe everything. Replacing the
 // field would leave those subscriptions unreachable.
-Edw_EventSubscriberManager __tmpVar0__ = new Edw_EventSubscriberManager(this);
-mSubscriberManager = __tmpVar0__;
+mSubscriberManager = new Edw_EventSubscriberManager(this);
 // Registration with the native subscriber manager happens before the disconnected flag is cleared
 // and before the native points exist. Events that arrive this early must not depend on
 // mTriadCenter or mPositionEditBoxes.
-Module1.SubscribeAll(__tmpVar0__.SubscriberManager);
+Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 
 mIsDisconnected = false;
 
@@ -151,9 +150,8 @@ EComp_ComponentPositionMgr* posMgr;
 posMgr = Module1.EDocument_GetComponentPositionMgr(mDoc);
 if (posMgr != null)
 {
-var __tmp__ = Module1.EComp_ComponentPositionMgr_IsMoving(posMgr);
 // If moving is already on, it is turned off first; then the written value is applied.
-if (__tmp__ == true)
+if (Module1.EComp_ComponentPositionMgr_IsMoving(posMgr) == true)
 {
 Module1.EComp_ComponentPositionMgr_SetMoving(posMgr, false);
 }
@@ -387,11 +385,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnSelectionChanged()
 {
-IEdw.IEdw_ComponentMgr.SelectionChangedDelegate __temp = mSelectionChangedHandler;
-if (__temp != null)
-{
-__temp();
-}
+mSelectionChangedHandler?.Invoke();
 }
 public virtual event IEdw.IEdw_ComponentMgr.SelectionAddedDelegate OnSelectionAdded { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -410,11 +404,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnSelectionAdded(System.Collections.Generic.List<long> newIDs)
 {
-IEdw.IEdw_ComponentMgr.SelectionAddedDelegate __temp = mSelectionAddedHandler;
-if (__temp != null)
-{
-__temp(newIDs);
-}
+mSelectionAddedHandler?.Invoke(newIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.SelectionRemovedDelegate OnSelectionRemoved { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -429,11 +419,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnSelectionRemoved(System.Collections.Generic.List<long> removedIDs)
 {
-IEdw.IEdw_ComponentMgr.SelectionRemovedDelegate __temp = mSelectionRemovedHandler;
-if (__temp != null)
-{
-__temp(removedIDs);
-}
+mSelectionRemovedHandler?.Invoke(removedIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentsVisibilityChangedDelegate OnComponentsVisibilityChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -448,11 +434,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentsVisibilityChanged()
 {
-IEdw.IEdw_ComponentMgr.ComponentsVisibilityChangedDelegate __temp = mComponentsVisibilityChangedHandler;
-if (__temp != null)
-{
-__temp();
-}
+mComponentsVisibilityChangedHandler?.Invoke();
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentsTranslucencyChangedDelegate OnComponentsTranslucencyChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -467,11 +449,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentsTranslucencyChanged()
 {
-IEdw.IEdw_ComponentMgr.ComponentsTranslucencyChangedDelegate __temp = mComponentsTranslucencyChangedHandler;
-if (__temp != null)
-{
-__temp();
-}
+mComponentsTranslucencyChangedHandler?.Invoke();
 }
 public virtual event IEdw.IEdw_ComponentMgr.TriadChangedChangedDelegate OnTriadChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -486,11 +464,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnTriadChanged()
 {
-IEdw.IEdw_ComponentMgr.TriadChangedChangedDelegate __temp = mTriadChangedHandler;
-if (__temp != null)
-{
-__temp();
-}
+mTriadChangedHandler?.Invoke();
 }
 public virtual event IEdw.IEdw_ComponentMgr.CreateNewDocCompleteDelegate OnCreateNewDocCompleted { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -505,11 +479,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnCreateNewDocCompleted(string fileName)
 {
-IEdw.IEdw_ComponentMgr.CreateNewDocCompleteDelegate __temp = mCreateNewDocCompletedHandler;
-if (__temp != null)
-{
-__temp(fileName);
-}
+mCreateNewDocCompletedHandler?.Invoke(fileName);
 }
 public virtual event IEdw.IEdw_ComponentMgr.DocFileLoadFinishedDelegate OnDocFileLoadFinished { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -524,11 +494,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnDocFileLoadFinished()
 {
-IEdw.IEdw_ComponentMgr.DocFileLoadFinishedDelegate __temp = mDocFileLoadFinishedHandler;
-if (__temp != null)
-{
-__temp();
-}
+mDocFileLoadFinishedHandler?.Invoke();
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentCallBackDelegate ComponentCallBackTriggered { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -543,11 +509,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_ComponentCallBackTriggered(long component_operation)
 {
-IEdw.IEdw_ComponentMgr.ComponentCallBackDelegate __temp = mComponentCallBackTriggeredHandler;
-if (__temp != null)
-{
-__temp(component_operation);
-}
+mComponentCallBackTriggeredHandler?.Invoke(component_operation);
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateUndoVisibilityDelegate OnComponentStateUndoVisibility { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -566,11 +528,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentStateUndoVisibility(long compID, System.Collections.Generic.List<long> compIDs)
 {
-IEdw.IEdw_ComponentMgr.ComponentStateUndoVisibilityDelegate __temp = mComponentStateUndoVisibilityHandler;
-if (__temp != null)
-{
-__temp(compID, compIDs);
-}
+mComponentStateUndoVisibilityHandler?.Invoke(compID, compIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateRedoVisibilityDelegate OnComponentStateRedoVisibility { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -585,11 +543,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentStateRedoVisibility(long compID, System.Collections.Generic.List<long> compIDs)
 {
-IEdw.IEdw_ComponentMgr.ComponentStateRedoVisibilityDelegate __temp = mComponentStateRedoVisibilityHandler;
-if (__temp != null)
-{
-__temp(compID, compIDs);
-}
+mComponentStateRedoVisibilityHandler?.Invoke(compID, compIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateUndoTranslucencyDelegate OnComponentStateUndoTranslucency { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -604,11 +558,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentStateUndoTranslucency(long compID, System.Collections.Generic.List<long> compIDs)
 {
-IEdw.IEdw_ComponentMgr.ComponentStateUndoTranslucencyDelegate __temp = mComponentStateUndoTranslucencyHandler;
-if (__temp != null)
-{
-__temp(compID, compIDs);
-}
+mComponentStateUndoTranslucencyHandler?.Invoke(compID, compIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentStateRedoTranslucencyDelegate OnComponentStateRedoTranslucency { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -623,11 +573,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentStateRedoTranslucency(long compID, System.Collections.Generic.List<long> compIDs)
 {
-IEdw.IEdw_ComponentMgr.ComponentStateRedoTranslucencyDelegate __temp = mComponentStateRedoTranslucencyHandler;
-if (__temp != null)
-{
-__temp(compID, compIDs);
-}
+mComponentStateRedoTranslucencyHandler?.Invoke(compID, compIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentIsolateStateChangeDelegate OnComponentIsolateStateChange { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -642,11 +588,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentIsolateStateChange(long compID, System.Collections.Generic.List<long> compIDs)
 {
-IEdw.IEdw_ComponentMgr.ComponentIsolateStateChangeDelegate __temp = mComponentIsolateStateChangeHandler;
-if (__temp != null)
-{
-__temp(compID, compIDs);
-}
+mComponentIsolateStateChangeHandler?.Invoke(compID, compIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.UpdateComponentTreeDelegate OnUpdateComponentTree { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -661,11 +603,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnUpdateComponentTree()
 {
-IEdw.IEdw_ComponentMgr.UpdateComponentTreeDelegate __temp = mUpdateComponentTreeHandler;
-if (__temp != null)
-{
-__temp();
-}
+mUpdateComponentTreeHandler?.Invoke();
 }
 public virtual event IEdw.IEdw_ComponentMgr.SelectionHoverChangedDelegate OnSelectionHoverChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -680,11 +618,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnSelectionHoverChanged()
 {
-IEdw.IEdw_ComponentMgr.SelectionHoverChangedDelegate __temp = mSelectionHoverChangedHandler;
-if (__temp != null)
-{
-__temp();
-}
+mSelectionHoverChangedHandler?.Invoke();
 }
 public virtual event IEdw.IEdw_ComponentMgr.SelectionHoverAddedDelegate OnSelectionHoverAdded { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -699,11 +633,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnSelectionHoverAdded(System.Collections.Generic.List<long> newIDs)
 {
-IEdw.IEdw_ComponentMgr.SelectionHoverAddedDelegate __temp = mSelectionHoverAddedHandler;
-if (__temp != null)
-{
-__temp(newIDs);
-}
+mSelectionHoverAddedHandler?.Invoke(newIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.SelectionHoverRemovedDelegate OnSelectionHoverRemoved { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -718,11 +648,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnSelectionHoverRemoved(System.Collections.Generic.List<long> removedIDs)
 {
-IEdw.IEdw_ComponentMgr.SelectionHoverRemovedDelegate __temp = mSelectionHoverRemovedHandler;
-if (__temp != null)
-{
-__temp(removedIDs);
-}
+mSelectionHoverRemovedHandler?.Invoke(removedIDs);
 }
 public virtual event IEdw.IEdw_ComponentMgr.ComponentNameChangedDelegate OnComponentNameChanged { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]add
 {
@@ -737,11 +663,7 @@ System.GC.KeepAlive(this);
 [System.Runtime.CompilerServices.SpecialName]
 protected virtual void raise_OnComponentNameChanged()
 {
-IEdw.IEdw_ComponentMgr.ComponentNameChangedDelegate __temp = mComponentNameChangedHandler;
-if (__temp != null)
-{
-__temp();
-}
+mComponentNameChangedHandler?.Invoke();
 }
 /// <summary>
 /// Hands each engine event to the handler or event it raises here.

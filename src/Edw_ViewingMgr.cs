@@ -113,7 +113,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	public unsafe Edw_ViewingMgr(EView* view)
 	{
 		mView = view;
-		Edw_EventSubscriberManager edw_EventSubscriberManager2 = (mSubscriberManager = new Edw_EventSubscriberManager(this));
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
 		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
 		// Set last, so the wrapper counts as connected only after registration has been made.
 		mIsDisconnected = false;
