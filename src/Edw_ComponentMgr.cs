@@ -307,7 +307,7 @@ unsafe public virtual int Units
 get
 {
 int _result;
-_result = (int)Module1.GetUnitCode(Module1.EDocument_GetUnits(mDoc));
+_result = Module1.GetUnitCode(Module1.EDocument_GetUnits(mDoc));
 System.GC.KeepAlive(this);
 return _result;
 }

@@ -69,7 +69,7 @@ using WTL;
             // the native unsubscribe.
             mIsDisconnected = true;
             // Ends every native subscription held by this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps the manager and its subscriber reachable until the native call completes.
     	    GC.KeepAlive(this);
         }
@@ -116,7 +116,7 @@ using WTL;
             {
                 // Both 64-bit values are forwarded unchanged to every handler, in subscription
                 // order.
-                evnt(((Int64)(pos_x)), ((Int64)(pos_y)));
+                evnt(pos_x, pos_y);
             }
         }
 

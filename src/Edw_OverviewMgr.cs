@@ -112,7 +112,7 @@ using WTL;
             // Raised before the native unsubscribe so the flag is already true during it.
             mIsDisconnected = true;
             // Ends all native subscriptions of this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object alive through the native call.
     	    GC.KeepAlive(this);
         }

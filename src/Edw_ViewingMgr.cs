@@ -114,7 +114,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	{
 		mView = view;
 		mSubscriberManager = new Edw_EventSubscriberManager(this);
-		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		// Set last, so the wrapper counts as connected only after registration has been made.
 		mIsDisconnected = false;
 	}
@@ -132,7 +132,7 @@ internal class Edw_ViewingMgr : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnect,
 	public virtual unsafe void Disconnect()
 	{
 		mIsDisconnected = true;
-		Module1.UnsubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 
