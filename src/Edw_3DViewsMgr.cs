@@ -36,9 +36,8 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 	public unsafe Edw_3DViewsMgr(EDocument* doc)
 	{
 		mDoc = doc;
-		Edw_EventSubscriberManager edw_EventSubscriberManager;
-		mSubscriberManager = (edw_EventSubscriberManager = new Edw_EventSubscriberManager(this));
-		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		// Keeps this object reachable until the native registration call has returned.
 		GC.KeepAlive(this);
 	}
@@ -136,12 +135,12 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 	}
 
 	[SpecialName]
-	protected virtual void raise_ExplodeSelection(string value0)
+	protected virtual void raise_ExplodeSelection(string explodeName)
 	{
 		IEdw.IEdw_3DViewsMgr.ExplodeSelectionDelegate explodeSelectionDelegate = mExplodeSelection;
 		if (explodeSelectionDelegate != null)
 		{
-			explodeSelectionDelegate(value0);
+			explodeSelectionDelegate(explodeName);
 		}
 	}
 
@@ -162,12 +161,12 @@ internal partial class Edw_3DViewsMgr : IEdw.IEdw_3DViewsMgr, Edw_Subscriber, Ed
 	}
 
 	[SpecialName]
-	protected virtual void raise_MBVSelection(string value0)
+	protected virtual void raise_MBVSelection(string mbvName)
 	{
 		IEdw.IEdw_3DViewsMgr.MBVSelectionDelegate mBVSelectionDelegate = mMBVSelection;
 		if (mBVSelectionDelegate != null)
 		{
-			mBVSelectionDelegate(value0);
+			mBVSelectionDelegate(mbvName);
 		}
 	}
 

@@ -69,7 +69,7 @@ using WTL;
             // the native unsubscribe.
             mIsDisconnected = true;
             // Ends every native subscription held by this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps the manager and its subscriber reachable until the native call completes.
     	    GC.KeepAlive(this);
         }
@@ -105,9 +105,9 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        /// <param name="value1"></param>
-        protected virtual void raise_OnHoopsMagnifierPosChanged(Int64 value0, Int64 value1)
+        /// <param name="pos_x"></param>
+        /// <param name="pos_y"></param>
+        protected virtual void raise_OnHoopsMagnifierPosChanged(Int64 pos_x, Int64 pos_y)
         {
             // Local snapshot avoids a null call if the last handler is removed concurrently.
             IEdw_MagnifierMgr.HoopsMagnifierWindowPositionChangedDelegate evnt = HoopsMagnifierWindowPositionChangedDelegate_;
@@ -116,7 +116,7 @@ using WTL;
             {
                 // Both 64-bit values are forwarded unchanged to every handler, in subscription
                 // order.
-                evnt(((Int64)(value0)), ((Int64)(value1)));
+                evnt(pos_x, pos_y);
             }
         }
 
@@ -187,10 +187,10 @@ using WTL;
         /// <summary>
         /// Dispose
         /// </summary>
-        /// <param name="A_0"></param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        /// <param name="disposing"></param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
                 Edw_MagnifierMgr__(); 
         }
 

@@ -112,16 +112,16 @@ using WTL;
             // Raised before the native unsubscribe so the flag is already true during it.
             mIsDisconnected = true;
             // Ends all native subscriptions of this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object alive through the native call.
     	    GC.KeepAlive(this);
         }
 
 
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
                 Edw_OverviewMgr__(); 
         }
 
