@@ -172,10 +172,10 @@ using WTL;
             return mStudyNodeData;
         }
 
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
             // Native release runs only on an explicit Dispose.
-            if (A_0)
+            if (disposing)
                 Edw_Study__();
         }
 

@@ -454,10 +454,10 @@ using WTL;
         }
 
 
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
             // The parser is freed only on an explicit Dispose.
-            if (A_0)
+            if (disposing)
                 Edw_StudyMgr__();
         }
 

@@ -219,10 +219,10 @@ using WTL;
         /// <summary>
         /// Dispose
         /// </summary>
-        /// <param name="A_0"></param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        /// <param name="disposing"></param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
                 MbvManager__(); 
         }
 
