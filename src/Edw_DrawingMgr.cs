@@ -120,14 +120,14 @@ partial class Edw_DrawingMgr : IEdw.IEdw_DrawingMgr, Edw_Subscriber, Edw_Disconn
 		}
 	}
 	[System.Runtime.CompilerServices.SpecialName]
-	protected virtual void raise_OnActiveSheetChanged(System.Boolean value0)
+	protected virtual void raise_OnActiveSheetChanged(System.Boolean populate)
 	{
 		// Copies the delegate first so a handler removed on another thread cannot turn the field
 		// null between the check and the call.
 		IEdw.IEdw_DrawingMgr.ActiveSheetChanged OnActiveSheetChangedLocalRef = OnActiveSheetChangedEvent;
 		if (OnActiveSheetChangedLocalRef != null)
 		{
-			OnActiveSheetChangedLocalRef(value0);
+			OnActiveSheetChangedLocalRef(populate);
 		}
 	}
 	public virtual event IEdw.IEdw_DrawingMgr.SelectionChangedDelegate OnSelectionChanged
@@ -314,12 +314,12 @@ partial class Edw_DrawingMgr : IEdw.IEdw_DrawingMgr, Edw_Subscriber, Edw_Disconn
 		}
 	}
 	[System.Runtime.CompilerServices.SpecialName]
-	protected virtual void raise_DrawingViewCallBackMethod(long value0)
+	protected virtual void raise_DrawingViewCallBackMethod(long view_operation)
 	{
 		IEdw.IEdw_DrawingMgr.ViewCallBackDelegate DrawingViewCallBackMethodLocalRef = DrawingViewCallBackMethodEvent;
 		if (DrawingViewCallBackMethodLocalRef != null)
 		{
-			DrawingViewCallBackMethodLocalRef(value0);
+			DrawingViewCallBackMethodLocalRef(view_operation);
 		}
 	}
 	/// <summary>

@@ -289,9 +289,9 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        /// <param name="value1"></param>
-        protected virtual void raise_OnExplodeChanged(String value0, Int64 value1)
+        /// <param name="opt"></param>
+        /// <param name="id"></param>
+        protected virtual void raise_OnExplodeChanged(String opt, Int64 id)
         {
             // The field is copied to a local first so a handler removed on another thread between
             // the check and the call cannot cause a null call.
@@ -301,7 +301,7 @@ using WTL;
             {
                 // Handlers run in the order they were added; an exception in one stops the
                 // remaining handlers and propagates to the caller.
-                evnt(value0, ((Int64)(value1)));
+                evnt(opt, ((Int64)(id)));
             }
         }
 
@@ -328,15 +328,15 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        protected virtual void raise_OnExplodeTimer(Single value0)
+        /// <param name="expldecimalcontrol"></param>
+        protected virtual void raise_OnExplodeTimer(Single expldecimalcontrol)
         {
             // Local copy guards against the field turning null between the check and the invoke.
             IEdw_ExplodeMgr.ExplodeTimerDelegate evnt = ExplodeTimerDelegate_;
             
             if (evnt != null)
             {
-                evnt(value0);
+                evnt(expldecimalcontrol);
             }
         }
 

@@ -133,8 +133,8 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        protected virtual void raise_OnViewSelected(Int64 value0)
+        /// <param name="view_id"></param>
+        protected virtual void raise_OnViewSelected(Int64 view_id)
         {
             // Copied to a local so a concurrent remove cannot null the field between the check and
             // the call.
@@ -144,7 +144,7 @@ using WTL;
             {
                 // The value passed is the key of the selected layout view as reported by the
                 // viewer.
-                evnt(((Int64)(value0)));
+                evnt(((Int64)(view_id)));
             }
         }
 

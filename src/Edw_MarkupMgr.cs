@@ -409,12 +409,12 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	}
 
 	[SpecialName]
-	protected virtual void raise_OnAddDeleteComment(long value0)
+	protected virtual void raise_OnAddDeleteComment(long sheetID)
 	{
 		IEdw_MarkupMgr.CommentAddDeleteDelegate onAddDeleteComment = mAddDeleteComment;
 		if (onAddDeleteComment != null)
 		{
-			onAddDeleteComment(value0);
+			onAddDeleteComment(sheetID);
 		}
 	}
 

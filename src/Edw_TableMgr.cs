@@ -72,14 +72,14 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		}
 	}
 
-	protected virtual void raise_OnSelectionAdded(List<long> value0)
+	protected virtual void raise_OnSelectionAdded(List<long> newIDs)
 	{
 		// Copied to a local first so a handler removed on another thread between the null check
 		// and the call cannot cause a null invocation.
 		IEdw.IEdw_TableMgr.SelectionAddedDelegate selectionAddedDelegate = mSelectionAdded;
 		if (selectionAddedDelegate != null)
 		{
-			selectionAddedDelegate(value0);
+			selectionAddedDelegate(newIDs);
 		}
 	}
 
@@ -99,12 +99,12 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		}
 	}
 
-	protected virtual void raise_OnSelectionRemoved(List<long> value0)
+	protected virtual void raise_OnSelectionRemoved(List<long> removedIDs)
 	{
 		IEdw.IEdw_TableMgr.SelectionRemovedDelegate selectionRemovedDelegate = mSelectionRemoved;
 		if (selectionRemovedDelegate != null)
 		{
-			selectionRemovedDelegate(value0);
+			selectionRemovedDelegate(removedIDs);
 		}
 	}
 
@@ -124,12 +124,12 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		}
 	}
 
-	protected virtual void raise_OnTableMgrCallBackTriggred(int value0)
+	protected virtual void raise_OnTableMgrCallBackTriggred(int tableOperation)
 	{
 		IEdw.IEdw_TableMgr.TableMgrCallBackTriggeredDelegate tableMgrCallBackTriggeredDelegate = mTableMgrCallBackTriggered;
 		if (tableMgrCallBackTriggeredDelegate != null)
 		{
-			tableMgrCallBackTriggeredDelegate(value0);
+			tableMgrCallBackTriggeredDelegate(tableOperation);
 		}
 	}
 

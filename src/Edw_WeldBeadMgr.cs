@@ -260,12 +260,12 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		}
 	}
 
-	protected virtual void raise_OnSelectionAdded(List<long> value0)
+	protected virtual void raise_OnSelectionAdded(List<long> newIDs)
 	{
 		IEdw.IEdw_WeldBeadMgr.SelectionAddedDelegate selectionAddedDelegate = mSelectionAdded;
 		if (selectionAddedDelegate != null)
 		{
-			selectionAddedDelegate(value0);
+			selectionAddedDelegate(newIDs);
 		}
 	}
 
@@ -285,12 +285,12 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		}
 	}
 
-	protected virtual void raise_OnSelectionRemoved(List<long> value0)
+	protected virtual void raise_OnSelectionRemoved(List<long> removedIDs)
 	{
 		IEdw.IEdw_WeldBeadMgr.SelectionRemovedDelegate selectionRemovedDelegate = mSelectionRemoved;
 		if (selectionRemovedDelegate != null)
 		{
-			selectionRemovedDelegate(value0);
+			selectionRemovedDelegate(removedIDs);
 		}
 	}
 
@@ -335,12 +335,12 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		}
 	}
 
-	protected virtual void raise_WeldBeadCallBackTriggered(long value0)
+	protected virtual void raise_WeldBeadCallBackTriggered(long weldbead_operation)
 	{
 		IEdw.IEdw_WeldBeadMgr.WeldBeadCallBackDelegate weldBeadCallBackDelegate = mWeldBeadCallBackTriggered;
 		if (weldBeadCallBackDelegate != null)
 		{
-			weldBeadCallBackDelegate(value0);
+			weldBeadCallBackDelegate(weldbead_operation);
 		}
 	}
 
@@ -361,15 +361,15 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 	}
 
 	/// <summary>
-	/// value0 and value1 are passed to handlers unchanged; handlers receive the same list instance,
+	/// weldBeadID and weldBeadIDs are passed to handlers unchanged; handlers receive the same list instance,
 	/// so a change one handler makes is seen by the next.
 	/// </summary>
-	protected virtual void raise_OnWeldBeadStateUndoVisibility(long value0, List<long> value1)
+	protected virtual void raise_OnWeldBeadStateUndoVisibility(long weldBeadID, List<long> weldBeadIDs)
 	{
 		IEdw.IEdw_WeldBeadMgr.WeldBeadStateUndoVisibilityDelegate weldBeadStateUndoVisibilityDelegate = mWeldBeadStateUndoVisibility;
 		if (weldBeadStateUndoVisibilityDelegate != null)
 		{
-			weldBeadStateUndoVisibilityDelegate(value0, value1);
+			weldBeadStateUndoVisibilityDelegate(weldBeadID, weldBeadIDs);
 		}
 	}
 
@@ -389,12 +389,12 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		}
 	}
 
-	protected virtual void raise_OnWeldBeadStateRedoVisibility(long value0, List<long> value1)
+	protected virtual void raise_OnWeldBeadStateRedoVisibility(long weldBeadID, List<long> weldBeadIDs)
 	{
 		IEdw.IEdw_WeldBeadMgr.WeldBeadStateRedoVisibilityDelegate weldBeadStateRedoVisibilityDelegate = mWeldBeadStateRedoVisibility;
 		if (weldBeadStateRedoVisibilityDelegate != null)
 		{
-			weldBeadStateRedoVisibilityDelegate(value0, value1);
+			weldBeadStateRedoVisibilityDelegate(weldBeadID, weldBeadIDs);
 		}
 	}
 
@@ -414,12 +414,12 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		}
 	}
 
-	protected virtual void raise_OnWeldBeadIsolateStateChange(long value0, List<long> value1)
+	protected virtual void raise_OnWeldBeadIsolateStateChange(long weldBeadID, List<long> weldBeadIDs)
 	{
 		IEdw.IEdw_WeldBeadMgr.WeldBeadIsolateStateChangeDelegate weldBeadIsolateStateChangeDelegate = mWeldBeadIsolateStateChange;
 		if (weldBeadIsolateStateChangeDelegate != null)
 		{
-			weldBeadIsolateStateChangeDelegate(value0, value1);
+			weldBeadIsolateStateChangeDelegate(weldBeadID, weldBeadIDs);
 		}
 	}
 
@@ -464,12 +464,12 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		}
 	}
 
-	protected virtual void raise_OnSelectionHoverAdded(List<long> value0)
+	protected virtual void raise_OnSelectionHoverAdded(List<long> newIDs)
 	{
 		IEdw.IEdw_WeldBeadMgr.SelectionHoverAddedDelegate selectionHoverAddedDelegate = mSelectionHoverAdded;
 		if (selectionHoverAddedDelegate != null)
 		{
-			selectionHoverAddedDelegate(value0);
+			selectionHoverAddedDelegate(newIDs);
 		}
 	}
 
@@ -489,12 +489,12 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		}
 	}
 
-	protected virtual void raise_OnSelectionHoverRemoved(List<long> value0)
+	protected virtual void raise_OnSelectionHoverRemoved(List<long> removedIDs)
 	{
 		IEdw.IEdw_WeldBeadMgr.SelectionHoverRemovedDelegate selectionHoverRemovedDelegate = mSelectionHoverRemoved;
 		if (selectionHoverRemovedDelegate != null)
 		{
-			selectionHoverRemovedDelegate(value0);
+			selectionHoverRemovedDelegate(removedIDs);
 		}
 	}
 

@@ -172,9 +172,9 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        /// <param name="value1"></param>
-        protected virtual void raise_OnMBVChanged(String value0, Int64 value1)
+        /// <param name="opt"></param>
+        /// <param name="id"></param>
+        protected virtual void raise_OnMBVChanged(String opt, Int64 id)
         {
             // Local snapshot prevents a null invocation if handlers are removed concurrently.
             IEdw_MBVMgr.MBVRefreshUIDelegate evnt = MBVRefreshUIDelegate_;
@@ -183,7 +183,7 @@ using WTL;
             {
                 // The string and 64-bit value are passed through unchanged to each handler in
                 // order.
-                evnt(value0, ((Int64)(value1)));
+                evnt(opt, ((Int64)(id)));
             }
         }
 
