@@ -25,9 +25,8 @@ internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscribe
 		mDoc = doc;
 		// The subscriber manager is built with this object as its owner before the native side is
 		// initialised on its handle.
-		Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
-		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.InitSubscriberManager((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.InitSubscriberManager((SubscriberImpl*)mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 	}
 

@@ -24,7 +24,7 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	public unsafe Edw_LayerMgr(EDocument* doc)
 	{
 		mDoc = doc;
-		Edw_EventSubscriberManager edw_EventSubscriberManager2 = (mSubscriberManager = new Edw_EventSubscriberManager(this));
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
 		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
 		GC.KeepAlive(this);
 	}

@@ -32,9 +32,8 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	public unsafe Edw_MarkupMgr(EDocument* doc)
 	{
 		mDoc = doc;
-		Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
-		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.InitSubscriberManager((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.InitSubscriberManager((SubscriberImpl*)mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 		// Remains null until SetFilters is called.
 		mMeasureView = null;

@@ -145,10 +145,9 @@ using WTL;
             // Borrowed pointers; the parser is made by Initialize.
             mDoc = doc;
             mView = view;
-            Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
-            mSubscriberManager = edw_EventSubscriberManager;
+            mSubscriberManager = new Edw_EventSubscriberManager(this);
             // Registered so the selection events reach Receive; Disconnect ends it.
-            Module1.SubscribeAll((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+            Module1.SubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
     	    GC.KeepAlive(this);
         }
 

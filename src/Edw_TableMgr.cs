@@ -32,9 +32,8 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		mRePopulate = false;
 		// The subscriber manager is created before registering so the native side receives a fully
 		// built handle; Disconnect later uses the same handle to unsubscribe.
-		Edw_EventSubscriberManager edw_EventSubscriberManager = new(this);
-		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 	}
 

@@ -68,9 +68,8 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		mUndoTransitObject = null;
 		// Registered with the native event system at once, so Disconnect must be called to stop
 		// callbacks to this object.
-		Edw_EventSubscriberManager edw_EventSubscriberManager = new(this);
-		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 	}
 
@@ -122,8 +121,7 @@ internal partial class Edw_WeldBeadMgr : IEdw.IEdw_WeldBeadMgr, Edw_Subscriber, 
 		// Zero is the only ID rejected; it returns null.
 		if (ID != 0)
 		{
-			Edw_WeldBead edw_WeldBead = new((EScnWeldBead*)ID);
-			return edw_WeldBead;
+			return new Edw_WeldBead((EScnWeldBead*)ID);
 		}
 		return null;
 	}
