@@ -26,7 +26,7 @@ internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscribe
 		// The subscriber manager is built with this object as its owner before the native side is
 		// initialised on its handle.
 		mSubscriberManager = new Edw_EventSubscriberManager(this);
-		Module1.InitSubscriberManager((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.InitSubscriberManager(mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 	}
 
@@ -41,7 +41,7 @@ internal partial class Edw_DisplayStateMgr : IEdw_DisplayStateMgr, Edw_Subscribe
 		// The flag is set before unsubscribing so IsDisconnected reports true even while
 		// UnsubscribeAll is still running.
 		mIsDisconnected = true;
-		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
 		// Keeps this object reachable until the native unsubscribe returns, so the subscriber
 		// manager it owns cannot be collected mid-call.
 		GC.KeepAlive(this);

@@ -101,7 +101,7 @@ using WTL;
             mIsDisconnected = true;
             // Drops every native subscription held by this manager's subscriber, so no further
             // viewer notifications reach it.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object reachable until the native call returns, so the subscriber manager
     	    // it owns is not collected mid-call.
     	    GC.KeepAlive(this);
@@ -301,7 +301,7 @@ using WTL;
             {
                 // Handlers run in the order they were added; an exception in one stops the
                 // remaining handlers and propagates to the caller.
-                evnt(opt, ((Int64)(id)));
+                evnt(opt, id);
             }
         }
 

@@ -25,7 +25,7 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	{
 		mDoc = doc;
 		mSubscriberManager = new Edw_EventSubscriberManager(this);
-		Module1.SubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 
@@ -42,7 +42,7 @@ internal class Edw_LayerMgr : IEdw_LayerMgr, Edw_Subscriber, Edw_Disconnect, IDi
 	public virtual unsafe void Disconnect()
 	{
 		mIsDisconnected = true;
-		Module1.UnsubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 

@@ -94,7 +94,7 @@ using WTL;
             // already sees the manager as disconnected.
             mIsDisconnected = true;
             // Removes every subscription held by this manager's native subscriber.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object reachable until the native unsubscribe returns.
     	    GC.KeepAlive(this);
         }
@@ -144,7 +144,7 @@ using WTL;
             {
                 // The value passed is the key of the selected layout view as reported by the
                 // viewer.
-                evnt(((Int64)(view_id)));
+                evnt(view_id);
             }
         }
 

@@ -33,7 +33,7 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	{
 		mDoc = doc;
 		mSubscriberManager = new Edw_EventSubscriberManager(this);
-		Module1.InitSubscriberManager((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.InitSubscriberManager(mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 		// Remains null until SetFilters is called.
 		mMeasureView = null;
@@ -52,7 +52,7 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	public virtual unsafe void Disconnect()
 	{
 		mIsDisconnected = true;
-		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 

@@ -147,7 +147,7 @@ using WTL;
             mView = view;
             mSubscriberManager = new Edw_EventSubscriberManager(this);
             // Registered so the selection events reach Receive; Disconnect ends it.
-            Module1.SubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
     	    GC.KeepAlive(this);
         }
 
@@ -330,7 +330,7 @@ using WTL;
             // Raised before the native unsubscribe so it already reads true during that call.
             mIsDisconnected = true;
             // Ends all native subscriptions of this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object alive through the native call.
     	    GC.KeepAlive(this);
         }

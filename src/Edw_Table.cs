@@ -76,7 +76,7 @@ using WTL;
             {
                 // Unlike other wrappers, the ID is the database primary key of the table's entity,
                 // not the pointer, so it is not tied to the pointer's address.
-                Int64 tablePK = ((EDbEntity*)((EModelViewOwn.EScnSegment*)mTable)->GetDbEntity())->GetPK();
+                Int64 tablePK = ((EModelViewOwn.EScnSegment*)mTable)->GetDbEntity()->GetPK();
     		    // Keeps the wrapper alive until the native lookups finish.
     		    GC.KeepAlive(this);
 			    return tablePK;

@@ -260,7 +260,7 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		for (int i = 0; i < count; i++)
 		{
 			EScnTable* ptr = Module1.GetTableAt(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), i);
-			if (!TableIDs.Contains(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK()))
+			if (!TableIDs.Contains(((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity()->GetPK()))
 			{
 				ptr->SetVisibility(false);
 			}
@@ -281,7 +281,7 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 			for (int i = 0; i < count; i++)
 			{
 				EScnTable* ptr = Module1.GetSelectedTableAt(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), i);
-				list.Add(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK());
+				list.Add(((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity()->GetPK());
 			}
 			GC.KeepAlive(this);
 			return list;

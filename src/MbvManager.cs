@@ -90,7 +90,7 @@ using WTL;
             // that call.
             mIsDisconnected = true;
             // Drops every native subscription of this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object alive until the native call returns.
     	    GC.KeepAlive(this);
         }
@@ -183,7 +183,7 @@ using WTL;
             {
                 // The string and 64-bit value are passed through unchanged to each handler in
                 // order.
-                evnt(opt, ((Int64)(id)));
+                evnt(opt, id);
             }
         }
 
