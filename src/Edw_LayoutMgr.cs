@@ -94,7 +94,7 @@ using WTL;
             // already sees the manager as disconnected.
             mIsDisconnected = true;
             // Removes every subscription held by this manager's native subscriber.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object reachable until the native unsubscribe returns.
     	    GC.KeepAlive(this);
         }
@@ -133,8 +133,8 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        protected virtual void raise_OnViewSelected(Int64 value0)
+        /// <param name="view_id"></param>
+        protected virtual void raise_OnViewSelected(Int64 view_id)
         {
             // Copied to a local so a concurrent remove cannot null the field between the check and
             // the call.
@@ -144,7 +144,7 @@ using WTL;
             {
                 // The value passed is the key of the selected layout view as reported by the
                 // viewer.
-                evnt(((Int64)(value0)));
+                evnt(view_id);
             }
         }
 
@@ -191,10 +191,10 @@ using WTL;
         /// <summary>
         /// Dispose
         /// </summary>
-        /// <param name="A_0"></param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        /// <param name="disposing"></param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
                 Edw_LayoutMgr__(); 
         }
 

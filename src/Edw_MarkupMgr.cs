@@ -32,9 +32,8 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	public unsafe Edw_MarkupMgr(EDocument* doc)
 	{
 		mDoc = doc;
-		Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
-		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.InitSubscriberManager((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.InitSubscriberManager(mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 		// Remains null until SetFilters is called.
 		mMeasureView = null;
@@ -53,7 +52,7 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	public virtual unsafe void Disconnect()
 	{
 		mIsDisconnected = true;
-		Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+		Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
 		GC.KeepAlive(this);
 	}
 
@@ -409,12 +408,12 @@ internal class Edw_MarkupMgr : IEdw_MarkupMgr, Edw_Subscriber, Edw_Disconnect, I
 	}
 
 	[SpecialName]
-	protected virtual void raise_OnAddDeleteComment(long value0)
+	protected virtual void raise_OnAddDeleteComment(long sheetID)
 	{
 		IEdw_MarkupMgr.CommentAddDeleteDelegate onAddDeleteComment = mAddDeleteComment;
 		if (onAddDeleteComment != null)
 		{
-			onAddDeleteComment(value0);
+			onAddDeleteComment(sheetID);
 		}
 	}
 

@@ -145,10 +145,9 @@ using WTL;
             // Borrowed pointers; the parser is made by Initialize.
             mDoc = doc;
             mView = view;
-            Edw_EventSubscriberManager edw_EventSubscriberManager = new Edw_EventSubscriberManager(this);
-            mSubscriberManager = edw_EventSubscriberManager;
+            mSubscriberManager = new Edw_EventSubscriberManager(this);
             // Registered so the selection events reach Receive; Disconnect ends it.
-            Module1.SubscribeAll((SubscriberImpl*)edw_EventSubscriberManager.SubscriberManager);
+            Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
     	    GC.KeepAlive(this);
         }
 
@@ -331,7 +330,7 @@ using WTL;
             // Raised before the native unsubscribe so it already reads true during that call.
             mIsDisconnected = true;
             // Ends all native subscriptions of this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object alive through the native call.
     	    GC.KeepAlive(this);
         }
@@ -454,10 +453,10 @@ using WTL;
         }
 
 
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
             // The parser is freed only on an explicit Dispose.
-            if (A_0)
+            if (disposing)
                 Edw_StudyMgr__();
         }
 

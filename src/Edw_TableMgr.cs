@@ -32,9 +32,8 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		mRePopulate = false;
 		// The subscriber manager is created before registering so the native side receives a fully
 		// built handle; Disconnect later uses the same handle to unsubscribe.
-		Edw_EventSubscriberManager edw_EventSubscriberManager = new(this);
-		mSubscriberManager = edw_EventSubscriberManager;
-		Module1.SubscribeAll(edw_EventSubscriberManager.SubscriberManager);
+		mSubscriberManager = new Edw_EventSubscriberManager(this);
+		Module1.SubscribeAll(mSubscriberManager.SubscriberManager);
 		mIsDisconnected = false;
 	}
 
@@ -72,14 +71,14 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		}
 	}
 
-	protected virtual void raise_OnSelectionAdded(List<long> value0)
+	protected virtual void raise_OnSelectionAdded(List<long> newIDs)
 	{
 		// Copied to a local first so a handler removed on another thread between the null check
 		// and the call cannot cause a null invocation.
 		IEdw.IEdw_TableMgr.SelectionAddedDelegate selectionAddedDelegate = mSelectionAdded;
 		if (selectionAddedDelegate != null)
 		{
-			selectionAddedDelegate(value0);
+			selectionAddedDelegate(newIDs);
 		}
 	}
 
@@ -99,12 +98,12 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		}
 	}
 
-	protected virtual void raise_OnSelectionRemoved(List<long> value0)
+	protected virtual void raise_OnSelectionRemoved(List<long> removedIDs)
 	{
 		IEdw.IEdw_TableMgr.SelectionRemovedDelegate selectionRemovedDelegate = mSelectionRemoved;
 		if (selectionRemovedDelegate != null)
 		{
-			selectionRemovedDelegate(value0);
+			selectionRemovedDelegate(removedIDs);
 		}
 	}
 
@@ -124,12 +123,12 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		}
 	}
 
-	protected virtual void raise_OnTableMgrCallBackTriggred(int value0)
+	protected virtual void raise_OnTableMgrCallBackTriggred(int tableOperation)
 	{
 		IEdw.IEdw_TableMgr.TableMgrCallBackTriggeredDelegate tableMgrCallBackTriggeredDelegate = mTableMgrCallBackTriggered;
 		if (tableMgrCallBackTriggeredDelegate != null)
 		{
-			tableMgrCallBackTriggeredDelegate(value0);
+			tableMgrCallBackTriggeredDelegate(tableOperation);
 		}
 	}
 
@@ -261,7 +260,7 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 		for (int i = 0; i < count; i++)
 		{
 			EScnTable* ptr = Module1.GetTableAt(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), i);
-			if (!TableIDs.Contains(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK()))
+			if (!TableIDs.Contains(((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity()->GetPK()))
 			{
 				ptr->SetVisibility(false);
 			}
@@ -282,7 +281,7 @@ internal partial class Edw_TableMgr : IEdw.IEdw_TableMgr, Edw_Subscriber, Edw_Di
 			for (int i = 0; i < count; i++)
 			{
 				EScnTable* ptr = Module1.GetSelectedTableAt(Module1.EDocument_GetTableContainer(Module1.EDocument_GetModel(mDoc)), i);
-				list.Add(((EDbEntity*)((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity())->GetPK());
+				list.Add(((EModelViewOwn.EScnSegment*)ptr)->GetDbEntity()->GetPK());
 			}
 			GC.KeepAlive(this);
 			return list;

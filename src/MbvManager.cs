@@ -90,7 +90,7 @@ using WTL;
             // that call.
             mIsDisconnected = true;
             // Drops every native subscription of this manager.
-            Module1.UnsubscribeAll((SubscriberImpl*)mSubscriberManager.SubscriberManager);
+            Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     	    // Keeps this object alive until the native call returns.
     	    GC.KeepAlive(this);
         }
@@ -172,9 +172,9 @@ using WTL;
         /// <summary>
         /// implement a call for the delegate
         /// </summary>
-        /// <param name="value0"></param>
-        /// <param name="value1"></param>
-        protected virtual void raise_OnMBVChanged(String value0, Int64 value1)
+        /// <param name="opt"></param>
+        /// <param name="id"></param>
+        protected virtual void raise_OnMBVChanged(String opt, Int64 id)
         {
             // Local snapshot prevents a null invocation if handlers are removed concurrently.
             IEdw_MBVMgr.MBVRefreshUIDelegate evnt = MBVRefreshUIDelegate_;
@@ -183,7 +183,7 @@ using WTL;
             {
                 // The string and 64-bit value are passed through unchanged to each handler in
                 // order.
-                evnt(value0, ((Int64)(value1)));
+                evnt(opt, id);
             }
         }
 
@@ -219,10 +219,10 @@ using WTL;
         /// <summary>
         /// Dispose
         /// </summary>
-        /// <param name="A_0"></param>
-        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean A_0)
+        /// <param name="disposing"></param>
+        protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] System.Boolean disposing)
         {
-            if (A_0)
+            if (disposing)
                 MbvManager__(); 
         }
 
