@@ -18,15 +18,15 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void SetAnimationPlayed(HoopsView* inHoopsView, [MarshalAs(UnmanagedType.U1)] bool inPlayed)
   {
-    if ((ushort*) inHoopsView == null)
+    if (inHoopsView == null)
       return;
     EModelAnimationMgr* modelAnimationMgr = Module1.EHw_View_GetAnimationMgr(inHoopsView);
-    if ((ushort*) modelAnimationMgr == null)
+    if (modelAnimationMgr == null)
       return;
     // EHw_View_GetAnimationEntry is called with index 0 to pick the entry from the view. EModelAnimationMgr_GetAnimation maps that entry to an
     // animation through the manager, and EModelAnimation_GetPointer extracts the animation pointer.
     EModelAnimation* emodelAnimationPtr = Module1.EModelAnimation_GetPointer(Module1.EModelAnimationMgr_GetAnimation(modelAnimationMgr, Module1.EHw_View_GetAnimationEntry(inHoopsView, 0)));
-    if ((ushort*) emodelAnimationPtr == null)
+    if (emodelAnimationPtr == null)
       return;
     // This is reached only when the view, the manager and the animation are all non-null.
     Module1.EModelAnimation_SetPlayed(emodelAnimationPtr, inPlayed);
@@ -650,7 +650,7 @@ internal partial class Module1
   /// null-terminated 8-bit string from EString_GetNarrowChars. When it is false, it is taken as a null-terminated
   /// UTF-16 string from EString_GetWideChars. Either pointer must stay valid until the managed copy is made.
   /// </summary>
-  internal static unsafe string ConvertNativeString(EString* str) => Module1.EString_IsNarrow(str) ? new string((sbyte*) Module1.EString_GetNarrowChars(str)) : new string((char*) Module1.EString_GetWideChars(str));
+  internal static unsafe string ConvertNativeString(EString* str) => Module1.EString_IsNarrow(str) ? new string(Module1.EString_GetNarrowChars(str)) : new string(Module1.EString_GetWideChars(str));
 
   internal static unsafe void delete(void* ptr, void* place, w.__clr_placement_new_t tag)
   {
