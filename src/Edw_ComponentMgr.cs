@@ -377,7 +377,7 @@ mSelectionChangedHandler = (IEdw.IEdw_ComponentMgr.SelectionChangedDelegate)Syst
 System.GC.KeepAlive(this);
 }}
 /// <summary>
-/// Each raise method copies the handler field into a local before the null check. A concurrent
+/// Each raise method reads the handler field once, for the null check and the call alike. A concurrent
 /// remove, which is synchronised on this instance, cannot then null the delegate between the check
 /// and the call. Handlers run on the caller's thread in the order they were added, and an exception
 /// in one stops the rest.
