@@ -57,7 +57,7 @@ partial class Edw_ComponentMgrRS : IEdw.IEdw_ComponentMgr, Edw_Subscriber, Edw_D
         mSubscriberManager = new Edw_EventSubscriberManager(this);
         // The flag is cleared only after registration, so IsDisconnected stays false while the
         // subscription is live.
-        Module1.EDocument_addSubscriber(((SubscriberImpl*)mSubscriberManager.SubscriberManager));
+        Module1.EDocument_addSubscriber(mSubscriberManager.SubscriberManager);
         mIsDisconnected = false;
 
         // Store the center where the EDraw Triad is, initialize it to 0, 0, 0
@@ -122,7 +122,7 @@ partial class Edw_ComponentMgrRS : IEdw.IEdw_ComponentMgr, Edw_Subscriber, Edw_D
         mIsDisconnected = true;
         // Removes every subscription held by this manager's native subscriber, including the one
         // added in the constructor.
-        Module1.UnsubscribeAll(((SubscriberImpl*)mSubscriberManager.SubscriberManager));
+        Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     }
 
     public virtual IEdw.IEdw_Component WrapID(long ID)

@@ -45,7 +45,7 @@ internal unsafe class Edw_Doc_RS : IEdw.IEdw_Doc, Edw_Subscriber, Edw_Disconnect
         // The flag is set before unsubscribing, so IsDisconnected already reads true while the
         // native call runs. mSubscriberManager must be assigned before this runs, or the member
         // access throws.
-        Module1.UnsubscribeAll((SubscriberImpl*)this.mSubscriberManager.SubscriberManager);
+        Module1.UnsubscribeAll(this.mSubscriberManager.SubscriberManager);
         // Keeps this object reachable until the native unsubscribe returns, so the GC cannot
         // collect it while native code still holds its subscriptions.
         System.GC.KeepAlive(this);

@@ -49,7 +49,7 @@ internal class Edw_ViewingMgrRS : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnec
     // a managed target when subscription starts.
     Edw_EventSubscriberManager subscriberManager = new Edw_EventSubscriberManager(this);
     this.mSubscriberManager = subscriberManager;
-    Module1.SubscribeAll((SubscriberImpl*)(subscriberManager.SubscriberManager));
+    Module1.SubscribeAll(subscriberManager.SubscriberManager);
     // The flag is cleared only after subscribing; a caller that sees false can expect the native
     // subscriptions to be in place.
     this.mIsDisconnected = false;
@@ -78,7 +78,7 @@ internal class Edw_ViewingMgrRS : IEdw_ViewingMgr, Edw_Subscriber, Edw_Disconnec
     // The flag is set before UnsubscribeAll, so IsDisconnected already reports true while the
     // native side is being detached. Calling Disconnect twice repeats UnsubscribeAll.
     this.mIsDisconnected = true;
-    Module1.UnsubscribeAll((SubscriberImpl*)(mSubscriberManager.SubscriberManager));
+    Module1.UnsubscribeAll(mSubscriberManager.SubscriberManager);
     // Keeps the wrapper reachable until the native unsubscribe returns, so the collector cannot
     // reclaim it while native code still holds a reference to its subscriber.
     GC.KeepAlive(this);

@@ -841,7 +841,7 @@ internal partial class Module1
 
   internal static unsafe void DisposeMeasureViewSubscriber(E_NET.E_NET_Measure_View_Data.ESubscriber_mMsgSubscriber* self) => Module1.UnsubscribeMeasureViewSubscriber((MeasureViewSubscriber*) self);
 
-  internal static unsafe void SetIntValue(StlInternals.IntVector* self, int* _Val) => Module1.IntVectorPushBack(self, _Val);
+  internal static unsafe void PushBackInt(StlInternals.IntVector* self, int* _Val) => Module1.IntVectorPushBack(self, _Val);
 
   internal static unsafe E_NET.E_NET_Measure_View GetMeasureViewFromHandle(msclr.MeasureViewHandleSlot* self) => Module1.ReadMeasureViewHandle((MeasureViewHandle*) self);
 

@@ -9,7 +9,6 @@ global using EScnTable = EModelViewOwn.EScnTable;
 global using EScnView = EModelViewOwn.EScnView;
 global using EStudyNodeData = EModelViewOwn.EStudyNodeData;
 global using EView = EModelViewOwn.EView;
-global using SubscriberImpl = EventSubscriberManager;
 
 using System.Runtime.InteropServices;
 
