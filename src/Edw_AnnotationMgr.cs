@@ -69,25 +69,25 @@ internal partial class Edw_AnnotationMgr : IEdw.IEdw_AnnotationMgr, Edw_Subscrib
 	{
 		get
 		{
-			Dictionary<int, Dictionary<string, bool>> dictionary = new Dictionary<int, Dictionary<string, bool>>();
+			Dictionary<int, Dictionary<string, bool>> views = new Dictionary<int, Dictionary<string, bool>>();
 			foreach (structInteropAnnotTreeViewData annotation in m_AnnotationList)
 			{
 				if (string.IsNullOrEmpty(annotation.m_CompPath))
 				{
-					Dictionary<string, bool> dictionary2 = new Dictionary<string, bool>
+					Dictionary<string, bool> view = new Dictionary<string, bool>
 					{
 						{ annotation.m_AnnotViewName, annotation.m_IsChecked }
 					};
 					// When an ID appears more than once, the first row wins and later duplicates
 					// are dropped.
-					if (!dictionary.ContainsKey(annotation.m_AnnotID))
+					if (!views.ContainsKey(annotation.m_AnnotID))
 					{
-						dictionary.Add(annotation.m_AnnotID, dictionary2);
+						views.Add(annotation.m_AnnotID, view);
 					}
 				}
 			}
 			GC.KeepAlive(this);
-			return dictionary;
+			return views;
 		}
 	}
 
@@ -104,25 +104,25 @@ internal partial class Edw_AnnotationMgr : IEdw.IEdw_AnnotationMgr, Edw_Subscrib
 	/// </summary>
 	public virtual Dictionary<int, Dictionary<string, bool>> CompAnnotViews(string f_AssemFullPath)
 	{
-		Dictionary<int, Dictionary<string, bool>> dictionary = new Dictionary<int, Dictionary<string, bool>>();
+		Dictionary<int, Dictionary<string, bool>> views = new Dictionary<int, Dictionary<string, bool>>();
 		foreach (structInteropAnnotTreeViewData annotation in m_AnnotationList)
 		{
 			// A null argument throws NullReferenceException only if the list contains a row with a
 			// non-empty path.
 			if (!string.IsNullOrEmpty(annotation.m_CompPath) && f_AssemFullPath.Equals(annotation.m_CompPath, StringComparison.Ordinal))
 			{
-				Dictionary<string, bool> dictionary2 = new Dictionary<string, bool>
+				Dictionary<string, bool> view = new Dictionary<string, bool>
 				{
 					{ annotation.m_AnnotViewName, annotation.m_IsChecked }
 				};
-				if (!dictionary.ContainsKey(annotation.m_AnnotID))
+				if (!views.ContainsKey(annotation.m_AnnotID))
 				{
-					dictionary.Add(annotation.m_AnnotID, dictionary2);
+					views.Add(annotation.m_AnnotID, view);
 				}
 			}
 		}
 		GC.KeepAlive(this);
-		return dictionary;
+		return views;
 	}
 
 	public virtual event IEdw.IEdw_AnnotationMgr.DragEndDelegate OnDragEnd

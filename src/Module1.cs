@@ -259,9 +259,9 @@ internal partial class Module1
   /// </summary>
   internal static unsafe StlInternals.ComponentSetNode* ExchangeTreeNodePtr(StlInternals.ComponentSetNode** _Val, StlInternals.ComponentSetNode** _New_val)
   {
-    long num = *(long*) _Val;
+    long oldValue = *(long*) _Val;
     *(long*) _Val = *(long*) _New_val;
-    return (StlInternals.ComponentSetNode*) num;
+    return (StlInternals.ComponentSetNode*) oldValue;
   }
 
   internal static unsafe void FreeTreeNodeAlt(StlInternals.ComponentSetNodeAllocator* _Al, StlInternals.ComponentSetNode* _Ptr) => Module1.delete((void*) _Ptr, 40UL);
@@ -349,9 +349,9 @@ internal partial class Module1
 
   internal static unsafe StlInternals.ViewSetNode* ExchangeViewNodePtr(StlInternals.ViewSetNode** _Val, StlInternals.ViewSetNode** _New_val)
   {
-    long num = *(long*) _Val;
+    long oldValue = *(long*) _Val;
     *(long*) _Val = *(long*) _New_val;
-    return (StlInternals.ViewSetNode*) num;
+    return (StlInternals.ViewSetNode*) oldValue;
   }
 
   internal static unsafe void FreeViewNodeAlt(StlInternals.ViewSetNodeAllocator* _Al, StlInternals.ViewSetNode* _Ptr) => Module1.delete((void*) _Ptr, 40UL);
@@ -694,9 +694,9 @@ internal partial class Module1
   /// </summary>
   internal static unsafe StlInternals._Container_proxy* ExchangeContainerProxy(StlInternals._Container_proxy** _Val, void** _New_val)
   {
-    long num = *(long*) _Val;
+    long oldValue = *(long*) _Val;
     *(long*) _Val = *(long*) _New_val;
-    return (StlInternals._Container_proxy*) num;
+    return (StlInternals._Container_proxy*) oldValue;
   }
 
   internal static unsafe void FreeContainerProxy(StlInternals.ContainerProxyAllocator* _Al, StlInternals._Container_proxy* _Ptr) => Module1.delete((void*) _Ptr, 16UL);

@@ -120,7 +120,7 @@ internal partial class Module1
     /// Sized operator delete: frees a block that @new or AllocateLargeBlock gave.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
-    internal static unsafe void delete(void* p0, ulong p1) => NativeMemory.Free(p0);
+    internal static unsafe void delete(void* ptr, ulong size) => NativeMemory.Free(ptr);
 
     /// <summary>
     /// Exit-time cleanup of the C runtime without ending the process: flushes standard output.
