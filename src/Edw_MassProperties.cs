@@ -8,7 +8,6 @@ using ETVFacetOwn;
 using EModelViewOwn;   // IDA data types
 using EGeometryOwn;    // IDA data types
 using EGrafixOwn;      // IDA data types
-using ETModelViewOwn;  // IDA data types
 
 
 using IEdwNS;
